@@ -1,0 +1,7 @@
+/// <summary>
+/// Common click contract for UI elements.
+/// </summary>
+interface IClick
+{
+    void OnClick();
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Where driving input comes from.
+/// </summary>
+public enum InputType
+{
+    Mobile,
+    Keyboard
+}

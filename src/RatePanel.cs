@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.Advertisements;
+
+/// <summary>
+/// Prompt asking the player to rate the game; either button closes it.
+/// </summary>
+public class RatePanel : MonoBehaviour {
+
+    public Button btnRate;
+    public Button btnCanel;
+
+    private void Awake() {
+        btnCanel.onClick.AddListener(delegate {
+            Destroy(this.gameObject);
+            SoundManager.Instance.PlayAudio("confirm");
+        });
+
+        btnRate.onClick.AddListener(delegate {
+            Destroy(this.gameObject);
+            GameManager.RateGame();
+        });
+
+        // The panel destroys itself at the end of Awake, so it is removed on the same frame it
+        // appears.
+        Destroy(this.gameObject);
+    }
+}
