@@ -9,5 +9,7 @@ public enum AdGetType
     Nos,
     NosAndLoad,
     DoubleReward,
-    FreeBonus
+    FreeBonus,
+    video_FREE_COINS_Show,
+    video_FREE_NOS_Show
 }

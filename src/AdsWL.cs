@@ -8,7 +8,6 @@ using System.Security.Cryptography;
 
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 
 using LitJson;
 using Cookie = System.Collections.Generic.Dictionary<string,string>;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 
 //音效的播放脚本

@@ -779,7 +779,7 @@ public class GameControll
             }
         }
     }
-    public void UseFullInGuide()
+    public virtual void UseFullInGuide()
     {
     }
 

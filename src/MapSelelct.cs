@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-public interface IClick
-{
-    void OnClick();
-}
 public class MapSelelct : MonoBehaviour, IClick
 {
     public Action<int> Click;

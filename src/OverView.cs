@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using UnityEngine.Advertisements;
 
 /// <summary>
 /// Results panel shown after a race. ShowSomeThing fills in the standings, lap times and rewards.

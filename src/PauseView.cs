@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.Advertisements;
-using ImageXP;
 using UnityEngine.Events;
 using System;
-using STDev.ScriptableObjectArchitecture;
 
 /// <summary>
 /// 暂停界面

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using ImageXP;
 
 /// <summary>
 /// 设置界面

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using CodeStage;
 using EvneTix;
 using EvneTix.ChannelSDK.Common;
 using System;

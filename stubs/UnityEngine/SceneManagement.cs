@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine.SceneManagement: scenes are built by the host's builders (Engine.Scenes).
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene }; }
+        public static void LoadScene(string name) { Engine.RequestScene(name); }
+        public static AsyncOperation LoadSceneAsync(string name)
+        {
+            AsyncOperation op = new AsyncOperation(name);
+            Engine.pendingAsync = op;
+            return op;
+        }
+    }
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser { bool authenticated { get; } }
+}
+

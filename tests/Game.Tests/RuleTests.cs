@@ -1,0 +1,28 @@
+using Xunit;
+
+// Rules the jobs rest on that need no scene.
+public class RuleTests
+{
+    [Fact]
+    public void FirstPassAwardOnlyWithoutBestTimeAndWithAStar()
+    {
+        OverArgs won = new OverArgs(null, null, 2, 0, false, "", 2);
+        won.SetInfo(false, 0, 40f, 500, 100);
+        Assert.Equal(500, won.fristPassAward);
+        won.SetInfo(true, 50f, -3f, 500, 100);
+        Assert.Equal(0, won.fristPassAward);
+        Assert.Equal(100, won.record);
+
+        OverArgs lost = new OverArgs(null, null, 0, 0, false, "", 6);
+        lost.SetInfo(false, 0, 40f, 500, 100);
+        Assert.Equal(0, lost.fristPassAward);
+        Assert.False(lost.winorlose);
+    }
+
+    [Fact]
+    public void SecondsFormatAsMinutesSecondsHundredths()
+    {
+        Assert.Equal("01:23.45", Help.FormatSeconds(83.456f));
+        Assert.Equal("00:00.00", Help.FormatSeconds(0f));
+    }
+}
