@@ -17,7 +17,9 @@ public static class GameHost
         Engine.Reset(dataDir);
         ResetStatics();
         Engine.Scenes["Garage"] = GarageScene.Build;
+        RaceScene.Register();
         Engine.LoadScene("Garage");
+        Engine.Step();
         Engine.Step();
     }
 
@@ -35,9 +37,12 @@ public static class GameHost
         }
     }
 
+    /// <summary>Active objects by name; "NAME#k" picks the k-th of that name (from 1).</summary>
     public static IEnumerable<GameObject> Active(string name)
     {
-        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name);
+        string[] parts = name.Split('#');
+        IEnumerable<GameObject> found = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == parts[0]);
+        return parts.Length > 1 ? found.Skip(int.Parse(parts[1]) - 1).Take(1) : found;
     }
 
     /// <summary>Taps a UI button by object name (the first active one that takes it), else a GUI button by its label.</summary>
@@ -46,11 +51,12 @@ public static class GameHost
         foreach (GameObject go in Active(name))
         {
             Button b = go.GetComponent<Button>();
-            if (b != null && Touchable(go) && b.Click()) return true;
+            if (b != null && Touchable(go) && b.interactable) return b.Click();
         }
         Engine.GuiClick = name;
+        Engine.GuiClicked = false;
         Engine.Step();
-        return Engine.GuiClick == null;
+        return Engine.GuiClicked;
     }
 
     public static bool Down(string name) { return Pointer(name, true); }
@@ -93,9 +99,12 @@ public static class GameHost
         Text text = t.GetComponent<Text>();
         Button button = t.GetComponent<Button>();
         bool panel = t.GetComponents<MonoBehaviour>().Any(m => m.GetType().Assembly == typeof(GameContext).Assembly && m.GetType().Name.EndsWith("View"));
-        string line = panel ? "[" + t.name + "]" : button != null ? "(" + t.name + (button.interactable ? "" : " off") + ")" : text != null && text.text != "" ? t.name + ": " + text.text.Replace("\n", " ") : null;
+        string line = panel ? "[" + t.name + "]" : button != null ? "(" + t.name + (button.interactable ? "" : " off") + ")" : text != null && !string.IsNullOrEmpty(text.text) ? t.name + ": " + text.text.Replace("\n", " ") : null;
+        StringBuilder inner = new StringBuilder();
+        foreach (Transform c in t) Describe(c, inner, line != null ? depth + 1 : depth);
+        if (panel && inner.Length == 0) return;
         if (line != null) sb.Append(' ', depth * 2).AppendLine(line);
-        foreach (Transform c in t) Describe(c, sb, line != null ? depth + 1 : depth);
+        sb.Append(inner);
     }
 
     /// <summary>Runs one command line; returns false at quit.</summary>
@@ -110,6 +119,11 @@ public static class GameHost
             case "down": if (!Down(arg)) Console.WriteLine("no object " + arg); break;
             case "up": if (!Up(arg)) Console.WriteLine("no object " + arg); break;
             case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Step(); break;
+            case "slide":
+                string[] sv = arg.Split(' ');
+                Slider slider = Active(sv[0]).Select(g => g.GetComponent<Slider>()).FirstOrDefault(x => x != null);
+                if (slider != null) slider.value = float.Parse(sv[1], System.Globalization.CultureInfo.InvariantCulture); else Console.WriteLine("no slider " + sv[0]);
+                break;
             case "tilt": Input.acceleration = new Vector3(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture), 0, 0); break;
             case "wait": Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
             case "screen": Console.Write(Screen()); break;

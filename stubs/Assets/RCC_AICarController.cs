@@ -17,6 +17,7 @@ public class RCC_AICarController : MonoBehaviour
     private const float ReachRadius = 12f;
     private const float BoostTime = 3f;
 
+    [System.NonSerialized]
     public RCC_CarControllerV3 carController;
     public RCC_AIWaypointsContainer waypointsContainer;
     public int nextWaypoint;

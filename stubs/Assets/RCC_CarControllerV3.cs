@@ -1,6 +1,6 @@
 // Stand-in for the vehicle asset's car controller (Realistic Car Controller V3): a plain kinematic
 // car, no physics. Speed is in km/h: gas adds engineTorque/100 km/h per second, brake and handbrake
-// take brakeTorque/100 km/h per second, an idle car loses 5 km/h per second; speed stays in
+// take brakeTorque/100 km/h per second, with the gas off it also loses 5 km/h per second; speed stays in
 // 0..maxspeed. Steering turns the car by steerInput * highspeedsteerAngle * 3 degrees per second.
 using UnityEngine;
 
@@ -12,6 +12,7 @@ public class RCC_CarControllerV3 : MonoBehaviour
         public bool isGrounded = true;
     }
 
+    [System.NonSerialized]
     public Rigidbody rigid;
     public GameObject Flame1;
     public GameObject Flame2;

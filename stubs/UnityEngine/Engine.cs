@@ -42,6 +42,7 @@ namespace UnityEngine
         public static string DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Directory.GetCurrentDirectory(), "data");
         /// <summary>The GUI button (by label or texture name) that the host clicks in the next OnGUI pass.</summary>
         public static string GuiClick;
+        public static bool GuiClicked;
         public static readonly List<string> GuiDrawn = new List<string>();
 
         /// <summary>Destroys every object and clears the loop, the time and the input, for a fresh start.</summary>
@@ -65,7 +66,6 @@ namespace UnityEngine
         public static void Log(string line)
         {
             Events.Add(line);
-            Console.WriteLine("[" + line + "]");
         }
 
         /// <summary>Loads a scene at once (the host's first scene).</summary>

@@ -154,9 +154,11 @@ namespace UnityEngine
             Collect(transform, includeInactive, found, true);
             return found.ToArray();
         }
+        // The object searched is always included; below it, a child that is itself switched off
+        // is skipped with its subtree unless inactive ones are asked for.
         static void Collect<T>(Transform t, bool includeInactive, List<T> found, bool first)
         {
-            if (!first && !includeInactive && !t.gameObjectRef.activeInHierarchy) return;
+            if (!first && !includeInactive && !t.gameObjectRef.activeSelfFlag) return;
             found.AddRange(t.gameObjectRef.components.OfType<T>());
             foreach (Transform c in t.children) Collect(c, includeInactive, found, false);
         }

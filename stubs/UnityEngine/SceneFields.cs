@@ -7,7 +7,8 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    static class SceneFields
+    /// <summary>Not a Unity API: what the scene file holds for a component's references.</summary>
+    public static class SceneFields
     {
         internal static bool IsSerialized(FieldInfo f)
         {
@@ -24,17 +25,22 @@ namespace UnityEngine
                 if (!(c is MonoBehaviour) || c.GetType().Assembly == typeof(Engine).Assembly || c.destroyed) continue;
                 depth.TryGetValue(c, out int d);
                 if (d >= 4) continue;
-                for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                int before = created.Count;
+                Fill(c, c.transform);
+                for (int k = before; k < created.Count; k++) depth[created[k]] = d + 1;
+            }
+        }
+
+        /// <summary>Fills the component's unassigned references with new objects under the given parent.</summary>
+        public static void Fill(Component c, Transform under)
+        {
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        Type ft = f.FieldType;
-                        if (!IsSerialized(f) || (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) || ft.IsAbstract) continue;
-                        if ((Object)f.GetValue(c) != null) continue;
-                        int before = created.Count;
-                        f.SetValue(c, Make(c.transform, f.Name, ft));
-                        for (int k = before; k < created.Count; k++) depth[created[k]] = d + 1;
-                    }
+                    Type ft = f.FieldType;
+                    if (!IsSerialized(f) || (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) || ft.IsAbstract) continue;
+                    if ((Object)f.GetValue(c) == null) f.SetValue(c, Make(under, f.Name, ft));
                 }
             }
         }

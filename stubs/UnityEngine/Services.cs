@@ -215,6 +215,7 @@ namespace UnityEngine
             Engine.GuiDrawn.Add("GUI button " + text);
             if (Engine.GuiClick == null || Engine.GuiClick != text) return false;
             Engine.GuiClick = null;
+            Engine.GuiClicked = true;
             return true;
         }
         public static void Label(Rect r, string text) { Engine.GuiDrawn.Add("GUI label " + text); }
