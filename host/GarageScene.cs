@@ -16,6 +16,7 @@ public static class GarageScene
     {
         BuildContext();
         Obj("UIAnimation", null, typeof(UIAnimation)).GetComponent<UIAnimation>().anic = AnimationCurve.Linear(0, 0, 1, 1);
+        Obj("SocialAndroid", null, typeof(SocialAndroid));
         GameObject stage = Obj("CarStage", null);
         Transform canvas = UI("Canvas", null, typeof(CanvasScaler)).transform;
         GameObject templates = Off(UI("Prefabs", canvas));
