@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -33,8 +34,18 @@ public static class GameHost
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
+            if (t.TypeInitializer != null) RunAgain(t.TypeInitializer);
         }
+    }
+
+    // Reflection's Invoke does not run a type initializer that has already run; a call from IL does.
+    static void RunAgain(ConstructorInfo typeInitializer)
+    {
+        DynamicMethod dm = new DynamicMethod("cctor", null, Type.EmptyTypes, typeInitializer.Module, true);
+        ILGenerator il = dm.GetILGenerator();
+        il.Emit(OpCodes.Call, typeInitializer);
+        il.Emit(OpCodes.Ret);
+        dm.Invoke(null, null);
     }
 
     /// <summary>Active objects by name; "NAME#k" picks the k-th of that name (from 1).</summary>
@@ -63,7 +74,8 @@ public static class GameHost
     public static bool Up(string name) { return Pointer(name, false); }
     static bool Pointer(string name, bool down)
     {
-        GameObject go = Active(name).FirstOrDefault(Touchable);
+        // A finger is lifted from whatever it pressed, taking taps or not.
+        GameObject go = down ? Active(name).FirstOrDefault(Touchable) : Active(name).FirstOrDefault();
         if (go == null) return false;
         if (down) UnityEngine.EventSystems.Pointer.Down(go, Vector2.zero); else UnityEngine.EventSystems.Pointer.Up(go, Vector2.zero);
         return true;

@@ -27,6 +27,7 @@ public static class GarageScene
         BuildShare(canvas);
         BuildBonus(canvas, cars);
         BuildMenu(canvas);
+        TouchScene.Build();
     }
 
     /// <summary>The persistent root: managers, sounds, and the car prefabs under an inactive holder.</summary>
@@ -50,7 +51,7 @@ public static class GarageScene
             PlayShare share = car.AddComponent<PlayShare>();
             share.bodyMaterial = new Material { name = name + " body" };
             share.spoilerMaterial = new Material { name = name + " spoiler" };
-            Obj("Light", car.transform);
+            Off(Obj("Light", car.transform));
         }
         RCC_CarControllerV3 controller = car.AddComponent<RCC_CarControllerV3>();
         car.AddComponent<RCC_AICarController>().carController = controller;
@@ -130,6 +131,10 @@ public static class GarageScene
         foreach (string n in new[] { "txtMaxSpeed", "txtAcc", "txtBrake", "txtMaxFuel" }) Set(cars, n, Txt(n, cars.imgCarInfo.transform));
         cars.imgUp = Img("imgUp", ui);
         foreach (string n in new[] { "btnUpSpeed", "btnUpBrake", "btnUpFuel", "btnUpAcc" }) Set(cars, n, Btn(n, cars.imgUp.transform));
+        // Each upgrade row: current and next bars, current and next values, price and its currency.
+        foreach (string n in new[] { "Speed", "Brake", "Nos", "Acc" }) foreach (string f in new[] { "imgUp", "imgNext" }) Set(cars, f + n, Img(f + n, cars.imgUp.transform));
+        foreach (string n in new[] { "txtCurrentSpeed", "txtNextSpeed", "txtSpeedUpCoins", "txtCurrentBrake", "txtNextBrake", "txtBrakeUpCoins", "txtCurrentFuel", "txtNextFuel", "txtFuelUpCoins", "txtCurrentAcc", "txtNextAcc", "txtAccUpCoins" }) Set(cars, n, Txt(n, cars.imgUp.transform));
+        foreach (string n in new[] { "imgSpeedUpPrice", "imgBrakeUpPrice", "imgFuelUpPrice", "imgAccUpPrice" }) Set(cars, n, Img(n, cars.imgUp.transform));
         cars.imgColor = Img("imgColor", ui);
         Color[] swatches = { Color.red, Color.blue, Color.green, Color.yellow, Color.black, Color.white };
         cars.btnColors = new Button[swatches.Length];
@@ -204,6 +209,10 @@ public static class GarageScene
         select.mapSprite = Img("mapSprite", card.transform);
         select.stars = new[] { Img("star0", card.transform), Img("star1", card.transform), Img("star2", card.transform) };
         select.txtBestTime = Txt("txtBestTime", UI("BestTime", card.transform).transform);
+        select.brightStar = Spr("brightStar");
+        select.darkStar = Spr("darkStar");
+        select.unlockedSp = Spr("unlocked");
+        select.lockedSp = Spr("locked");
         select.btnClick = Btn("btnClick", card.transform);
         select.btnClick.onClick.AddPersistentListener(select, "OnClick");
         SceneFields.Fill(select, card.transform);
@@ -275,7 +284,7 @@ public static class GarageScene
         bonus.btnStart = Btn("btnStart", bonus.UiGameObject.transform);
         Txt("Text", bonus.UiGameObject.transform, "Cost       10");
         bonus.btnFreeChance = Btn("btnFreeChance", bonus.UiGameObject.transform);
-        bonus.btnFreeChance.gameObject.AddComponent<GiftAni>();
+        bonus.btnFreeChance.gameObject.AddComponent<GiftAni>().enabled = false;
         bonus.btnActives = new[] { bonus.btnStart, cars.btnBack };
         bonus.ac = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.1f, 1), new Keyframe(0.7f, 1), new Keyframe(1, 0));
         bonus.ac2 = new AnimationCurve(new Keyframe(0, 0.5f), new Keyframe(0.5f, 1), new Keyframe(1, 0.5f));

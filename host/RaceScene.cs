@@ -60,7 +60,6 @@ public static class RaceScene
         level.fireStartPos = Obj("Fire", level.transform);
         level.fireStartPos.transform.position = Waypoint(0);
         level.playerSpawnPoint = grid.transform.Find("7");
-        level.currentLAP = level.gameObject;
 
         CameraStartAni csa = Obj("CameraStartAni", templates.transform).AddComponent<CameraStartAni>();
         csa.camera = Obj("camera", csa.transform).AddComponent<Camera>();
@@ -74,6 +73,10 @@ public static class RaceScene
         gamePlay.rankWay = rankWay;
         gamePlay.aiways = new[] { aiWay };
         gamePlay.csa = csa;
+        // The signs put over the start line: "LAP 2", "LAP 3" and "FINISH".
+        gamePlay.prefabsLAP2 = Obj("LAP2", templates.transform);
+        gamePlay.prefabsLAP3 = Obj("LAP3", templates.transform);
+        gamePlay.prefabsFINISH = Obj("FINISH", templates.transform);
         gamePlay.cls = Obj("CameraLookScene", null).AddComponent<CameraLookScene>();
         gamePlay.cls.cameraTran = Obj("LookCamera", gamePlay.cls.transform, typeof(Camera)).transform;
         gamePlay.cls.cameraTran.position = new Vector3(0, 30, -130);
@@ -113,7 +116,7 @@ public static class RaceScene
         map.Centre = track;
         SceneFields.Fill(hud, ui);
         hud.imgNixing.gameObject.SetActive(false);
-        hud.txtOneStar.gameObject.SetActive(false);
+        foreach (Text star in new[] { hud.txtOneStar, hud.txtTwoStar, hud.txtThreeStar }) star.gameObject.SetActive(false);
     }
 
     static GameView BuildDriving(Transform canvas)
@@ -135,18 +138,23 @@ public static class RaceScene
         PauseView pause = Panel<PauseView>("PauseView", canvas, out Transform ui);
         pause.imgPause = Img("imgPause", ui);
         pause.imgNos = Img("imgNos", ui);
-        Transform nosBar = UI("NosBar", ui).transform;
-        pause.btnGetFreeNos = Btn("btnGetFreeNos", nosBar);
-        pause.btnNos1 = UI("btnNos0", nosBar).AddComponent<GoodMono>();
-        pause.btnNos2 = UI("btnNos1", nosBar).AddComponent<GoodMono>();
-        pause.btnNos3 = UI("btnNos2", nosBar).AddComponent<GoodMono>();
-        pause.btnNosResume = Btn("btnNosResume", pause.imgNos.transform);
+        // The nitro offer: its message, the watch-ad button, "CANCEL" and the nitro slots it hides.
+        Transform offer = pause.imgNos.transform;
+        Txt("Text", offer, "PLS ADD THE SUPER NOS");
+        pause.btnGetFreeNos = Btn("btnGetFreeNos", offer);
+        pause.btnNosResume = Btn("btnNosResume", offer, "CANCEL");
+        pause.btnNos1 = UI("btnNos0", offer).AddComponent<GoodMono>();
+        pause.btnNos2 = UI("btnNos1", offer).AddComponent<GoodMono>();
+        pause.btnNos3 = UI("btnNos2", offer).AddComponent<GoodMono>();
         foreach (string n in new[] { "btnResume", "btnMenu", "btnRestart", "btnGray", "btnArrow", "btnLastCamera", "btnNextCamera", "btnGetFreeCoins", "btnGetFreeNosP" }) Set(pause, n, Btn(n, pause.imgPause.transform));
         pause.txtCamera = Txt("txtCamera", pause.imgPause.transform);
+        // The English labels that ShowPanel puts into Chinese.
+        foreach (string label in new[] { "VOLUME", "MUSIC" }) Txt("Text", pause.imgPause.transform, label);
+        Txt("Text (1)", pause.imgPause.transform, "CAMERA");
         pause.musicSlider = UI("musicSlider", pause.imgPause.transform).AddComponent<Slider>();
         pause.soundSlider = UI("soundSlider", pause.imgPause.transform).AddComponent<Slider>();
         pause.Load = Off(UI("Load", ui));
-        pause.pauseAni = UI("pauseAni", ui).AddComponent<PauseAni>();
+        pause.pauseAni = Off(UI("pauseAni", ui)).AddComponent<PauseAni>();
         SceneFields.Fill(pause, ui);
         ui.gameObject.SetActive(false);
     }
@@ -171,6 +179,10 @@ public static class RaceScene
         over.btnContinue.gameObject.AddComponent<Text>();
         over.btnRunAgain = Btn("btnRunAgain", over.bottom);
         over.btnRunAgain.gameObject.AddComponent<Text>();
+        // The previous best time and the difference show together, only when there is a best.
+        over.txtRecord = Txt("txtRecord", ui, "Best");
+        over.txtBestTime = Txt("txtBestTime", over.txtRecord.transform);
+        over.txttime = Txt("txttime", over.txtRecord.transform);
         over.imgSettlement = Img("imgSettlement", ui);
         over.imgRank = Img("imgRank", over.imgSettlement.transform);
         over.imgRank.gameObject.AddComponent<SettleAni>().img = over.imgRank;
@@ -189,7 +201,7 @@ public static class RaceScene
         over.moveAni = UI("moveAni", over.imgWinOrLose.transform).AddComponent<MoveAni>();
         over.successorfail = Sprs("result", 4);
         over.ranksprites = Sprs("badge", 3);
-        over.messageWindow = GarageScene.Messages(ui);
+        over.messageWindow = GarageScene.Messages(over.transform);
         SceneFields.Fill(over, ui);
         ui.gameObject.SetActive(false);
     }

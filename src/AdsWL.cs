@@ -56,10 +56,17 @@ public class AdsWL {
 
 	public   IEnumerator  getAds()
 	{
-		yield break;
+		WWW www = new WWW (Server);
+		yield return www;
+		getAdsRet (www.text);
 	}
 
 	void getAdsRet(string postRet){
+		getRMD (postRet);
+		if (rmd.getRc () == 0) {
+			ParseWeaponsXml (rmd.getData ().ToString ());
+			LcAds.lcAds.DownloadImg ();
+		}
 	}
 
 	/// <summary>

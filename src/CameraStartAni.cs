@@ -18,7 +18,8 @@ public class CameraStartAni : MonoBehaviour
     private float t = -1;
 
     /// <summary>
-    /// Moves the camera from where it stands to the start gate over the countdown.
+    /// Moves the camera from where it stands to the start gate over the countdown, then shows the
+    /// gate's sign (the level hides it at the start).
     /// </summary>
     public void CameraAnimation()
     {
@@ -37,6 +38,7 @@ public class CameraStartAni : MonoBehaviour
         if (t >= Duration)
         {
             t = -1;
+            Go.SetActive(true);
         }
     }
 }

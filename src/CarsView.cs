@@ -289,8 +289,6 @@ public class CarsView : PanelBase<CarsView>
         Color orginColor = new Color(1, 1, 1, 0);
 
         btnRate.image.color = btnNextCar.image.color = btnPreCar.image.color = btnShare.image.color = orginColor;
-        UIAnimation.Instance.TransfromColor(btnRate.image, orginColor, Color.white, 0.5f, 0.8f);
-        UIAnimation.Instance.TransfromColor(btnShare.image, orginColor, Color.white, 0.5f, 0.8f);
         UIAnimation.Instance.TransfromColor(btnPreCar.image, orginColor, Color.white, 0.5f, 0.8f);
         UIAnimation.Instance.TransfromColor(btnNextCar.image, orginColor, Color.white, 0.5f, 0.8f);
 
@@ -744,7 +742,7 @@ public class CarsView : PanelBase<CarsView>
         }
         else
         {
-            PreviewLabs.PlayerPrefs.SetColor("STR_COLOR" + CarManager.Instance.currentCar.ID, CarManager.Instance.currentColor);
+            PreviewLabs.PlayerPrefs.SetColor("STR_COLOR" + CarManager.Instance.currentCar.ID, currentBtn.image.color);
             CarManager.Instance.currentCar.color = currentBtn.image.color;
         }
         // The preview tint goes to whichever of the body and spoiler materials the model has. A
@@ -784,7 +782,7 @@ public class CarsView : PanelBase<CarsView>
 
     /// <summary>
     /// Swatches cost a flat 1000 coins. On success the swatch is unlocked, the previewed colour is
-    /// saved and committed, and UpdateInfo also hides the paint panel.
+    /// saved and committed, and the paint panel closes as on the back path.
     /// </summary>
     private void OnBtnApplyColorClick()
     {
@@ -796,6 +794,7 @@ public class CarsView : PanelBase<CarsView>
             CarManager.Instance.currentCar.color = CarManager.Instance.currentColor;
             SoundManager.Instance.PlayAudio("paint");
             UpdateInfo(CarManager.Instance.currentCar);
+            ShowOrHideColor(false);
             MessageWindow.Instance.ShowMessageTusi("成功");
         }
         else
@@ -1168,7 +1167,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.SpeedLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateTickets();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1249,7 +1248,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.BrakeLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateTickets();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else

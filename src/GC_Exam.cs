@@ -17,7 +17,11 @@ public sealed class GC_Exam : GameControll
         {
             star = 3;
             MapManager.Instance.currentMap.StarNum = 3;
+            // PassCurrentMap unlocks the exam's episode and moves currentMap to its first map; the
+            // results (exam toast, no Run-again) and OverView's Continue still need the exam here.
+            Map exam = MapManager.Instance.currentMap;
             PassCurrentMap();
+            MapManager.Instance.currentMap = exam;
         }
     }
 }

@@ -65,11 +65,20 @@ public sealed class GC_Guide : GameControll
                 {
                     return;
                 }
-                PlayerManager.Instance.GuideEd = true;
-                SceneManager.LoadScene("Garage");
+                GameOver();
                 break;
         }
         step++;
+    }
+
+    /// <summary>
+    /// The tutorial race has no result: it ends after the last hint, or at the last lap if that
+    /// comes first, and then it counts as done.
+    /// </summary>
+    public override void GameOver()
+    {
+        PlayerManager.Instance.GuideEd = true;
+        SceneManager.LoadScene("Garage");
     }
 
     /// <summary>

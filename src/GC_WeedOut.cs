@@ -142,11 +142,13 @@ public sealed class GC_WeedOut : GameControll
 
         for (int i = 0; i < cars.Count; i++)
         {
+            // The player's time is the race clock, as in the base class: the player's own
+            // controller is disabled during the race.
             OverRankInfoArgs perOverRankInfoArgs = new OverRankInfoArgs(cars[i].rank,
             cars[i].racername,
             cars[i].cl,
             cars[i].carname,
-            cars[i].alltime, cars[i].isPlayer, cars[i].lap
+            cars[i].isPlayer ? alltime : cars[i].alltime, cars[i].isPlayer, cars[i].lap
             );
             overArgsTrack.Add(perOverRankInfoArgs);
         }

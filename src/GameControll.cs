@@ -474,6 +474,7 @@ public class GameControll
                 if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                 {
                     cratefinsih = true;
+                    GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
                 }
             }
         }
@@ -486,6 +487,7 @@ public class GameControll
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
                         cratelap2 = true;
+                        GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP2);
                     }
                 }
             }
@@ -498,6 +500,7 @@ public class GameControll
                         if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                         {
                             cratefinsih = true;
+                            GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
                         }
                     }
                 }
@@ -512,6 +515,7 @@ public class GameControll
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
                         cratelap2 = true;
+                        GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP2);
                     }
                 }
             }
@@ -522,6 +526,7 @@ public class GameControll
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
                         cratelap3 = true;
+                        GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP3);
                     }
                 }
             }
@@ -534,6 +539,7 @@ public class GameControll
                         if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                         {
                             cratefinsih = true;
+                            GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
                         }
                     }
                 }

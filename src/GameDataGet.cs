@@ -379,23 +379,23 @@ public class GameDataGet
 			// Each exam_des entry is translated on its own.
 			for (int i = 0; i < map.exam_des.Length; i++) {
 				if (map.exam_des [i] == "Unlock Episode 1") {
-					map.exam_des [i] = "未解锁章节1";
+					map.exam_des [i] = "解锁章节1";
 				} else if (map.exam_des [i] == "Unlock Episode 2") {
-					map.exam_des [i] = "未解锁章节2";
+					map.exam_des [i] = "解锁章节2";
 				} else if (map.exam_des [i] == "Unlock Episode 3") {
-					map.exam_des [i] = "未解锁章节3";
+					map.exam_des [i] = "解锁章节3";
 				} else if (map.exam_des [i] == "Unlock Episode 4") {
-					map.exam_des [i] = "未解锁章节4";
+					map.exam_des [i] = "解锁章节4";
 				} else if (map.exam_des [i] == "Unlock Episode 5") {
-					map.exam_des [i] = "未解锁章节5";
+					map.exam_des [i] = "解锁章节5";
 				} else if (map.exam_des [i] == "Unlock Episode 6") {
-					map.exam_des [i] = "未解锁章节6";
+					map.exam_des [i] = "解锁章节6";
 				} else if (map.exam_des [i] == "Unlock Episode 7") {
-					map.exam_des [i] = "未解锁章节7";
+					map.exam_des [i] = "解锁章节7";
 				} else if (map.exam_des [i] == "Unlock Episode 8") {
-					map.exam_des [i] = "未解锁章节8";
+					map.exam_des [i] = "解锁章节8";
 				} else if (map.exam_des [i] == "Unlock Episode 9") {
-					map.exam_des [i] = "未解锁章节9";
+					map.exam_des [i] = "解锁章节9";
 				} else if (map.exam_des [i] == "Get 3000 Coins") {
 					map.exam_des [i] = "获得3000金币";
 				} else if (map.exam_des [i] == "Get 9000 Coins") {

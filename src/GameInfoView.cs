@@ -26,6 +26,8 @@ public class GameInfoView : PanelBase<GameInfoView>
     public Text txtMilliSecond;
     public Text txtLapNum;
     public Text txtOneStar;
+    public Text txtTwoStar;
+    public Text txtThreeStar;
 
     public RectTransform rankAniPos;
     public UIFollowTarget uifollowTarget;
@@ -69,19 +71,20 @@ public class GameInfoView : PanelBase<GameInfoView>
     }
     /// <summary>
     /// Example: 75.456 gives minute 1, second 15.456, sencond1 15 and centiSecond 45, shown as
-    /// "01:15:45".
+    /// "01:15:45". index is the star count the time earns, and picks its text.
     /// </summary>
     private void ShowLimitTime( float time , int index )
     {
+        Text txtStar = index == 3 ? txtThreeStar : index == 2 ? txtTwoStar : txtOneStar;
         int minute = (int)time / 60;
         float second = time - minute * 60;
         int sencond1 = (int)second;
         float milliSecond = second - sencond1;
         int centiSecond = (int)(milliSecond * 100);
-        txtOneStar.text = minute.ToString("00") + ":" +
+        txtStar.text = minute.ToString("00") + ":" +
             sencond1.ToString("00")
             + ":" + centiSecond.ToString("00");
-        txtOneStar.gameObject.SetActive(true);
+        txtStar.gameObject.SetActive(true);
 
     }
 

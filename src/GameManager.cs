@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Ad, store and social hooks at the game's main moments. Ads are only requested, so every
@@ -31,6 +32,12 @@ public static class GameManager
     public static void LoadGame(Action onDone)
     {
         EvneTixManager.ShowInterstitialAd_Shop();
+        // Until the tutorial is done, starting a level plays the tutorial race instead.
+        if (!PlayerManager.Instance.GuideEd)
+        {
+            SceneManager.LoadScene("Guide");
+            return;
+        }
         onDone();
     }
 

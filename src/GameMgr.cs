@@ -67,15 +67,17 @@ public class GameMgr
     public void SetCamera()
     {
         RCC_Camera.Instance.PlayerChangeCamera();
+        SetManager.Instance.CameraType = RCC_Camera.Instance.cameraMode == RCC_Camera.CameraMode.FPS ? 1 : 0;
     }
 
     public void SetControll()
     {
-        // Toggles between 0 and 1, starting from the control type read at GameStart.
-        inputControll++;
+        // Toggles SetManager.ControlType between 0 and 1.
+        inputControll = SetManager.Instance.ControlType + 1;
 		if (inputControll > 1) {
 			inputControll = 0;
 		}
+        SetManager.Instance.ControlType = inputControll;
         InputSystem.Instance.SwitchController(inputControll);
     }
 }

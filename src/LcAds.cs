@@ -153,9 +153,21 @@ public class LcAds : MonoBehaviour {
 	}
 
 	void ShowAdsFullads(GameWL gamewl){
+		if (GUI.Button (new Rect (0, 0, Screen.width, Screen.height), gamewl.texture)) {
+			GameManager.OpenDownload (gamewl.package);
+		}
+		if (GUI.Button (new Rect (Screen.width - gameCloseTmp.width, 0, gameCloseTmp.width, gameCloseTmp.height), gameCloseTmp)) {
+			bShowFullAds = false;
+		}
 	}
 
 	void ShowAdsBtn(GameWL gamewl){
+		if (gamewl.texture == null)
+			return;
+		if (GUI.Button (new Rect (startx, starty, gamewl.texture.width, gamewl.texture.height), gamewl.texture)) {
+			GameManager.OpenDownload (gamewl.package);
+		}
+		startx += gamewl.texture.width + space;
 	}
 	
 	public void DownloadImg(GameWL gamewl){

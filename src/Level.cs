@@ -23,7 +23,6 @@ public class Level : MonoBehaviour {
 		// missing child leaves its slot null.
 		aiSpawnPoint=new  Transform[8];
 		Go = transform.FindChild("START/Font_GO").gameObject;
-		currentLAP = gameObject;
 		// This tag makes MapMarker give Go the startPos sprite and leave it out of per-step
 		// updates.
 		Go.tag = "StartPos";

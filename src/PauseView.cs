@@ -134,12 +134,14 @@ public class PauseView : PanelBase<PauseView>
             }
         }
         UpdateTextCamera(SetManager.Instance.CameraType);
+        SetCamera();
     }
 
     private void OnBtnGetFreeCoinsClick()
     {
-        // This only records the coins reward type; no ad is shown here.
+        // Records the coins reward type; the rewarded video then pays it through GameInterface.
         GameMgr.gt = AdGetType.Coins;
+        EvneTixManager.ShowInterstitialAd_ShopBox((_success) => GameInterface.gameInterface.AddCoins(3000));
     }
 
     private void OnBtnGetFreeNosClick()

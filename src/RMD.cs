@@ -1,11 +1,11 @@
 using LitJson;
 
 /// <summary>
-/// One server answer: result code, message and data (AdsWL.getRMD).
+/// One server answer: result code (0 = success, -1 until read), message and data (AdsWL.getRMD).
 /// </summary>
 public class RMD
 {
-    private int rc;
+    private int rc = -1;
     private string msg;
     private JsonData data;
 
@@ -22,5 +22,15 @@ public class RMD
     public void setData(JsonData data)
     {
         this.data = data;
+    }
+
+    public int getRc()
+    {
+        return rc;
+    }
+
+    public JsonData getData()
+    {
+        return data;
     }
 }

@@ -181,7 +181,7 @@ public class Sign : MonoBehaviour {
             case 6:
                 //获取奖励             
                 CarManager.Instance.cars[6].Locked = false;
-                MessageWindow.Instance.ShowMessageTusi("涡流 未解锁");
+                MessageWindow.Instance.ShowMessageTusi("涡流 已解锁!");
 
                 break;
 

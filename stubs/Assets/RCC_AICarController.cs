@@ -7,8 +7,8 @@
 // - progress = lap * waypoint count + waypoints passed in this lap, then the distance left to the
 //   next rank waypoint; CalculateRank* gives 1 + the number of cars ahead (ties go to the car
 //   earlier in the list), so the ranks are 1..N with no two the same;
-// - alltime adds the frame time while starttime is true; starttime ends when the car has done
-//   the map's laps.
+// - alltime adds the frame time while the controller is enabled (Update) and starttime is true;
+//   starttime ends when the car has done the map's laps.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,6 +51,10 @@ public class RCC_AICarController : MonoBehaviour
 
     void Update()
     {
+        if (starttime)
+        {
+            alltime += Time.deltaTime;
+        }
         if (boostTimer > 0)
         {
             boostTimer -= Time.deltaTime;
@@ -125,10 +129,6 @@ public class RCC_AICarController : MonoBehaviour
     {
         List<Transform> points = rankWay.waypoints;
         int n = points.Count;
-        if (starttime)
-        {
-            alltime += Time.deltaTime;
-        }
         if (Vector3.Distance(transform.position, points[nextRankWaypoint].position) < ReachRadius)
         {
             currentRankWaypoint = nextRankWaypoint;

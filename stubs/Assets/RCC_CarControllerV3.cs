@@ -1,7 +1,8 @@
 // Stand-in for the vehicle asset's car controller (Realistic Car Controller V3): a plain kinematic
 // car, no physics. Speed is in km/h: gas adds engineTorque/100 km/h per second, brake and handbrake
-// take brakeTorque/100 km/h per second, with the gas off it also loses 5 km/h per second; speed stays in
-// 0..maxspeed. Steering turns the car by steerInput * highspeedsteerAngle * 3 degrees per second.
+// take brakeTorque/100 km/h per second and cut the gas as much as they are pressed (the brakes hold
+// the engine), with the gas off it also loses 5 km/h per second; speed stays in 0..maxspeed.
+// Steering turns the car by steerInput * highspeedsteerAngle * 3 degrees per second.
 using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour
@@ -56,9 +57,10 @@ public class RCC_CarControllerV3 : MonoBehaviour
     void FixedUpdate()
     {
         float dt = Time.deltaTime;
-        float gas = Mathf.Clamp01(gasInput);
+        float brake = Mathf.Clamp01(brakeInput + handbrakeInput);
+        float gas = Mathf.Clamp01(gasInput) * (1f - brake);
         CurrentSpeed += engineTorque / 100f * gas * dt;
-        CurrentSpeed -= (brakeTorque / 100f * (brakeInput + handbrakeInput) + 5f * (1f - gas)) * dt;
+        CurrentSpeed -= (brakeTorque / 100f * brake + 5f * (1f - gas)) * dt;
         CurrentSpeed = Mathf.Clamp(CurrentSpeed, 0f, maxspeed);
 
         float yaw = steerInput * highspeedsteerAngle * 3f * Mathf.Clamp01(CurrentSpeed / 20f) * dt;

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Android bridge and the app's Java side (an ad, billing and quit service):
 // AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic("currentActivity") gives an
-// activity that records ad calls, plays a rewarded video and reports back by UnitySendMessage,
-// answers purchases as unpaid and quits on "quit".
+// activity that records every call, plays each rewarded video and reports back by UnitySendMessage,
+// keeps the banner, ad-loaded and window-switch state and the items it was given, answers purchases
+// as unpaid (onPurchaseFailed to its listeners) and quits on "quit".
 using System;
 using System.Collections.Generic;
 
@@ -32,56 +33,77 @@ namespace UnityEngine
         public static Android Activity = new Android();
         public const float VideoSeconds = 3f;
         public bool BannerShown;
-        public bool AdLoaded = true;
-        double videoEnds = -1;
-        string pendingMessage;
+        /// <summary>Set by LoadChannelAds, cleared by DestroyChannelAds; IsLoaded answers it.</summary>
+        public bool AdLoaded;
+        /// <summary>The app's window switch: off, as the game's SDKInit assumes.</summary>
+        public bool WindowSwitchOn;
+        /// <summary>The items handed over by ConstructItem: GetProductInfo(s) answer from them.</summary>
+        public readonly List<object> Products = new List<object>();
+        /// <summary>
+        /// The Java listeners the app has handed over (its C# side, called by method name with one
+        /// string, as Unity calls an AndroidJavaProxy): they hear the store's and the ads' on* reports.
+        /// Nothing in this game hands one over; a test may.
+        /// </summary>
+        public readonly List<object> Listeners = new List<object>();
+        /// <summary>Each requested rewarded video plays to its end, then reports back.</summary>
+        readonly List<double> videoEnds = new List<double>();
 
         internal static void Reset() { Activity = new Android(); }
 
         public override void Call(string methodName, params object[] args)
         {
+            Engine.Log("activity " + methodName + (args.Length > 0 ? " " + string.Join(",", args) : ""));
             switch (methodName)
             {
                 case "quit":
-                case "OnExit":
-                    Application.Quit();
-                    return;
+                case "OnExit": Application.Quit(); break;
                 case "showBannerAd": BannerShown = true; break;
                 case "closeBannerAd": BannerShown = false; break;
-                case "showRewardVideoAd":
-                    videoEnds = Engine.realtime + VideoSeconds;
-                    pendingMessage = "RewardVideoCallback";
-                    break;
-                case "InitiatePurchase":
-                    Engine.Log("activity InitiatePurchase: unpaid");
-                    Send("onPurchaseFailed", "unpaid");
-                    return;
+                case "showRewardVideoAd": videoEnds.Add(Engine.realtime + VideoSeconds); break;
+                case "ConstructItem": Products.AddRange(args); break;
+                case "LoadChannelAds": AdLoaded = true; Send("onAdLoaded", null); break;
+                case "DestroyChannelAds": AdLoaded = false; break;
+                case "InitiatePurchase": Send("onPurchaseFailed", "unpaid"); break;
             }
-            Engine.Log("activity " + methodName + (args.Length > 0 ? " " + string.Join(",", args) : ""));
         }
 
         public override ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
-            Engine.Log("activity " + methodName);
+            Engine.Log("activity " + methodName + (args.Length > 0 ? " " + string.Join(",", args) : ""));
             object answer = null;
             if (methodName == "IsLoaded") answer = AdLoaded;
-            else if (methodName == "GetWindowSwitchOn") answer = false;
+            else if (methodName == "GetWindowSwitchOn") answer = WindowSwitchOn;
             else if (methodName == "MediationAdapterClassName") answer = "StandInAdapter";
+            else if (methodName == "ConstructProductInfo") answer = new AndroidJavaObject();
+            else if (methodName == "GetProductInfo") answer = Products.Find(p => Equals(p.GetType().GetMethod("getProductID")?.Invoke(p, null), args[0]));
+            else if (methodName == "GetProductInfos" && typeof(ReturnType).IsArray)
+            {
+                Array all = Array.CreateInstance(typeof(ReturnType).GetElementType(), Products.Count);
+                for (int i = 0; i < all.Length; i++) all.SetValue(Products[i], i);
+                answer = all;
+            }
             return answer is ReturnType r ? r : default(ReturnType);
         }
 
-        /// <summary>The object that receives the Java side's messages (UnitySendMessage), by name.</summary>
-        public string Receiver = "EvneTixManager";
-        void Send(string method, string arg) { Engine.SendMessage(Receiver, method, arg); }
+        /// <summary>Calls the method of that name on each listener that has it.</summary>
+        void Send(string method, string arg)
+        {
+            Engine.Log("activity reports " + method + (arg != null ? " " + arg : ""));
+            foreach (object listener in Listeners.ToArray())
+            {
+                System.Reflection.MethodInfo m = listener.GetType().GetMethod(method);
+                if (m != null) m.Invoke(listener, m.GetParameters().Length == 0 ? null : new object[] { arg });
+            }
+        }
 
         internal static void Tick()
         {
             Android a = Activity;
-            if (a.videoEnds >= 0 && Engine.realtime >= a.videoEnds)
+            while (a.videoEnds.Count > 0 && Engine.realtime >= a.videoEnds[0])
             {
-                a.videoEnds = -1;
+                a.videoEnds.RemoveAt(0);
                 Engine.Log("activity reward video watched");
-                Engine.SendMessage("EvneTixManager", a.pendingMessage);
+                Engine.SendMessage("EvneTixManager", "RewardVideoCallback");
             }
         }
     }

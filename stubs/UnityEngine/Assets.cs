@@ -213,7 +213,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A download: a local path or file:// is read from disk; http(s) is fetched in the background.</summary>
+    /// <summary>A download: a local path or file:// is read from disk; http(s) is fetched in the background from GAME_ADS_SERVER.</summary>
     public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -222,18 +222,19 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            if (url.StartsWith("http://") || url.StartsWith("https://")) task = http.GetByteArrayAsync(Redirect(url));
+            if (url.StartsWith("http://") || url.StartsWith("https://"))
+                task = Redirect(url) is string to ? http.GetByteArrayAsync(to) : Task.FromException<byte[]>(new HttpRequestException("no network here: GAME_ADS_SERVER is not set"));
             else
             {
                 try { task = Task.FromResult(File.ReadAllBytes(url.StartsWith("file://") ? url.Substring(7) : url)); }
                 catch (Exception e) { task = Task.FromException<byte[]>(e); }
             }
         }
-        /// <summary>The ad server's address is replaced by the one in GAME_ADS_SERVER (the stand-in on this machine).</summary>
+        /// <summary>The address is replaced by the base in GAME_ADS_SERVER (the ad server stand-in on this machine); without it, null: no request leaves.</summary>
         static string Redirect(string url)
         {
             string to = Environment.GetEnvironmentVariable("GAME_ADS_SERVER");
-            if (string.IsNullOrEmpty(to)) return url;
+            if (string.IsNullOrEmpty(to)) return null;
             Uri u = new Uri(url);
             return to.TrimEnd('/') + u.PathAndQuery;
         }

@@ -127,7 +127,11 @@ namespace UnityEngine
             if (f == Vector3.zero) return identity;
             float yaw = (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
             float pitch = (float)Math.Asin(Mathf.Clamp(-f.y, -1, 1)) * Mathf.Rad2Deg;
-            return Euler(pitch, yaw, 0);
+            Quaternion q = Euler(pitch, yaw, 0);
+            if (up == Vector3.up) return q;
+            // Roll about forward until the rotated up lies toward the up asked for.
+            Vector3 u = q * Vector3.up;
+            return AngleAxis((float)Math.Atan2(Vector3.Dot(f, Vector3.Cross(u, up)), Vector3.Dot(u, up)) * Mathf.Rad2Deg, f) * q;
         }
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
         public static float Angle(Quaternion a, Quaternion b)
