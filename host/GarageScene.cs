@@ -160,7 +160,7 @@ public static class GarageScene
         ui.gameObject.SetActive(false);
         map.carContatiner = stage;
         map.mapContainer = UI("mapContainer", ui).transform;
-        int episodes = 2;
+        int episodes = 3;
         map.btnEpisodes = new Button[episodes];
         map.txtEpisodeNames = new Text[episodes];
         map.imgEpisodeLocked = new Image[episodes];

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 /// mode (CarsView hides its overlay and brings this surface to the front) and turns the camera
 /// pivot around the car. OutCameraWander leaves the mode.
 /// </summary>
-public class DragCamera : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler
+public class DragCamera : MonoBehaviour, IPointerDownHandler, IDragHandler
 {
     [HideInInspector]
     public bool CanWander;
@@ -18,13 +18,6 @@ public class DragCamera : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
     public void OnPointerDown(PointerEventData eventData)
     {
         lastPos = eventData.position;
-    }
-
-    /// <summary>
-    /// Nothing happens on release: the mode lasts until OutCameraWander.
-    /// </summary>
-    public void OnPointerUp(PointerEventData eventData)
-    {
     }
 
     public void OnDrag(PointerEventData eventData)

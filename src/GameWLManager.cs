@@ -34,7 +34,6 @@ public class GameWLManager {
 		for (int i=0;i < gameWLS.Count; i++) {
 			GameWL gameWl=(GameWL)gameWLS[i];
 			gameWl.texture=new Texture2D(1,1);
-			gameWl.texture.name=gameWl.filename;
 			try{
 					gameWl.texture.LoadImage(fm.ReadFile(fm.PathForFile(gameWl.filename)));
 					// Scales by the screen factor, e.g. a 120x60 image on a 1600-wide screen

@@ -23,13 +23,6 @@ namespace UnityEngine
         public Color[] GetPixels() { return (Color[])pixels.Clone(); }
         public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
         public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-        public Color GetPixelBilinear(float u, float v)
-        {
-            float x = u * width - 0.5f, y = v * height - 0.5f;
-            int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y);
-            float fx = x - x0, fy = y - y0;
-            return Color.Lerp(Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx), Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx), fy);
-        }
         public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
         public void Apply() { }
         internal override Object CloneAsset() { Texture2D t = (Texture2D)MemberwiseClone(); t.pixels = GetPixels(); return t; }
@@ -130,7 +123,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop, mute, playOnAwake = true;
-        public float volume = 1f, spatialBlend, pitch = 1f;
+        public float volume = 1f, spatialBlend;
         internal double playStart = -1;
         public bool isPlaying
         {
@@ -142,13 +135,11 @@ namespace UnityEngine
         }
         public void Play() { playStart = Engine.time; }
         public void Stop() { playStart = -1; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public static Camera main { get { foreach (Camera c in FindObjectsOfType<Camera>()) if (c.enabled) return c; return null; } }
         /// <summary>A ray from the camera through a screen point (a 60 degree vertical field of view).</summary>
         public Ray ScreenPointToRay(Vector3 p)
         {
@@ -169,9 +160,8 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public bool isKinematic, useGravity = true;
-        public float drag, mass = 1f;
-        public Vector3 velocity;
+        public bool isKinematic;
+        public float drag;
     }
 
     public class ParticleSystem : Component

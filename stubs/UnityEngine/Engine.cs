@@ -39,7 +39,7 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
         public static string ActiveScene { get; internal set; } = "";
-        public static string DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Directory.GetCurrentDirectory(), "data");
+        public static string DataPath;
         /// <summary>The GUI button (by label or texture name) that the host clicks in the next OnGUI pass.</summary>
         public static string GuiClick;
         public static bool GuiClicked;
@@ -264,7 +264,7 @@ namespace UnityEngine
             c.waitFor = null;
             c.waitUntil = 0;
             if (y is WaitForSeconds w) c.waitUntil = (float)(time + w.seconds);
-            else if (y is WWW || y is AsyncOperation || y is Coroutine || y is CustomYieldInstruction) c.waitFor = y;
+            else if (y is WWW || y is AsyncOperation || y is Coroutine) c.waitFor = y;
         }
 
         static void RunCoroutines()
@@ -277,7 +277,6 @@ namespace UnityEngine
                 if (c.waitFor is WWW www && !www.isDone) continue;
                 if (c.waitFor is AsyncOperation op && !op.isDone) continue;
                 if (c.waitFor is Coroutine inner && !inner.done) continue;
-                if (c.waitFor is CustomYieldInstruction cy && cy.keepWaiting) continue;
                 Advance(c);
             }
             coroutines.RemoveAll(c => c.done);

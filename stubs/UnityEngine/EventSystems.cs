@@ -7,14 +7,11 @@ namespace UnityEngine.EventSystems
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 
     public class PointerEventData
     {
         public Vector2 position;
-        public Vector2 delta;
-        public GameObject pointerPress;
     }
 
     public class UIBehaviour : MonoBehaviour { }
@@ -27,7 +24,7 @@ namespace UnityEngine.EventSystems
         public static void Drag(GameObject go, Vector2 position) { Send<IDragHandler>(go, position, h => h.OnDrag); }
         static void Send<T>(GameObject go, Vector2 position, System.Func<T, System.Action<PointerEventData>> call)
         {
-            PointerEventData data = new PointerEventData { position = position, pointerPress = go };
+            PointerEventData data = new PointerEventData { position = position };
             foreach (T h in go.GetComponents<T>().ToArray())
             {
                 try { call(h)(data); }

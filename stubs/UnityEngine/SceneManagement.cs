@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.SceneManagement: scenes are built by the host's builders (Engine.Scenes).
+// Stand-in for UnityEngine.SceneManagement: scenes are built by the host's builders (Engine.Scenes);
+// and the namespace UnityEngine.SocialPlatforms, which the game imports.
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
@@ -21,6 +22,6 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface ILocalUser { bool authenticated { get; } }
+    public interface ILocalUser { }
 }
 

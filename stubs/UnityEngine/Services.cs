@@ -13,12 +13,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Engine.inFixedUpdate ? FixedDelta : Engine.FrameTime * Engine.timeScale; } }
-        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float fixedDeltaTime { get { return FixedDelta; } }
         const float FixedDelta = Engine.FixedStep;
         public static float time { get { return (float)Engine.time; } }
         public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
         public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
     }
 
@@ -26,7 +23,6 @@ namespace UnityEngine
     {
         public static bool Quiet = Environment.GetEnvironmentVariable("GAME_QUIET") != null;
         public static void Log(object message) { if (!Quiet) Console.WriteLine(message); }
-        public static void LogWarning(object message) { if (!Quiet) Console.WriteLine(message); }
         public static void LogError(object message)
         {
             Engine.Errors.Add(message?.ToString());
@@ -68,20 +64,19 @@ namespace UnityEngine
     {
         public static Vector3 acceleration;
         public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         public static float GetAxis(string name) { return Axes.TryGetValue(name, out float v) ? v : 0; }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
         public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-        public static bool GetKey(KeyCode k) { return held.Contains(k); }
         /// <summary>The host presses a key: down in the next frame, up in the frame after.</summary>
-        public static void Press(KeyCode k) { down.Add(k); held.Add(k); }
+        public static void Press(KeyCode k) { down.Add(k); }
         internal static void EndFrame()
         {
             up.Clear();
-            foreach (KeyCode k in down) { held.Remove(k); up.Add(k); }
+            up.UnionWith(down);
             down.Clear();
         }
-        internal static void Reset() { acceleration = Vector3.zero; Axes.Clear(); down.Clear(); up.Clear(); held.Clear(); }
+        internal static void Reset() { acceleration = Vector3.zero; Axes.Clear(); down.Clear(); up.Clear(); }
     }
 
     public static class PlayerPrefs
@@ -104,18 +99,12 @@ namespace UnityEngine
         internal static void Reload() { values = null; }
         static void Set(string key, string value) { Values[key] = value; Save(); }
         public static void Save() { System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Values)); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int d) { return Values.TryGetValue(key, out string v) ? int.Parse(v, CultureInfo.InvariantCulture) : d; }
         public static void SetInt(string key, int v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
         public static float GetFloat(string key) { return GetFloat(key, 0); }
         public static float GetFloat(string key, float d) { return Values.TryGetValue(key, out string v) ? float.Parse(v, CultureInfo.InvariantCulture) : d; }
         public static void SetFloat(string key, float v) { Set(key, v.ToString("R", CultureInfo.InvariantCulture)); }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string d) { return Values.TryGetValue(key, out string v) ? v : d; }
-        public static void SetString(string key, string v) { Set(key, v); }
     }
 
     public static class Resources
@@ -170,8 +159,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
@@ -200,7 +187,7 @@ namespace UnityEngine
                     far = Math.Min(far, Math.Max(t1, t2));
                     miss = near > far;
                 }
-                if (!miss && near < best) { best = near; hit = new RaycastHit { collider = c, distance = near, point = ray.GetPoint(near) }; }
+                if (!miss && near < best) { best = near; hit = new RaycastHit { collider = c }; }
             }
             return hit.collider != null;
         }
@@ -209,7 +196,8 @@ namespace UnityEngine
     public static class GUI
     {
         public static Color color = Color.white, backgroundColor = Color.white;
-        public static bool Button(Rect r, Texture image) { return Button(r, image != null ? image.name : ""); }
+        // A texture button is named by its texture, or by where it stands when the texture has no name.
+        public static bool Button(Rect r, Texture image) { return Button(r, image != null && image.name != "" ? image.name : "@" + r.x + "," + r.y); }
         public static bool Button(Rect r, string text)
         {
             Engine.GuiDrawn.Add("GUI button " + text);
@@ -219,7 +207,6 @@ namespace UnityEngine
             return true;
         }
         public static void Label(Rect r, string text) { Engine.GuiDrawn.Add("GUI label " + text); }
-        public static void DrawTexture(Rect r, Texture image) { Engine.GuiDrawn.Add("GUI image " + (image != null ? image.name : "")); }
     }
 
     public static class Gizmos

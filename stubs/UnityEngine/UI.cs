@@ -30,8 +30,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : MaskableGraphic { public Texture texture; }
-
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;
@@ -71,7 +69,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ScrollRect : UIBehaviour { public RectTransform content; }
+    public class ScrollRect : UIBehaviour { }
 
     public class CanvasScaler : UIBehaviour { public float matchWidthOrHeight; }
 }

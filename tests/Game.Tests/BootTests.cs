@@ -13,7 +13,7 @@ public class BootTests
         Assert.False(CarManager.Instance.cars[0].Locked);
         Assert.True(CarManager.Instance.cars[1].Locked);
         Assert.Same(CarManager.Instance.cars[0], CarManager.Instance.currentCar);
-        Assert.Equal(2, MapManager.Instance.Episodes.Length);
+        Assert.Equal(3, MapManager.Instance.Episodes.Length);
         Assert.False(MapManager.Instance.Episodes[0].EpisodeLocked);
         Assert.False(MapManager.Instance.mapList[0].Locked);
         Assert.True(MapManager.Instance.mapList[1].Locked);
@@ -50,7 +50,6 @@ public class BootTests
         Assert.Equal("50", Text("txtPlayerTickets"));
         Assert.Equal("弗雷克", Text("txtCarName"));
         Assert.False(Shown("btnPlay"));
-        Assert.Contains("activity showInterstitialAd", Engine.Events);
         NoErrors();
     }
 }

@@ -82,9 +82,9 @@ public class CrossPromoTests
         Assert.Equal(File.ReadAllBytes(Path.Combine(adServerDir, "drift.png")), File.ReadAllBytes(new FileManager().PathForFile("drift.png")));
         // 50x25 on a 1280-wide screen (xScale 1.6).
         Assert.Equal((80, 40), (Ad("Drift King").texture.width, Ad("Drift King").texture.height));
-        Assert.Contains("GUI button drift.png", Engine.GuiDrawn);
-        Assert.DoesNotContain("GUI button truck.png", Engine.GuiDrawn);
-        Click("drift.png");
+        // The menu row starts at (30, 20) scaled by 1.6; Truck Run is not shown in the menu.
+        Assert.Equal(new[] { "GUI button @48,32", "GUI button @0,0", "GUI button gameClose" }, Engine.GuiDrawn);
+        Click("@48,32");
         Assert.Contains("OpenURL market://details?id=com.promo.drift", Engine.Events);
         NoErrors();
     }
@@ -94,14 +94,14 @@ public class CrossPromoTests
     {
         Place();
         Frames(2);
-        Assert.Contains("GUI button city.png", Engine.GuiDrawn);
+        Assert.Contains("GUI button @0,0", Engine.GuiDrawn);
         Assert.Contains("GUI button gameClose", Engine.GuiDrawn);
-        Click("city.png");
+        Click("@0,0");
         Assert.Contains("OpenURL market://details?id=com.promo.city", Engine.Events);
         Click("gameClose");
-        Assert.DoesNotContain("GUI button city.png", Engine.GuiDrawn);
+        Assert.DoesNotContain("GUI button @0,0", Engine.GuiDrawn);
         Frames(60);
-        Assert.DoesNotContain("GUI button city.png", Engine.GuiDrawn);
+        Assert.DoesNotContain("GUI button @0,0", Engine.GuiDrawn);
         Assert.Equal(1, Ad("City Racer").hasShowCount);
         NoErrors();
     }

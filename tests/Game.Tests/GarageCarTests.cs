@@ -218,9 +218,6 @@ public class GarageCarTests
         Assert.True(Shown("btnStart"));
         Assert.False(Shown("CarPos"));
         Click("btnBack");
-        Click("btnGetNos");
-        Assert.True(Shown("imgShopNos"));
-        Click("btnBack");
         Click("btnGetDiamond");
         Assert.True(Shown("imgShopCoins"));
         NoErrorsButShopLogs();

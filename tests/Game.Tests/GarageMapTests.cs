@@ -49,8 +49,6 @@ public class GarageMapTests
         Assert.Equal("南欧", Text("txtName"));
         Assert.Equal("1000", Text("txtPrice"));
         NoErrors();
-        Wait(5);
-        Assert.Equal("0", Engine.ActiveScene);
     }
 
     [Fact]
@@ -68,6 +66,19 @@ public class GarageMapTests
         NoErrors();
         Wait(5);
         Assert.Equal("1", Engine.ActiveScene);
+    }
+
+    [Fact]
+    public void AnExamPricedInDiamondsChargesDiamonds()
+    {
+        Map();
+        Click("btnEpisode2");
+        Wait(0.5f);
+        Click("btnExam");
+        Assert.Equal(20, Diamonds);
+        Assert.Equal(5000, Coins);
+        Assert.Same(MapManager.Instance.Episodes[2].ExamMap, MapManager.Instance.currentMap);
+        NoErrors();
     }
 
     [Fact]

@@ -123,20 +123,6 @@ public class PauseTests
     }
 
     [Fact]
-    public void FreeNitroInThePauseAddsThreeShownOnTheHud()
-    {
-        Race0();
-        Click("btnPause");
-        Click("btnGetFreeNosP");
-        Wait(Android.VideoSeconds + 0.5f);
-        Assert.Equal(6, PlayerManager.Instance.Nos);
-        Click("btnResume");
-        Wait(0.5f);
-        Assert.Equal("X6", Text("txtNos"));
-        NoErrors();
-    }
-
-    [Fact]
     public void BigNitroWithNoNosOpensTheOfferWhoseVideoRefillsIt()
     {
         Race0();

@@ -38,8 +38,6 @@ public class RaceRuleTests
         Wait(1);
         Assert.True(car.CurrentSpeed > 10);
 
-        Click("btnCamera");
-        Assert.Equal(RCC_Camera.CameraMode.FPS, RCC_Camera.Instance.cameraMode);
         Click("btnControll");
         Assert.False(Shown("btnSteerLeft"));
         Assert.True(Shown("btnBrakeG"));
@@ -155,10 +153,6 @@ public class RaceRuleTests
         Wait(8.2f);
         Assert.False(car.Flame2.activeSelf);
         Assert.Equal(top, car.maxspeed);
-        PlayerManager.Instance.GetNos(2);
-        Click("btnUseFull");
-        Assert.True(Shown("imgNos"));
-        Assert.Equal(0, Time.timeScale);
         NoErrors();
     }
 

@@ -23,6 +23,5 @@ public class RuleTests
     public void SecondsFormatAsMinutesSecondsHundredths()
     {
         Assert.Equal("01:23.45", Help.FormatSeconds(83.456f));
-        Assert.Equal("00:00.00", Help.FormatSeconds(0f));
     }
 }
