@@ -105,6 +105,8 @@ namespace UnityEngine
         public static float GetFloat(string key) { return GetFloat(key, 0); }
         public static float GetFloat(string key, float d) { return Values.TryGetValue(key, out string v) ? float.Parse(v, CultureInfo.InvariantCulture) : d; }
         public static void SetFloat(string key, float v) { Set(key, v.ToString("R", CultureInfo.InvariantCulture)); }
+        public static string GetString(string key, string d) { return Values.TryGetValue(key, out string v) ? v : d; }
+        public static void SetString(string key, string v) { Set(key, v); }
     }
 
     public static class Resources

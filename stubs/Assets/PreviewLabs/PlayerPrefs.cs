@@ -1,53 +1,14 @@
-// Stand-in for the PreviewLabs PlayerPrefs asset (with the Color calls this project added): a
-// key-value store kept in PreviewLabsPlayerPrefs.txt under Application.persistentDataPath, one
-// "key<TAB>value" a line. It is read on first use and read again when persistentDataPath changes;
-// every Set and Flush writes the whole file.
-using System.Collections.Generic;
+// Stand-in for the PreviewLabs PlayerPrefs asset (with the Color calls this project added): its
+// values are kept under their own key prefix in the stand-in engine's PlayerPrefs store, which
+// saves them to a file under Application.persistentDataPath on every Set.
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 
 namespace PreviewLabs
 {
     public static class PlayerPrefs
     {
-        private const string FileName = "PreviewLabsPlayerPrefs.txt";
-        private static Dictionary<string, string> values;
-        private static string folder;
-
-        private static Dictionary<string, string> Values
-        {
-            get
-            {
-                if (values == null || folder != Application.persistentDataPath)
-                {
-                    folder = Application.persistentDataPath;
-                    values = new Dictionary<string, string>();
-                    string path = Path.Combine(folder, FileName);
-                    if (File.Exists(path))
-                    {
-                        foreach (string line in File.ReadAllLines(path))
-                        {
-                            int tab = line.IndexOf('\t');
-                            values[line.Substring(0, tab)] = line.Substring(tab + 1);
-                        }
-                    }
-                }
-                return values;
-            }
-        }
-
-        private static string Get(string key)
-        {
-            string value;
-            return Values.TryGetValue(key, out value) ? value : null;
-        }
-
-        private static void Set(string key, string value)
-        {
-            Values[key] = value;
-            Flush();
-        }
+        private const string Prefix = "PreviewLabs.";
 
         private static string Text(float f)
         {
@@ -61,35 +22,32 @@ namespace PreviewLabs
 
         public static int GetInt(string key, int defaultValue)
         {
-            string value = Get(key);
-            return value == null ? defaultValue : int.Parse(value, CultureInfo.InvariantCulture);
+            return UnityEngine.PlayerPrefs.GetInt(Prefix + key, defaultValue);
         }
 
         public static void SetInt(string key, int value)
         {
-            Set(key, value.ToString(CultureInfo.InvariantCulture));
+            UnityEngine.PlayerPrefs.SetInt(Prefix + key, value);
         }
 
         public static float GetFloat(string key, float defaultValue)
         {
-            string value = Get(key);
-            return value == null ? defaultValue : Number(value);
+            return UnityEngine.PlayerPrefs.GetFloat(Prefix + key, defaultValue);
         }
 
         public static void SetFloat(string key, float value)
         {
-            Set(key, Text(value));
+            UnityEngine.PlayerPrefs.SetFloat(Prefix + key, value);
         }
 
         public static bool GetBool(string key, bool defaultValue)
         {
-            string value = Get(key);
-            return value == null ? defaultValue : value == "True";
+            return GetInt(key, defaultValue ? 1 : 0) == 1;
         }
 
         public static void SetBool(string key, bool value)
         {
-            Set(key, value ? "True" : "False");
+            SetInt(key, value ? 1 : 0);
         }
 
         /// <summary>
@@ -97,7 +55,7 @@ namespace PreviewLabs
         /// </summary>
         public static Color GetColor(string key, Color defaultValue)
         {
-            string value = Get(key);
+            string value = UnityEngine.PlayerPrefs.GetString(Prefix + key, null);
             if (value == null)
                 return defaultValue;
             string[] c = value.Split(';');
@@ -106,18 +64,12 @@ namespace PreviewLabs
 
         public static void SetColor(string key, Color value)
         {
-            Set(key, Text(value.r) + ";" + Text(value.g) + ";" + Text(value.b) + ";" + Text(value.a));
+            UnityEngine.PlayerPrefs.SetString(Prefix + key, Text(value.r) + ";" + Text(value.g) + ";" + Text(value.b) + ";" + Text(value.a));
         }
 
         public static void Flush()
         {
-            List<string> lines = new List<string>();
-            foreach (KeyValuePair<string, string> pair in Values)
-            {
-                lines.Add(pair.Key + "\t" + pair.Value);
-            }
-            Directory.CreateDirectory(folder);
-            File.WriteAllLines(Path.Combine(folder, FileName), lines);
+            UnityEngine.PlayerPrefs.Save();
         }
     }
 }
