@@ -12,10 +12,7 @@ public class ServicesTests
     static void Paused()
     {
         Fresh();
-        PlayerManager.Instance.GuideEd = true;
-        MapManager.Instance.currentMap = MapManager.Instance.mapList[0];
-        UnityEngine.SceneManagement.SceneManager.LoadScene("0");
-        for (int i = 0; i < 900 && string.IsNullOrEmpty(Text("txtLap")); i++) Engine.Step();
+        RaceDriver.Start(0);
         Click("btnPause");
     }
 
