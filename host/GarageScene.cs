@@ -193,6 +193,7 @@ public static class GarageScene
         map.Load = Off(UI("Load", ui, typeof(Image)));
         LoadImg loader = map.Load.AddComponent<LoadImg>();
         loader.imgload = Img("imgload", map.Load.transform);
+        Txt("txtLoading", map.Load.transform);
         loader.txtName = Txt("txtName", map.Load.transform);
         loader.txtDesc = Txt("txtDesc", map.Load.transform);
         loader.txtPrice = Txt("txtPrice", map.Load.transform);
