@@ -88,9 +88,9 @@ public class FileManager {
 	{
 		WWW www = new WWW (url);
 		yield return www;
-		// isDone is also true after a failed request, so an error response is still written to the
-		// file and the texture reload still fires.
-		if (www.isDone) {
+		// isDone is also true after a failed request, so the error is checked too: a failed
+		// download leaves the cached file and raises no texture reload.
+		if (www.isDone && string.IsNullOrEmpty(www.error)) {
 			byte[] bytes = www.bytes; //下载资源保存在byte数组中
 			System.IO.Stream sw;
 			System.IO.FileInfo t = new System.IO.FileInfo(filePath);

@@ -416,9 +416,8 @@ public class GameDataGet
 					map.exam_des [i] = "获得120000金币";
 				}
 			}
-			// Because this is one else-if chain, a single call translates at most one of
-			// level_name, episode_name, desc and scene_name per map. Later calls reach the next
-			// field, since an already-translated field no longer matches.
+			// level_name, episode_name, desc and scene_name are each translated by a chain of
+			// their own, so one call translates all four of a map.
 			if (map.level_name == "Southern Europe") {
 				map.level_name = "南欧";
 			} else if (map.level_name == "North America") {
@@ -431,7 +430,8 @@ public class GameDataGet
 				map.level_name = "西欧";
 			} else if (map.level_name == "Middle East") {
 				map.level_name = "中东";
-			}  else if (map.episode_name == "1-The Emergence Of New Racer") {
+			}
+			if (map.episode_name == "1-The Emergence Of New Racer") {
 				map.episode_name = "1-新赛车手的出现";
 			} else if (map.episode_name == "2-Invitation To Knockout") {
 				map.episode_name = "2-邀请参加淘汰赛";
@@ -449,7 +449,8 @@ public class GameDataGet
 				map.episode_name = "8-唯一的王牌";
 			} else if (map.episode_name == "9-Tribute To Legend") {
 				map.episode_name = "9-向传奇致敬";
-			}  else if (map.desc == "Rank Race - Pass by ranking the top 3.") {
+			}
+			if (map.desc == "Rank Race - Pass by ranking the top 3.") {
 				map.desc = "排名赛 - 进入前三名.";
 			} else if (map.desc == "Exam - Pass by ranking the top 1.") {
 				map.desc = "考试 - 获得第一名.";
@@ -491,7 +492,8 @@ public class GameDataGet
 				map.desc = "";
 			} else if (map.desc == "") {
 				map.desc = "";
-			} else if (map.scene_name == "Exam 1") {
+			}
+			if (map.scene_name == "Exam 1") {
 				map.scene_name = "考试 1";
 			} else if (map.scene_name == "Exam 2") {
 				map.scene_name = "考试 2";

@@ -27,12 +27,13 @@ public class GameWLManager {
 
 	/// <summary>
 	/// Reloads every texture from disk, so calling it again rescales from the file, not from an
-	/// already scaled texture.
+	/// already scaled texture. The texture it replaces is destroyed.
 	/// </summary>
 	public void loadTextures(){
 		FileManager fm = new FileManager();
 		for (int i=0;i < gameWLS.Count; i++) {
 			GameWL gameWl=(GameWL)gameWLS[i];
+			Object.Destroy(gameWl.texture);
 			gameWl.texture=new Texture2D(1,1);
 			try{
 					gameWl.texture.LoadImage(fm.ReadFile(fm.PathForFile(gameWl.filename)));
@@ -44,6 +45,7 @@ public class GameWLManager {
 			}catch(System.Exception ex){
 					// A missing or unreadable file leaves texture null; OnGUI skips full-screen
 					// ads with no texture.
+					Object.Destroy(gameWl.texture);
 					gameWl.texture=null;
 					Debug.Log(ex.ToString());
 			}

@@ -20,9 +20,5 @@ public class RatePanel : MonoBehaviour {
             Destroy(this.gameObject);
             GameManager.RateGame();
         });
-
-        // The panel destroys itself at the end of Awake, so it is removed on the same frame it
-        // appears.
-        Destroy(this.gameObject);
     }
 }

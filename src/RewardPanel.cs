@@ -30,9 +30,6 @@ public class RewardPanel : MonoBehaviour {
         TanKuang.gameObject.SetActive(false);
         img.color = new Color(0, 0, 0, 0);
 
-        // The object is destroyed as soon as Awake ends, so Update never reaches the reveal.
-        Destroy(this.gameObject);
-
     }
 
     private void Update() {

@@ -41,7 +41,7 @@ public class SoundManager : MonoBehaviour
 
 
 		tem.loop = loop;
-		tem.playOnAwake = loop;
+		tem.playOnAwake = onWake;
 		tem.volume = volume;
 		tem.spatialBlend = 0;
 		// Every source is registered in SetManager.audioList, and each Init call adds three more.

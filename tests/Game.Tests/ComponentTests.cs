@@ -146,6 +146,35 @@ public class ComponentTests
     }
 
     [Fact]
+    public void TheRatePromptStaysUntilAButtonAndTheRewardDialogShowsAfterItsWait()
+    {
+        Fresh();
+        RatePanel rate = Made<RatePanel>();
+        RewardPanel reward = Made<RewardPanel>();
+        Wait(1);
+        Assert.True(rate != null && reward != null);
+        Assert.False(reward.TanKuang.activeSelf);
+        Wait(1.5f);
+        Assert.True(reward.TanKuang.activeSelf);
+        Assert.True(rate.btnRate.Click());
+        Engine.Step();
+        Assert.True(rate == null);
+        Assert.Contains("OpenURL market://details?id=" + GameLc.packageName, Engine.Events);
+        NoErrors();
+    }
+
+    /// <summary>A panel with its references filled before its Awake, as a prefab holds it.</summary>
+    static T Made<T>() where T : Component
+    {
+        GameObject panel = new GameObject(typeof(T).Name);
+        panel.SetActive(false);
+        T c = panel.AddComponent<T>();
+        SceneFields.Fill(c, panel.transform);
+        panel.SetActive(true);
+        return c;
+    }
+
+    [Fact]
     public void TheBlobShadowHangsAboveItsParentAndTestRotationTurnsAboutZ()
     {
         Fresh();

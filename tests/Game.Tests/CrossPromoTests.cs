@@ -77,15 +77,21 @@ public class CrossPromoTests
     [Fact]
     public void AButtonAdIsDownloadedScaledDrawnAndOpensTheStore()
     {
-        Place();
+        LcAds lc = Place();
         Frames(2);
-        Assert.Equal(File.ReadAllBytes(Path.Combine(adServerDir, "drift.png")), File.ReadAllBytes(new FileManager().PathForFile("drift.png")));
+        byte[] image = File.ReadAllBytes(Path.Combine(adServerDir, "drift.png"));
+        Assert.Equal(image, File.ReadAllBytes(new FileManager().PathForFile("drift.png")));
         // 50x25 on a 1280-wide screen (xScale 1.6).
         Assert.Equal((80, 40), (Ad("Drift King").texture.width, Ad("Drift King").texture.height));
         // The menu row starts at (30, 20) scaled by 1.6; Truck Run is not shown in the menu.
         Assert.Equal(new[] { "GUI button @48,32", "GUI button @0,0", "GUI button gameClose" }, Engine.GuiDrawn);
         Click("@48,32");
         Assert.Contains("OpenURL market://details?id=com.promo.drift", Engine.Events);
+        // A download the server answers with an error keeps the image already saved.
+        Ad("Drift King").img = "http://api.adserver.example/ads/img/gone.png";
+        lc.DownloadImg(Ad("Drift King"));
+        Frames(2);
+        Assert.Equal(image, File.ReadAllBytes(new FileManager().PathForFile("drift.png")));
         NoErrors();
     }
 

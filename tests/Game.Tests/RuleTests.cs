@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 // Rules the jobs rest on that need no scene.
@@ -17,6 +20,14 @@ public class RuleTests
         lost.SetInfo(false, 0, 40f, 500, 100);
         Assert.Equal(0, lost.fristPassAward);
         Assert.False(lost.winorlose);
+    }
+
+    [Fact]
+    public void TheSheetsTextsOfAMapAreAllTranslatedAtOnce()
+    {
+        Engine.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        MapData exam = new GameDataGet().GetMapdata(3);
+        Assert.Equal(("南欧", "1-新赛车手的出现", "考试 - 获得第一名.", "考试 1"), (exam.level_name, exam.episode_name, exam.desc, exam.scene_name));
     }
 
     [Fact]
