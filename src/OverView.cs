@@ -208,7 +208,7 @@ public class OverView : PanelBase<OverView>
         float overlapshowtime = oa.carsArgs.Length * 0.2f + 0.3f;
         UIAnimation.Instance.ShowOrHideGameObject(overLapInfoPos.gameObject, overlapshowtime, true);
         // The bottom bar is pushed 300 units down and then animated back to its saved position.
-        Vector3 bottomp = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.y);
+        Vector3 bottomp = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
         Vector3 bottompp = bottom.localPosition;
         bottom.localPosition = bottomp;
         UIAnimation.Instance.TransfromPosition(bottom, bottomp, bottompp, 0.3f, overlapshowtime + 0.2f);
@@ -398,7 +398,7 @@ public class OverView : PanelBase<OverView>
 
         // The bottom bar drops 300 units and slides back over 0.3 s after a 1 s delay. The sound
         // is timed to 1.3 s to match the end of that slide.
-        Vector3 fa = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.y);
+        Vector3 fa = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
         Vector3 ff = bottom.localPosition;
         bottom.localPosition = fa;
         UIAnimation.Instance.TransfromPosition(bottom, fa, ff, 0.3f, 1f);

@@ -285,14 +285,16 @@ public class PauseView : PanelBase<PauseView>
     {
         UIGameObject.SetActive(false);
 
-        // Looping sources are restarted with Play because disabling an AudioSource stops it.
+        // Looping sources that were disabled are restarted with Play because disabling an
+        // AudioSource stops it; the ones that stayed on keep playing, or stay stopped.
         SoundManager.Instance.BGMVolume = SetManager.Instance.MusicVolume;
         GameMgr.Instance.gameControll.playerCarControll.engineSoundOn.enabled = true;
         AudioSource[] audios = FindObjectsOfType<AudioSource>();
         for (int i = 0; i < audios.Length; i++)
         {
+            bool wasDisabled = !audios[i].enabled;
             audios[i].enabled = true;
-            if (audios[i].loop == true)
+            if (wasDisabled && audios[i].loop == true)
             {
                 audios[i].Play();
             }

@@ -49,6 +49,15 @@ public class PauseTests
         Fresh(data);
         Assert.Equal(0.3f, SetManager.Instance.MusicVolume);
         Assert.Equal(0.6f, SetManager.Instance.SoundVolume);
+
+        // With the sound muted the race music is loaded but stopped, and a resume leaves it so.
+        UnityEngine.PlayerPrefs.SetInt(SoundManager.STR_MUTE, 1);
+        Fresh(data);
+        Start(0);
+        Click("btnPause");
+        Click("btnResume");
+        Wait(0.5f);
+        Assert.False(SoundManager.Instance.musicAudioCSource.isPlaying);
     }
 
     [Fact]
