@@ -300,8 +300,8 @@ public class CarsView : PanelBase<CarsView>
 
 
         btnShowSpecialRct.localScale = orginScale;
-        btnShowSpecialRct.localScale = orginScale;
-        btnShowSpecialRct.localScale = orginScale;
+        btnRemoveAdsSpecialRct.localScale = orginScale;
+        btnShowSpecialsignRct.localScale = orginScale;
 
         UIAnimation.Instance.TransfromScale(btnShowSpecialRct, orginScale, Vector3.one, 0.3f, 0.6f);
         UIAnimation.Instance.TransfromScale(btnRemoveAdsSpecialRct, orginScale, Vector3.one, 0.3f, 0.6f);
@@ -384,7 +384,7 @@ public class CarsView : PanelBase<CarsView>
         {
             CarPos.gameObject.SetActive(true);
             Bonus.Instance.Hide();
-            dragCamera.CanWander = true;
+            dragCamera.CanWander = !CarManager.Instance.currentCar.Locked;
         }
         else if (imgColor.gameObject.activeSelf)
         {
@@ -683,6 +683,7 @@ public class CarsView : PanelBase<CarsView>
         if (imgColor.gameObject.activeSelf)
         {
             UpdateCarColor();
+            ShowOrHideColor(false);
         }
         if (!imgUp.gameObject.activeSelf)
         {
@@ -711,10 +712,6 @@ public class CarsView : PanelBase<CarsView>
             HideUp();
 
             dragCamera.CanWander = true;
-        }
-        if (imgColor.gameObject.activeSelf)
-        {
-            ShowOrHideColor(false);
         }
         // GetComponentsInChildren skips inactive objects by default, so labels under a panel that
         // was hidden at Awake are translated only when ChangeUI runs again after that panel is
@@ -1067,7 +1064,7 @@ public class CarsView : PanelBase<CarsView>
     }
 
     /// <summary>
-    /// imgColorlocked[i] is shown when colorLockeds[i] is false, so colorLockeds must be at least
+    /// imgColorlocked[i] is shown when colorLockeds[i] is true, so colorLockeds must be at least
     /// as long as imgColorlocked.
     /// </summary>
     public void ShowOrHideColor(bool show)
@@ -1091,7 +1088,7 @@ public class CarsView : PanelBase<CarsView>
             btnNext.gameObject.SetActive(false);
             for (int i = 0; i < imgColorlocked.Length; i++)
             {
-                imgColorlocked[i].gameObject.SetActive(!CarManager.Instance.currentCar.colorLockeds[i]);
+                imgColorlocked[i].gameObject.SetActive(CarManager.Instance.currentCar.colorLockeds[i]);
             }
         }
         // The camera can roam only while the paint panel is closed.
@@ -1136,7 +1133,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.SpeedLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateCoins();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1167,7 +1164,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.SpeedLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateTickets();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1217,7 +1214,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.BrakeLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateCoins();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1248,7 +1245,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.BrakeLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateTickets();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1298,7 +1295,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.FuelLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateCoins();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1329,7 +1326,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.FuelLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateTickets();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1380,7 +1377,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.AccLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateCoins();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else
@@ -1411,7 +1408,7 @@ public class CarsView : PanelBase<CarsView>
                 int level = CarManager.Instance.currentCar.AccLevel;
                 UpdateBasicsCarInfo(CarManager.Instance.currentCar);
                 UpdateTickets();
-                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level, level + 1));
+                MessageWindow.Instance.ShowMessageTusi(string.Format("升级成功 {0}级到{1}级", level - 1, level));
                 SoundManager.Instance.PlayAudio("upgrade");
             }
             else

@@ -105,7 +105,7 @@ public class MessageWindow : MonoBehaviour
         while (timeMs < timeA)
         {
             timeMs += TimeWJ.DeltaTime;
-            tusi.transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one, timeMs / timeA);
+            tusi.transform.localScale = Vector3.Lerp(tusi.transform.localScale, Vector3.one, timeMs / timeA);
             yield return 1;
         }
         // This hold uses Unity's scaled time, while the two scaling loops use TimeWJ.DeltaTime.
@@ -114,7 +114,7 @@ public class MessageWindow : MonoBehaviour
         while (timeM < timerV)
         {
             timeM += TimeWJ.DeltaTime;
-            tusi.transform.localScale = Vector3.Lerp(transform.localScale, Vector3.zero, timeM / timerV);
+            tusi.transform.localScale = Vector3.Lerp(tusi.transform.localScale, Vector3.zero, timeM / timerV);
             yield return 1;
         }
         gameObject.SetActive(false);

@@ -47,7 +47,7 @@ public class ShareView : PanelBase<ShareView>
     {
         UIGameObject.SetActive(true);
         // ShowPanel always hides the game buttons' parents and brings back Yes/No.
-        // ShowPanelAndMore then hides Yes/No and clears the title to a space.
+        // ShowPanelAndMore then hides Yes/No, clears the title to a space and shows the game buttons.
         HideUI();
         ShowYesNo();
     }
@@ -61,6 +61,8 @@ public class ShareView : PanelBase<ShareView>
     {
         ShowPanel();
         HideYesNo();
+        btnGame1.gameObject.transform.parent.gameObject.SetActive(true);
+        btnGame2.gameObject.transform.parent.gameObject.SetActive(true);
     }
 
     public void ShowYesNo()

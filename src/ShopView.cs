@@ -154,7 +154,7 @@ public class ShopView : PanelBase<ShopView>
     {
         UIGameObject.SetActive(true);
         UpdateTopTexts();
-        imgShopNos.gameObject.SetActive(true);
+        ShowNos();
         CarPos.gameObject.SetActive(false);
         PanelBase<MapView>.Instance.HidePanel();//隐藏主页
         PanelBase<CarsView>.Instance.HidePanel();//隐藏汽车选择器
@@ -376,6 +376,7 @@ public class ShopView : PanelBase<ShopView>
         if (PlayerManager.Instance.GetTickets(dia))//能钻石购买,因为这里等方法执行完毕才会返回结果，所以可以直接执行下方的判定
         {
             action();
+            txtPlayerCoins.text = PlayerManager.Instance.Coins.ToString();
             txtPlayerNos.text = PlayerManager.Instance.Nos.ToString();
             txtPlayerTickets.text = PlayerManager.Instance.Tickets.ToString();
         }

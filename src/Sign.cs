@@ -69,6 +69,8 @@ public class Sign : MonoBehaviour {
 
     public void ShowSign() {
         this.gameObject.SetActive(true);
+        // canSign is taken again here, as Init took it, so a day that began since then counts.
+        canSign = signNum < 7 && ((DateTime.Now - lastSign).Days > 1 || (DateTime.Now.Day != lastSign.Day || DateTime.Now.Month != lastSign.Month));
         // Swaps the labels "DAY 1".."DAY 7" for Chinese text; a label is matched only if its
         // object name and current text both match, so calling it again changes nothing.
         ChangeUI();//游戏有误点改为第几天将 day一些改为第几天这种的
@@ -231,9 +233,8 @@ public class Sign : MonoBehaviour {
         }
 
         btnSign.gameObject.SetActive(false);
-        // The panel closes after a claim without running OnBtnCloseClick, so the currency displays
-        // are not refreshed here.
-        this.gameObject.SetActive(false);
+        // The panel closes after a claim as the close button closes it, currency displays refreshed.
+        OnBtnCloseClick();
 
     }
 

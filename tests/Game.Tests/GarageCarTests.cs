@@ -76,9 +76,9 @@ public class GarageCarTests
         foreach (string button in new[] { "btnUpSpeed", "btnUpBrake", "btnUpFuel", "btnUpAcc" })
         {
             Click(button);
-            Assert.Equal("升级成功 1级到2级", Toast);
+            Assert.Equal("升级成功 0级到1级", Toast);
             Click(button);
-            Assert.Equal("升级成功 2级到3级", Toast);
+            Assert.Equal("升级成功 1级到2级", Toast);
             Click(button);
             Assert.Equal("最高等级", Toast);
         }
@@ -107,7 +107,7 @@ public class GarageCarTests
         Assert.Equal("金币不足, 你想购买?", Dialog);
         Assert.Equal(0, CarManager.Instance.cars[0].BrakeLevel);
 
-        // Falcon's third level costs diamonds (S4: the toast counted one level lower).
+        // Falcon's second upgrade costs diamonds; its toast counts the levels as the coin ones do.
         Cars();
         PlayerManager.Instance.AddTickets(300);
         for (int i = 0; i < 4; i++) Click("btnNextCar");
@@ -117,7 +117,7 @@ public class GarageCarTests
         {
             Click(button);
             Click(button);
-            Assert.Equal("升级成功 2级到3级", Toast);
+            Assert.Equal("升级成功 1级到2级", Toast);
         }
         Assert.Equal("10", Text("txtPlayerTickets"));
         NoErrorsButShopLogs();

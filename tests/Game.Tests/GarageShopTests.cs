@@ -29,6 +29,10 @@ public class GarageShopTests
         Click("btnBack");
         Assert.Equal("弗雷克", Text("txtCarName"));
         Assert.False(Shown("imgShopCoins"));
+        // The nitro page opened on its own replaces the page the shop was closed on.
+        ShopView.Instance.ShowShopNosPanel();
+        Assert.True(Shown("imgShopNos"));
+        Assert.False(Shown("imgShopCoins"));
         NoErrorsButShopLogs();
     }
 

@@ -11,7 +11,7 @@ using static Play;
 public class GarageSignBonusSetTests
 {
     [Fact]
-    public void TheFirstSignInGivesNitroOnceADayAndCloseRefreshesTheCounters()
+    public void TheFirstSignInGivesNitroOnceADayAndRefreshesTheCounters()
     {
         Cars();
         Click("btnShowSign");
@@ -24,7 +24,7 @@ public class GarageSignBonusSetTests
         Wait(1);
         Assert.False(Shown("btnSign"));
         Assert.True(Find<Image>("Geted").gameObject.activeSelf);
-        Assert.Equal("3", Text("txtPlayerNos"));
+        Assert.Equal("8", Text("txtPlayerNos"));
         Click("btnClose");
         Assert.Equal("8", Text("txtPlayerNos"));
         NoErrors();
