@@ -132,9 +132,9 @@ public static class GameHost
             case "up": if (!Up(arg)) Console.WriteLine("no object " + arg); break;
             case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Step(); break;
             case "slide":
-                string[] sv = arg.Split(' ');
-                Slider slider = Active(sv[0]).Select(g => g.GetComponent<Slider>()).FirstOrDefault(x => x != null);
-                if (slider != null) slider.value = float.Parse(sv[1], System.Globalization.CultureInfo.InvariantCulture); else Console.WriteLine("no slider " + sv[0]);
+                string[] nameAndValue = arg.Split(' ');
+                Slider slider = Active(nameAndValue[0]).Select(g => g.GetComponent<Slider>()).FirstOrDefault(x => x != null);
+                if (slider != null) slider.value = float.Parse(nameAndValue[1], System.Globalization.CultureInfo.InvariantCulture); else Console.WriteLine("no slider " + nameAndValue[0]);
                 break;
             case "tilt": Input.acceleration = new Vector3(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture), 0, 0); break;
             case "wait": Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;

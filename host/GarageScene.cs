@@ -227,8 +227,8 @@ public static class GarageScene
         shop.CarPos = stage;
         shop.AdsButton = new Texture2D(64, 64) { name = "AdsButton" };
         string[] pages = { "imgShopCoins", "imgShopDiamond", "imgShopNos", "imgShopGift" };
-        shop.GoodParent = new RectTransform[4];
-        for (int i = 0; i < 4; i++)
+        shop.GoodParent = new RectTransform[pages.Length];
+        for (int i = 0; i < pages.Length; i++)
         {
             Image page = Img(pages[i], ui);
             Set(shop, pages[i], page);

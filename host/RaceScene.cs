@@ -13,7 +13,7 @@ public static class RaceScene
 
     public static void Register()
     {
-        foreach (string s in new[] { "0", "1", "2" }) { string scene = s; Engine.Scenes[scene] = () => Build(false); }
+        foreach (string s in new[] { "0", "1", "2" }) Engine.Scenes[s] = () => Build(false);
         Engine.Scenes["Guide"] = () => Build(true);
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// J0.1: the managers that GameContext builds from the config sheets, and what they save.
+// The managers that GameContext builds from the config sheets, and what they save.
 public class BootTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 using static Garage;
 using static Play;
 
-// J2.1-J2.12: the car screen.
+// The car screen.
 public class GarageCarTests
 {
     static GameObject DragSurface { get { return CarsView.Instance.dragCamera.gameObject; } }

@@ -4,7 +4,7 @@ using Xunit;
 using static Garage;
 using static Play;
 
-// J6.1-J6.5: the map and level select.
+// The map and level select.
 public class GarageMapTests
 {
     static void Map()

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
-// J1.2-J1.3: the title menu's exit and where the Garage opens when a race sends the player back.
+// The title menu's exit and where the Garage opens when a race sends the player back.
 public class GarageMenuTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 using static Garage;
 using static Play;
 
-// J7.1-J7.6: the shop.
+// The shop.
 public class GarageShopTests
 {
     /// <summary>Taps a shop item's own button.</summary>

@@ -7,7 +7,7 @@ using Xunit;
 using static Garage;
 using static Play;
 
-// J3 daily sign-in, J4 lucky wheel, J5 settings.
+// The daily sign-in, the lucky wheel and the settings.
 public class GarageSignBonusSetTests
 {
     [Fact]

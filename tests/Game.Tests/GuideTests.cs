@@ -5,7 +5,7 @@ using Xunit;
 using static Play;
 using static RaceDriver;
 
-// J12.5: the tutorial, which the first level start plays instead of the level.
+// The tutorial, which the first level start plays instead of the level.
 public class GuideTests
 {
     static void StartFirstLevel()

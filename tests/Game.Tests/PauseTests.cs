@@ -5,7 +5,7 @@ using Xunit;
 using static Play;
 using static RaceDriver;
 
-// J9.5-J9.7, J10.1-J10.7: the pause panel and the in-race toggles, in the race scene of map 0.
+// The pause panel and the in-race toggles, in the race scene of map 0.
 public class PauseTests
 {
     static string Race0()

@@ -7,7 +7,7 @@ using Xunit;
 using static Play;
 using static RaceDriver;
 
-// J9, J12: driving in a race, and the rules the races rest on.
+// Driving in a race, and the rules the races rest on.
 public class RaceRuleTests
 {
     [Fact]
@@ -72,7 +72,7 @@ public class RaceRuleTests
         Start(0);
         List<RCC_AICarController> cars = Race.activeCars;
         float Progress(RCC_AICarController c) =>
-            c.lap * 16 + c.currentRankWaypoint - Vector3.Distance(c.transform.position, GamePlay.Instance.rankWay.waypoints[c.nextRankWaypoint].position) / 100;
+            c.lap * RaceScene.Points + c.currentRankWaypoint - Vector3.Distance(c.transform.position, GamePlay.Instance.rankWay.waypoints[c.nextRankWaypoint].position) / 100;
         Drive(stop: () =>
         {
             RCC_AICarController[] order = cars.OrderBy(c => c.rank).ToArray();

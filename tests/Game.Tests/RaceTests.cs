@@ -4,7 +4,7 @@ using Xunit;
 using static Play;
 using static RaceDriver;
 
-// J8-J12: a race of each mode, from its scene to the results panel, driven as a player would.
+// A race of each mode, from its scene to the results panel, driven as a player would.
 public class RaceTests
 {
     [Fact]

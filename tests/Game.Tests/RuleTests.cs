@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Rules the jobs rest on that need no scene.
+// Rules the game rests on that need no scene.
 public class RuleTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Issue 7: the jobs that end in the app's Java side (the stand-in activity) and in Social.
+// The services that end in the app's Java side (the stand-in activity) and in Social.
 public class ServicesTests
 {
     /// <summary>A race of map 0 under way, with the pause panel open.</summary>
