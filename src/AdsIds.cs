@@ -1,5 +1,5 @@
 /// <summary>
-/// Ad network ids read from the promotion setup (AdsWL.ParseWeaponsXml).
+/// Ad network ids read from the promotion setup (AdsWL.ParseAdsXml).
 /// </summary>
 public static class AdsIds
 {

@@ -44,8 +44,8 @@ public class AdsWL {
 			UnityEngine.Debug.Log(postRet);
 			JsonData jd;
 			jd = JsonMapper.ToObject(postRet);
-			rmd.setRc((int) int.Parse(jd["rc"].ToString()));
-			rmd.setMsg((string) jd["msg"].ToString());
+			rmd.setRc(int.Parse(jd["rc"].ToString()));
+			rmd.setMsg(jd["msg"].ToString());
 			rmd.setData(jd["data"]);
 	
 		}catch(Exception ex){
@@ -64,7 +64,7 @@ public class AdsWL {
 	void getAdsRet(string postRet){
 		getRMD (postRet);
 		if (rmd.getRc () == 0) {
-			ParseWeaponsXml (rmd.getData ().ToString ());
+			ParseAdsXml (rmd.getData ().ToString ());
 			LcAds.lcAds.DownloadImg ();
 		}
 	}
@@ -74,7 +74,7 @@ public class AdsWL {
 	/// loop throws. Unknown elements are ignored, and a repeated element overwrites the earlier
 	/// value.
 	/// </summary>
-	public void ParseWeaponsXml(string text)
+	public void ParseAdsXml(string text)
 	{
 		
 		XmlDocument doc = new XmlDocument();

@@ -62,7 +62,7 @@ public class FileManager {
 	public void   SaveNativeFile(byte[] bytes,string path)
 	{
 		FileStream fs = new FileStream (path, FileMode.Create);
-		fs.Write (bytes, 0, (int)bytes.Length);
+		fs.Write (bytes, 0, bytes.Length);
 		fs.Flush ();
 		fs.Close ();
 	}
@@ -74,11 +74,11 @@ public class FileManager {
 	{ 
 		Debug.Log ("ReadFile");
 		
-		FileStream fsRead1 = new FileStream (filePath, FileMode.Open, FileAccess.Read);
-		fsRead1.Seek (0, SeekOrigin.Begin);
-		byte[] bytes = new byte[fsRead1.Length];
-		fsRead1.Read (bytes, 0, bytes.Length);
-		fsRead1.Close ();
+		FileStream fsRead = new FileStream (filePath, FileMode.Open, FileAccess.Read);
+		fsRead.Seek (0, SeekOrigin.Begin);
+		byte[] bytes = new byte[fsRead.Length];
+		fsRead.Read (bytes, 0, bytes.Length);
+		fsRead.Close ();
 		return bytes;
 	}
 	
@@ -93,8 +93,8 @@ public class FileManager {
 		if (www.isDone && string.IsNullOrEmpty(www.error)) {
 			byte[] bytes = www.bytes; //下载资源保存在byte数组中
 			System.IO.Stream sw;
-			System.IO.FileInfo t = new System.IO.FileInfo(filePath);
-			sw = t.Create();
+			System.IO.FileInfo file = new System.IO.FileInfo(filePath);
+			sw = file.Create();
 			sw.Write(bytes,0,bytes.Length);
 			sw.Close();
 			sw.Dispose();

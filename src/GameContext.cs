@@ -32,7 +32,7 @@ public class GameContext : MonoBehaviour
         {
             DontDestroyOnLoad(this.gameObject);
             // Keeps the screen from dimming during play.
-            Screen.sleepTimeout = ((int)SleepTimeout.NeverSleep);
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
             gameContext = this;
             #region 初始化接口
             GameInterfaceImp imp = new GameInterfaceImp();

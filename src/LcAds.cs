@@ -39,10 +39,10 @@ public class LcAds : MonoBehaviour {
 
 		StartCoroutine (adsWL.getAds());
 
-		gameImgTmp=GameObject.Instantiate (gameImg) as Texture2D;
+		gameImgTmp=GameObject.Instantiate (gameImg);
 		TextureScale.Bilinear (gameImgTmp, (int)(60*xScale), (int)(60*yScale));
 
-		gameCloseTmp=GameObject.Instantiate (gameClose) as Texture2D;
+		gameCloseTmp=GameObject.Instantiate (gameClose);
 		TextureScale.Bilinear (gameCloseTmp, (int)(45*xScale), (int)(46*yScale));
 	}
 

@@ -24,10 +24,10 @@ public class OverArgs
 	public bool isExam;
 	public string examname;
 
-	public OverArgs(OverRankInfoArgs[] o, LapdateArgs[] l, int stars,int currentmapid, bool isExam, string examname,int rank)
+	public OverArgs(OverRankInfoArgs[] carsArgs, LapdateArgs[] lapdates, int stars,int currentmapid, bool isExam, string examname,int rank)
 	{
-		carsArgs = o;
-		lapdates = l;
+		this.carsArgs = carsArgs;
+		this.lapdates = lapdates;
 		star = stars;
 		this.currentmapid = currentmapid;
 		// Any nonzero star count counts as a win.
@@ -115,12 +115,12 @@ public class LapdateArgs
 	public int useNosNum;
 	public int crashNum;
 
-	public LapdateArgs(int lap, float time, int uN, int cN)
+	public LapdateArgs(int lap, float time, int useNosNum, int crashNum)
 	{
 		this.lap = lap;
 		this.time = time;
-		useNosNum = uN;
-		crashNum = cN;
+		this.useNosNum = useNosNum;
+		this.crashNum = crashNum;
 	}
 
 }

@@ -190,13 +190,13 @@ public class PlayerManager  {
     /// </summary>
     public void RandomGetReward()
     {
-        int i1 = Random.Range(0, 2);
+        int rewardKind = Random.Range(0, 2);
 
-        if (i1 == 0)
+        if (rewardKind == 0)
         {
             Instance.AddCoins(coins[Random.Range(0, 5)]);
         }
-        else if (i1 == 1)
+        else if (rewardKind == 1)
         {
             Instance.AddTickets(diamond[Random.Range(0, 5)]);
         }
@@ -249,8 +249,8 @@ public class PlayerManager  {
     public void RandomGetCoins()
     {
         // The int upper bound is exclusive, so the reward lies between 2000 and 10000 inclusive.
-        int i = Random.Range(2000, 10001);
-        Instance.AddCoins(i);
+        int amount = Random.Range(2000, 10001);
+        Instance.AddCoins(amount);
         PanelBase<CarsView>.Instance.UpdateTopTextWithAni(1);
     }
 

@@ -31,7 +31,7 @@ public class SocialAndroid : MonoBehaviour
         {
             if (showType == 0)
             {
-                submitScorex();
+                submitScore();
             }
             else
             {
@@ -45,11 +45,11 @@ public class SocialAndroid : MonoBehaviour
 
     }
 
-    public void DoPostScore(int score, string gpgid)
+    public void DoPostScore(int score, string leaderboardId)
     {
 
 
-        Social.ReportScore(score, gpgid, (bool success) =>
+        Social.ReportScore(score, leaderboardId, (bool success) =>
         {
 
             DoLeaderboardUI();
@@ -61,9 +61,9 @@ public class SocialAndroid : MonoBehaviour
 
     }
 
-    public void DoAchievementUnlock(string gpdid, float score)
+    public void DoAchievementUnlock(string achievementId, float score)
     {
-        Social.ReportProgress(gpdid, score, (bool success) =>
+        Social.ReportProgress(achievementId, score, (bool success) =>
         {
 
         });
@@ -79,10 +79,10 @@ public class SocialAndroid : MonoBehaviour
         showType = 0;
         tmpscore = maxlevel;
         tmptype = type;
-        submitScorex();
+        submitScore();
     }
 
-    void submitScorex()
+    void submitScore()
     {
         if (tmptype == 1)
         {

@@ -22,7 +22,7 @@ public class StoreClass : MonoBehaviour
         MessageWindow.Instance.ShowMessageTusi("没有此商品");
     }
     string pItem = string.Empty;
-    public void Register(string[] prodducts)
+    public void Register(string[] products)
     {
     }
 

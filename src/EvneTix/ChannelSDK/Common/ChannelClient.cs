@@ -28,8 +28,8 @@ namespace EvneTix.ChannelSDK.Common
 		{
 			channelClient.Call("InitStoreClient");
 		}
-		public void ConstructItem(ProductInfo _infoID){
-			channelClient.Call ("ConstructItem", _infoID);
+		public void ConstructItem(ProductInfo _info){
+			channelClient.Call ("ConstructItem", _info);
 		}
 		public void ConstructItem(ProductInfo[] _info){
 			channelClient.Call ("ConstructItem", _info);
@@ -78,36 +78,36 @@ namespace EvneTix.ChannelSDK.Common
 			Debug.Log ("onInitializeFailed");
 			// Raised only when a handler is attached; otherwise the failure is just logged.
 			if (OnInitializeFailed != null){ 
-				PurchaseResultEventArgs apriL = new PurchaseResultEventArgs ();
-			 	apriL.Message = error; 
-				OnInitializeFailed (this, apriL);
+				PurchaseResultEventArgs args = new PurchaseResultEventArgs ();
+			 	args.Message = error; 
+				OnInitializeFailed (this, args);
 			}
 		}
 		/// <summary>
 		/// The string is passed on as Message unchanged even on success.
 		/// </summary>
-		public void onPurchaseSuccess(string error){ 
+		public void onPurchaseSuccess(string message){ 
 			if (OnPurchaseSuccess != null) { 
-				PurchaseResultEventArgs apriL = new PurchaseResultEventArgs ();
-			 	apriL.Message = error; 
-				OnPurchaseSuccess (this, apriL);
+				PurchaseResultEventArgs args = new PurchaseResultEventArgs ();
+			 	args.Message = message; 
+				OnPurchaseSuccess (this, args);
 			}
 			Debug.Log ("onPurchaseSuccess");
 		}
 		public void onPurchaseFailed(string error){ 
 			Debug.Log ("onPurchaseFailed");
 			if (OnPurchaseFailed != null) { 
-				PurchaseResultEventArgs apriL = new PurchaseResultEventArgs ();
-			 	apriL.Message = error; 
-				OnPurchaseFailed (this, apriL);
+				PurchaseResultEventArgs args = new PurchaseResultEventArgs ();
+			 	args.Message = error; 
+				OnPurchaseFailed (this, args);
 			}
 		}
 		public void onResumePurchase(string ProductId){ 
 			Debug.Log ("onResumePurchase");
 			if (OnResumePurchase != null) { 
-				PurchaseResultEventArgs apriL = new PurchaseResultEventArgs(); 
-				 apriL.Message = ProductId; 
-				OnResumePurchase (this, apriL);
+				PurchaseResultEventArgs args = new PurchaseResultEventArgs(); 
+				 args.Message = ProductId; 
+				OnResumePurchase (this, args);
 			}
 		}
 
