@@ -57,12 +57,12 @@ namespace UnityEngine
             Resize(w, h);
             for (int y = 0; y < h; y++)
             {
-                int f = raw[y * (stride + 1)];
+                int filter = raw[y * (stride + 1)];
                 for (int i = 0; i < stride; i++)
                 {
                     int a = i >= channels ? line[i - channels] : 0, b = prev[i], c = i >= channels ? prev[i - channels] : 0;
                     int x = raw[y * (stride + 1) + 1 + i];
-                    int pred = f == 1 ? a : f == 2 ? b : f == 3 ? (a + b) / 2 : f == 4 ? Paeth(a, b, c) : 0;
+                    int pred = filter == 1 ? a : filter == 2 ? b : filter == 3 ? (a + b) / 2 : filter == 4 ? Paeth(a, b, c) : 0;
                     line[i] = (byte)(x + pred);
                 }
                 for (int px = 0; px < w; px++)
@@ -140,7 +140,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        /// <summary>A ray from the camera through a screen point (a 60 degree vertical field of view).</summary>
+        /// <summary>A ray from the camera through a screen point (fieldOfView is the vertical field of view).</summary>
         public Ray ScreenPointToRay(Vector3 p)
         {
             float k = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);

@@ -260,11 +260,11 @@ namespace UnityEngine
             try { more = c.routine.MoveNext(); }
             catch (Exception e) { Debug.LogException(e); more = false; }
             if (!more) { c.done = true; return; }
-            object y = c.routine.Current;
+            object yielded = c.routine.Current;
             c.waitFor = null;
             c.waitUntil = 0;
-            if (y is WaitForSeconds w) c.waitUntil = (float)(time + w.seconds);
-            else if (y is WWW || y is AsyncOperation || y is Coroutine) c.waitFor = y;
+            if (yielded is WaitForSeconds w) c.waitUntil = (float)(time + w.seconds);
+            else if (yielded is WWW || yielded is AsyncOperation || yielded is Coroutine) c.waitFor = yielded;
         }
 
         static void RunCoroutines()
@@ -387,8 +387,8 @@ namespace UnityEngine
             }
             foreach (Transform child in source.transform.children)
             {
-                GameObject cc = CopyTree(child.gameObject, map);
-                cc.transform.SetParent(copy.transform, false);
+                GameObject childCopy = CopyTree(child.gameObject, map);
+                childCopy.transform.SetParent(copy.transform, false);
             }
             return copy;
         }

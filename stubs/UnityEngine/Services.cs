@@ -12,8 +12,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime { get { return Engine.inFixedUpdate ? FixedDelta : Engine.FrameTime * Engine.timeScale; } }
-        const float FixedDelta = Engine.FixedStep;
+        public static float deltaTime { get { return Engine.inFixedUpdate ? Engine.FixedStep : Engine.FrameTime * Engine.timeScale; } }
         public static float time { get { return (float)Engine.time; } }
         public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
         public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
@@ -100,13 +99,13 @@ namespace UnityEngine
         static void Set(string key, string value) { Values[key] = value; Save(); }
         public static void Save() { System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Values)); }
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int d) { return Values.TryGetValue(key, out string v) ? int.Parse(v, CultureInfo.InvariantCulture) : d; }
-        public static void SetInt(string key, int v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
+        public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out string v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
+        public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static float GetFloat(string key) { return GetFloat(key, 0); }
-        public static float GetFloat(string key, float d) { return Values.TryGetValue(key, out string v) ? float.Parse(v, CultureInfo.InvariantCulture) : d; }
-        public static void SetFloat(string key, float v) { Set(key, v.ToString("R", CultureInfo.InvariantCulture)); }
-        public static string GetString(string key, string d) { return Values.TryGetValue(key, out string v) ? v : d; }
-        public static void SetString(string key, string v) { Set(key, v); }
+        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out string v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
+        public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
+        public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
+        public static void SetString(string key, string value) { Set(key, value); }
     }
 
     public static class Resources
