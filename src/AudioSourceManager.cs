@@ -47,14 +47,14 @@ public class AudioSourceManager : MonoBehaviour
     /// <summary>
     /// 播放背景音乐
     /// </summary>
-    /// <param name="bgmClicp"></param>
-    public void PlayBackGroundMusic(string bgmClicp)
+    /// <param name="bgmClip"></param>
+    public void PlayBackGroundMusic(string bgmClip)
     {
         // A muted source skips playback entirely, so unmuting later plays nothing until this is
         // called again.
         if (BgmAudioSource.mute) return;
         // An unknown clip name throws KeyNotFoundException.
-        BgmAudioSource.clip = SoundsDict[bgmClicp];
+        BgmAudioSource.clip = SoundsDict[bgmClip];
         BgmAudioSource.Play();
     }
     /// <summary>

@@ -16,8 +16,8 @@ public class MenuView : PanelBase<MenuView>
     public MessageWindow messageWindow;
     //签到
     public Sign sign;
-    private bool rigister;
-    static bool isone;
+    private bool playRegistered;
+    static bool managerCreated;
 
     public override void Awake()
     {
@@ -37,31 +37,31 @@ public class MenuView : PanelBase<MenuView>
         float expectedRatio = 1280f / 720f;
         float matchValue = 0f;
         float screenWidth = Screen.width;
-        float screenHight = Screen.height;
-        float currentRatio = screenWidth / screenHight;
+        float screenHeight = Screen.height;
+        float currentRatio = screenWidth / screenHeight;
         if (currentRatio < expectedRatio)
         {
             matchValue = expectedRatio / currentRatio;
         }
         // The CanvasScaler is expected on the parent object; without one, the next assignment
         // throws.
-        CanvasScaler cas = transform.parent.GetComponent<CanvasScaler>();
+        CanvasScaler scaler = transform.parent.GetComponent<CanvasScaler>();
 
         if (matchValue == 0)
         {
-            cas.matchWidthOrHeight = 1;
+            scaler.matchWidthOrHeight = 1;
         }
         else
         {
-            cas.matchWidthOrHeight = 0;
+            scaler.matchWidthOrHeight = 0;
         }
         HideUI();
         // The static flag survives scene reloads, so only one EvneTixManager object is ever
         // created per run.
-        if (!isone)
+        if (!managerCreated)
         {
             new GameObject("EvneTixManager").AddComponent<EvneTixManager>();
-            isone = true;
+            managerCreated = true;
         }
     }
 
@@ -169,10 +169,10 @@ public class MenuView : PanelBase<MenuView>
     /// </summary>
     private void Update()
     {
-        if (!rigister)
+        if (!playRegistered)
         {
             RegisterBtn(btnPlay, OnBtnPlayClick);
-            rigister = true;
+            playRegistered = true;
         }
     }
 

@@ -37,16 +37,16 @@ public class SoundManager : MonoBehaviour
 
 	public AudioSource CrateAudioSource(bool loop, bool onWake, float volume)
 	{
-		AudioSource tem = this.gameObject.AddComponent<AudioSource>();
+		AudioSource source = this.gameObject.AddComponent<AudioSource>();
 
 
-		tem.loop = loop;
-		tem.playOnAwake = onWake;
-		tem.volume = volume;
-		tem.spatialBlend = 0;
+		source.loop = loop;
+		source.playOnAwake = onWake;
+		source.volume = volume;
+		source.spatialBlend = 0;
 		// Every source is registered in SetManager.audioList, and each Init call adds three more.
-		SetManager.Instance.audioList.Add(tem);
-		return tem;
+		SetManager.Instance.audioList.Add(source);
+		return source;
 
 	}
 
@@ -69,12 +69,12 @@ public class SoundManager : MonoBehaviour
 		}
 	}
 	
-	public void PlayAudio(string naem, float waitTime)
+	public void PlayAudio(string name, float waitTime)
 	{
-		StartCoroutine(PlyaAudiWaitTime(naem, waitTime));
+		StartCoroutine(PlayAudioWaitTime(name, waitTime));
 	}
 
-	IEnumerator PlyaAudiWaitTime(string name, float waitTime)
+	IEnumerator PlayAudioWaitTime(string name, float waitTime)
 	{
 		// Mute is checked when the delay ends, not when the call is made.
 		yield return new WaitForSeconds(waitTime);

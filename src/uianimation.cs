@@ -208,17 +208,17 @@ public class UIAnimation :MonoBehaviour
 		float elapsed = 0;
 
 		elapsed += Time.deltaTime;
-		Vector3 from = new Vector3(0,0,0);
+		Vector3 scale = new Vector3(0,0,0);
 
 		while (elapsed < tipTime)
 		{
 			yield return 1;
 			elapsed += Time.deltaTime;
 			// x and y follow the curve over 0..1 of tipTime, while z stays 0.
-			from.x = anic.Evaluate(elapsed / tipTime);
-			from.y = anic.Evaluate(elapsed / tipTime);
+			scale.x = anic.Evaluate(elapsed / tipTime);
+			scale.y = anic.Evaluate(elapsed / tipTime);
 			
-			rct.localScale = from;
+			rct.localScale = scale;
 		}
 		rct.gameObject.SetActive(false);
 		showing = false;
