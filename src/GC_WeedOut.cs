@@ -76,7 +76,7 @@ public sealed class GC_WeedOut : GameControll
             }
             if (weedOutTimer == 15)
             {
-                WeekOut();
+                WeedOut();
                 // Reset after every elimination, so one car drops out each 15 seconds.
                 weedOutTimer = 0;
             }
@@ -85,44 +85,44 @@ public sealed class GC_WeedOut : GameControll
             {
                 minute++;
                 second = 0;
-                GameInfoView.Instance.txtMinute.text = minute.ToString(mm) + m;
+                GameInfoView.Instance.txtMinute.text = minute.ToString(twoDigits) + timeSeparator;
             }
 
-            GameInfoView.Instance.txtSecond.text = second.ToString(mm) + m;
+            GameInfoView.Instance.txtSecond.text = second.ToString(twoDigits) + timeSeparator;
         }
         txtUpdateTimer += Time.deltaTime;
         if (txtUpdateTimer > 0.1f)
         {
             txtUpdateTimer = 0;
-            GameInfoView.Instance.txtCurrentSpeed.text = (playerCarControll.CurrentSpeed * 1.5f).ToString(mmm);
+            GameInfoView.Instance.txtCurrentSpeed.text = (playerCarControll.CurrentSpeed * 1.5f).ToString(threeDigits);
             // millisecond stays in 0 to 1, so 0.37 shows as 37, hundredths of a second.
-            GameInfoView.Instance.txtMilliSecond.text = (millisecond * 100).ToString(mm);
+            GameInfoView.Instance.txtMilliSecond.text = (millisecond * 100).ToString(twoDigits);
         }
     }
 
-    public void WeekOut()
+    public void WeedOut()
     {
 
-        int delrank = 0;
+        int lastIndex = 0;
         for (int i = 0; i < activeCars.Count; i++)
         {
             // Scans for the highest rank value, the last-placed car; on a tie the earlier index is
             // kept.
-            if (activeCars[i].rank > activeCars[delrank].rank)
+            if (activeCars[i].rank > activeCars[lastIndex].rank)
             {
-                delrank = i;
+                lastIndex = i;
             }
         }
         // If the last-placed car is the player, the race ends instead of removing anyone.
-        if (activeCars[delrank] != playerAICarControll)
+        if (activeCars[lastIndex] != playerAICarControll)
         {
             SoundManager.Instance.PlayAudio("racerout");
-            activeCars[delrank].gameObject.SetActive(false);
-            activeCars[delrank].GetComponent<MapMarker>().Disabled();
-            GameInfoView.Instance.ShowtxtOut(activeCars[delrank].racername + "  淘汰");
+            activeCars[lastIndex].gameObject.SetActive(false);
+            activeCars[lastIndex].GetComponent<MapMarker>().Disabled();
+            GameInfoView.Instance.ShowtxtOut(activeCars[lastIndex].racername + "  淘汰");
             // Removed last so the car can still be disabled and named before it leaves the list;
             // cars keeps it for the results table.
-            activeCars.RemoveAt(delrank);
+            activeCars.RemoveAt(lastIndex);
             GameInfoView.Instance.txtCarsNum.text = "/" + activeCars.Count;
         }
         else
@@ -137,37 +137,37 @@ public sealed class GC_WeedOut : GameControll
     /// </summary>
     public override OverArgs Settlement()
     {
-        List<OverRankInfoArgs> overArgsTrack = new List<OverRankInfoArgs>();
-        OverRankInfoArgs[] tempoverPlayerRankInfos = new OverRankInfoArgs[cars.Count];
+        List<OverRankInfoArgs> rankInfos = new List<OverRankInfoArgs>();
+        OverRankInfoArgs[] rankedInfos = new OverRankInfoArgs[cars.Count];
 
         for (int i = 0; i < cars.Count; i++)
         {
             // The player's time is the race clock, as in the base class: the player's own
             // controller is disabled during the race.
-            OverRankInfoArgs perOverRankInfoArgs = new OverRankInfoArgs(cars[i].rank,
+            OverRankInfoArgs info = new OverRankInfoArgs(cars[i].rank,
             cars[i].racername,
             cars[i].cl,
             cars[i].carname,
             cars[i].isPlayer ? alltime : cars[i].alltime, cars[i].isPlayer, cars[i].lap
             );
-            overArgsTrack.Add(perOverRankInfoArgs);
+            rankInfos.Add(info);
         }
-        for (int i = 0; i < overArgsTrack.Count; i++)
+        for (int i = 0; i < rankInfos.Count; i++)
         {
             // The rank is used as a one-based slot, so ranks must be distinct and run from 1 to
             // cars.Count, or a slot stays null or the index goes out of range.
-            tempoverPlayerRankInfos[overArgsTrack[i].rank - 1] = overArgsTrack[i];
+            rankedInfos[rankInfos[i].rank - 1] = rankInfos[i];
         }
-        for (int i = 0; i < tempoverPlayerRankInfos.Length; i++)
+        for (int i = 0; i < rankedInfos.Length; i++)
         {
             // A racer with fewer laps than the map requires did not finish, so its time cell shows
             // the elimination text instead.
-            if (tempoverPlayerRankInfos[i].alllap < MapManager.Instance.currentMap.lap)
+            if (rankedInfos[i].alllap < MapManager.Instance.currentMap.lap)
             {
-                tempoverPlayerRankInfos[i].time = "淘汰";
+                rankedInfos[i].time = "淘汰";
             }
         }
-        return new OverArgs(tempoverPlayerRankInfos, lapdates.ToArray(), star, MapManager.Instance.currentMap.Id,
+        return new OverArgs(rankedInfos, lapdates.ToArray(), star, MapManager.Instance.currentMap.Id,
             MapManager.Instance.currentMap.isexam, MapManager.Instance.Episodes[MapManager.Instance.GetCurrentMapInEpisode()].episode_name, playerAICarControll.rank);
 
     }

@@ -29,9 +29,9 @@ public class GameControll
     public int minute;
     public int second;
     public float millisecond;
-    public string m = ":";
-    public string mm = "00";
-    public string mmm = "000";
+    public string timeSeparator = ":";
+    public string twoDigits = "00";
+    public string threeDigits = "000";
     public float alltime;
     #endregion
 
@@ -51,7 +51,7 @@ public class GameControll
     public RadialBlurEffect2 fbp;
 
     public int currentMapid;
-    private float lastPlyaAuidoTime;
+    private float lastPlayAudioTime;
     protected string[] rank_UpMusicName = new string[] { "voice/voice_yeah", "voice/voice_wow" };
     protected string[] rank_DownMusicName = new string[] { "voice/voice_hey", "voice/voice_ola", "voice/voice_uoh" };
     protected string[] small_NosMusicName = new string[] { "voice/voice_yaho", "voice/perfect" };
@@ -60,15 +60,15 @@ public class GameControll
 
     private bool fireactive;
 
-    private bool cratelap2;
-    private bool cratelap3;
-    private bool cratefinsih;
+    private bool createdLap2;
+    private bool createdLap3;
+    private bool createdFinish;
     public float txtUpdateTimer;
-    private float t;
+    private float shakeRamp;
     private float checkDirTime;
-    private bool nixing;
-    private float nixingTimer;
-    private Vector3 temp2 = Vector3.zero;
+    private bool wrongWay;
+    private float wrongWayTimer;
+    private Vector3 shakeAngles = Vector3.zero;
     private string s = "0.0";
 
     public GameControll()
@@ -93,14 +93,14 @@ public class GameControll
         
         // Doubles the AI boost probabilities on exam maps, for example 35 becomes 70 (out of 100
         // in AiNos).
-        int m = 1;
+        int multiplier = 1;
         if (MapManager.Instance.currentMap.isexam)
         {
-            m = 2;
+            multiplier = 2;
         }
-        probability0 = 35 * m;
-        probability1 = 35 * m;
-        probability2 = 35 * m;
+        probability0 = 35 * multiplier;
+        probability1 = 35 * multiplier;
+        probability2 = 35 * multiplier;
     }
 
     public static GameControll CreateControl(bool guideScene, GameMode gm)
@@ -131,7 +131,7 @@ public class GameControll
         PlayerAiWay = points[0];
         cars = new List<RCC_AICarController>();
         activeCars = new List<RCC_AICarController>();
-        List<RCC_AICarController> temp = new List<RCC_AICarController>();
+        List<RCC_AICarController> aiCars = new List<RCC_AICarController>();
         List<string> names = new List<string>();
         names.Add("佩特");
         names.Add("拉里萨");
@@ -181,7 +181,7 @@ public class GameControll
             car.isRaycast = Random.Range(0, 10) > 2;
             AiCar ai = MapManager.Instance.currentMap.aiCars[i];
             car.SetAiInfo(names[i], ChangeCarInfo(ai.carname), ai.cl, ai.maxspeed, ai.acc);
-            temp.Add(car);
+            aiCars.Add(car);
         }
         // Always places the player at AI spawn point index 7, so the level must provide at least 8
         // AI spawn points.
@@ -204,7 +204,7 @@ public class GameControll
         {
             points[i].target = playerAICarControll.transform;
         }
-        cars = temp;
+        cars = aiCars;
         // AI car controllers stay disabled until GameRacing, so cars hold still on the grid during
         // the countdown.
         for (int i = 0; i < cars.Count; i++)
@@ -386,9 +386,9 @@ public class GameControll
         // every time.
         if (rankTemp != playerAICarControll.rank)
         {
-            if (Time.time - lastPlyaAuidoTime > 3)
+            if (Time.time - lastPlayAudioTime > 3)
             {
-                lastPlyaAuidoTime = Time.time;
+                lastPlayAudioTime = Time.time;
                 if (Random.Range(0, 10) > 2)
                 {
                     // A lower rank number means a better position, so a drop in the number is an
@@ -469,11 +469,11 @@ public class GameControll
                 }
             }
 
-            if (!cratefinsih)
+            if (!createdFinish)
             {
                 if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                 {
-                    cratefinsih = true;
+                    createdFinish = true;
                     GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
                 }
             }
@@ -482,11 +482,11 @@ public class GameControll
         {
             if (playerAICarControll.lap == 0)
             {
-                if (!cratelap2)
+                if (!createdLap2)
                 {
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
-                        cratelap2 = true;
+                        createdLap2 = true;
                         GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP2);
                     }
                 }
@@ -495,11 +495,11 @@ public class GameControll
             {
                 if (playerAICarControll.lap == 1)
                 {
-                    if (!cratefinsih)
+                    if (!createdFinish)
                     {
                         if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                         {
-                            cratefinsih = true;
+                            createdFinish = true;
                             GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
                         }
                     }
@@ -510,22 +510,22 @@ public class GameControll
         {
             if (playerAICarControll.lap == 0)
             {
-                if (!cratelap2)
+                if (!createdLap2)
                 {
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
-                        cratelap2 = true;
+                        createdLap2 = true;
                         GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP2);
                     }
                 }
             }
             else if (playerAICarControll.lap == 1)
             {
-                if (!cratelap3)
+                if (!createdLap3)
                 {
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
-                        cratelap3 = true;
+                        createdLap3 = true;
                         GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP3);
                     }
                 }
@@ -534,11 +534,11 @@ public class GameControll
             {
                 if (playerAICarControll.lap == 2)
                 {
-                    if (!cratefinsih)
+                    if (!createdFinish)
                     {
                         if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                         {
-                            cratefinsih = true;
+                            createdFinish = true;
                             GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
                         }
                     }
@@ -583,8 +583,8 @@ public class GameControll
 
     public virtual OverArgs Settlement()
     {
-        List<OverRankInfoArgs> rankIngo = new List<OverRankInfoArgs>();
-        OverRankInfoArgs[] or = new OverRankInfoArgs[cars.Count];
+        List<OverRankInfoArgs> rankInfos = new List<OverRankInfoArgs>();
+        OverRankInfoArgs[] rankedInfos = new OverRankInfoArgs[cars.Count];
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < cars.Count; i++)
         {
@@ -597,21 +597,21 @@ public class GameControll
             {
                 ori = new OverRankInfoArgs(cars[i].rank, cars[i].racername, cars[i].cl, cars[i].carname, alltime, cars[i].isPlayer, cars[i].lap);
             }
-            rankIngo.Add(ori);
+            rankInfos.Add(ori);
             sb.Append(ori.rank + "_");
         }
 
         // Places each entry by its rank, so ranks must be a permutation of 1..cars.Count; a
         // duplicate rank overwrites a slot and leaves another null, and a rank of 0 or above the
         // count throws.
-        for (int i = 0; i < rankIngo.Count; i++)
+        for (int i = 0; i < rankInfos.Count; i++)
         {
-            or[rankIngo[i].rank - 1] = rankIngo[i];
+            rankedInfos[rankInfos[i].rank - 1] = rankInfos[i];
         }
         int playerIndex = 0;
-        for (int i = 0; i < or.Length; i++)
+        for (int i = 0; i < rankedInfos.Length; i++)
         {
-            if (or[i].isPlayer)
+            if (rankedInfos[i].isPlayer)
             {
                 playerIndex = i;
                 break;
@@ -619,17 +619,17 @@ public class GameControll
         }
         // Every car ranked behind the player gets extra time that grows with its position index;
         // for example the car at index 3 gets 3 * 0.6 = 1.8 seconds added to its timer.
-        if (playerIndex < or.Length)
+        if (playerIndex < rankedInfos.Length)
         {
-            for (int i = playerIndex + 1; i < or.Length; i++)
+            for (int i = playerIndex + 1; i < rankedInfos.Length; i++)
             {
-                // Uses the index rather than the rank, which is the same thing here because or is
-                // ordered by rank.
-                or[i].timer += i * 0.6f + 0f;
-                or[i].SetTime();
+                // Uses the index rather than the rank, which is the same thing here because
+                // rankedInfos is ordered by rank.
+                rankedInfos[i].timer += i * 0.6f;
+                rankedInfos[i].SetTime();
             }
         }
-        return new OverArgs(or, lapdates.ToArray(),star,MapManager.Instance.currentMap.Id, MapManager.Instance.currentMap.isexam,
+        return new OverArgs(rankedInfos, lapdates.ToArray(),star,MapManager.Instance.currentMap.Id, MapManager.Instance.currentMap.isexam,
             MapManager.Instance.Episodes[MapManager.Instance.GetCurrentMapInEpisode()].episode_name,
             playerAICarControll.rank);
     }
@@ -681,20 +681,20 @@ public class GameControll
             {
                 minute++;
                 second = 0;
-                PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
+                PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(twoDigits) + timeSeparator;
             }
-            PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
+            PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(twoDigits) + timeSeparator;
         }
         txtUpdateTimer += Time.deltaTime;
         if (txtUpdateTimer > 0.1f)
         {
             // Shows hundredths of a second, for example 0.37 seconds shows as "37". The text is
             // refreshed about every 0.1 seconds to limit UI updates.
-            PanelBase<GameInfoView>.Instance.txtMilliSecond.text = (millisecond * 100).ToString(mm);
+            PanelBase<GameInfoView>.Instance.txtMilliSecond.text = (millisecond * 100).ToString(twoDigits);
             txtUpdateTimer = 0;
 
             // The shown speed is the controller speed scaled by 1.5 and padded to three digits.
-            PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = (playerCarControll.CurrentSpeed * 1.5f).ToString(mmm);
+            PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = (playerCarControll.CurrentSpeed * 1.5f).ToString(threeDigits);
         }
     }
     public void PlayerUseFull()
@@ -708,11 +708,11 @@ public class GameControll
                 // decliningrate and speed.
                 if (playerCarControll.RearLeftWheelCollider.isGrounded && playerCarControll.CurrentSpeed > 100 && RCC_Camera.Instance.cameraMode == RCC_Camera.CameraMode.TPS)
                 {
-                    t += Time.deltaTime * 2;
-                    t = Mathf.Clamp01(t);
+                    shakeRamp += Time.deltaTime * 2;
+                    shakeRamp = Mathf.Clamp01(shakeRamp);
 
-                    temp2.x = Random.Range(-0.3f * decliningrate, 0.3f * decliningrate) * t;
-                    RCC_Camera.Instance.cam.transform.localEulerAngles = temp2 * playerCarControll.CurrentSpeed / playerCarControll.maxspeed;
+                    shakeAngles.x = Random.Range(-0.3f * decliningrate, 0.3f * decliningrate) * shakeRamp;
+                    RCC_Camera.Instance.cam.transform.localEulerAngles = shakeAngles * playerCarControll.CurrentSpeed / playerCarControll.maxspeed;
                 }
                 useFullTime += Time.deltaTime;
                 // The small boost drains fuel at decliningrate units per second, which is 1 for
@@ -729,11 +729,11 @@ public class GameControll
             {
                 if (playerCarControll.RearLeftWheelCollider.isGrounded && playerCarControll.CurrentSpeed > 100 && RCC_Camera.Instance.cameraMode == RCC_Camera.CameraMode.TPS)
                 {
-                    t += Time.deltaTime * 2;
-                    t = Mathf.Clamp01(t);
+                    shakeRamp += Time.deltaTime * 2;
+                    shakeRamp = Mathf.Clamp01(shakeRamp);
 
-                    temp2.x = Random.Range(-0.3f * decliningrate, 0.3f * decliningrate) * t;
-                    RCC_Camera.Instance.cam.transform.localEulerAngles = temp2 * playerCarControll.CurrentSpeed / playerCarControll.maxspeed;
+                    shakeAngles.x = Random.Range(-0.3f * decliningrate, 0.3f * decliningrate) * shakeRamp;
+                    RCC_Camera.Instance.cam.transform.localEulerAngles = shakeAngles * playerCarControll.CurrentSpeed / playerCarControll.maxspeed;
                 }
                 useFullTime += Time.deltaTime;
                 nosTime -= Time.deltaTime;
@@ -754,7 +754,7 @@ public class GameControll
             // values saved in InitPlayer.
             if(!usenostime && !usefulltime)
             {
-                t = 0;
+                shakeRamp = 0;
                 useFull = false;
                 fbp.enabled = false;
                 decliningrate = 0;
@@ -887,31 +887,31 @@ public class GameControll
         else
         {
             checkDirTime = 0;
-            nixingTimer = 0;
-            if (nixing)
+            wrongWayTimer = 0;
+            if (wrongWay)
             {
                 PanelBase<GameInfoView>.Instance.HideNiXing();
             }
-            nixing = false;
+            wrongWay = false;
         }
         // After 2 seconds of wrong-way driving the warning is shown; checkDirTime is reset here so
         // the warning is not raised again while it is active.
-        if (checkDirTime >= 2 && !nixing)
+        if (checkDirTime >= 2 && !wrongWay)
         {
-            nixing = true;
+            wrongWay = true;
             PanelBase<GameInfoView>.Instance.ShowNiXing();
             checkDirTime = 0;
         }
         // If the player is still wrong-way 2 seconds after the warning appeared, the car is put
         // back on track and the warning hidden.
-        if(nixing)
+        if(wrongWay)
         {
-            nixingTimer += Time.deltaTime;
-            if(nixingTimer > 2)
+            wrongWayTimer += Time.deltaTime;
+            if(wrongWayTimer > 2)
             {
                 playerAICarControll.RestPos();
-                nixing = false;
-                nixingTimer = 0;
+                wrongWay = false;
+                wrongWayTimer = 0;
                 checkDirTime = 0;
                 PanelBase<GameInfoView>.Instance.HideNiXing();
             }
@@ -919,15 +919,15 @@ public class GameControll
     }
 
 
-    private float tempFulltime;
+    private float aiNosTimer;
     public void AiNos()
     {
         // Every 13 seconds each AI car ranked 6, 2 or 1 gets one chance to boost; other ranks
         // never boost from here. The chance is 35% on normal maps and 70% on exam maps.
-        tempFulltime += Time.deltaTime;
-        if (tempFulltime > 13)
+        aiNosTimer += Time.deltaTime;
+        if (aiNosTimer > 13)
         {
-            tempFulltime = 0;
+            aiNosTimer = 0;
             for (int i = 0; i < activeCars.Count; i++)
             {
                 if (activeCars[i] != playerAICarControll)

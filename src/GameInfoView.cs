@@ -70,7 +70,7 @@ public class GameInfoView : PanelBase<GameInfoView>
         ShowLimitTime( time, 1);
     }
     /// <summary>
-    /// Example: 75.456 gives minute 1, second 15.456, sencond1 15 and centiSecond 45, shown as
+    /// Example: 75.456 gives minute 1, second 15.456, wholeSecond 15 and centiSecond 45, shown as
     /// "01:15:45". index is the star count the time earns, and picks its text.
     /// </summary>
     private void ShowLimitTime( float time , int index )
@@ -78,11 +78,11 @@ public class GameInfoView : PanelBase<GameInfoView>
         Text txtStar = index == 3 ? txtThreeStar : index == 2 ? txtTwoStar : txtOneStar;
         int minute = (int)time / 60;
         float second = time - minute * 60;
-        int sencond1 = (int)second;
-        float milliSecond = second - sencond1;
-        int centiSecond = (int)(milliSecond * 100);
+        int wholeSecond = (int)second;
+        float fraction = second - wholeSecond;
+        int centiSecond = (int)(fraction * 100);
         txtStar.text = minute.ToString("00") + ":" +
-            sencond1.ToString("00")
+            wholeSecond.ToString("00")
             + ":" + centiSecond.ToString("00");
         txtStar.gameObject.SetActive(true);
 
@@ -149,8 +149,7 @@ public class GameInfoView : PanelBase<GameInfoView>
         if (isInstance == false)
         {
             isInstance = true;
-            RankAni ra = Instantiate(rankAni, rankAniPos);
-            rankAni = ra;
+            rankAni = Instantiate(rankAni, rankAniPos);
         }
         rankAni.ShowAni();
         rankAni.SetImg(rank);

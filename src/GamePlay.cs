@@ -56,7 +56,7 @@ public class GamePlay : MonoBehaviour
     /// </summary>
     public GameObject prefabsLAP3;
 
-    private int t = 1;
+    private int frameCountdown = 1;
     private void Awake()
     {
         Instance = this;
@@ -103,13 +103,13 @@ public class GamePlay : MonoBehaviour
     }
     private void LateUpdate()
     {
-        // With t reset to 1, the count reaches zero every frame, so the control's LateUpdate runs
-        // each frame. A reset value of N would run it every Nth frame.
-        t--;
-        if (t == 0)
+        // With frameCountdown reset to 1, the count reaches zero every frame, so the control's
+        // LateUpdate runs each frame. A reset value of N would run it every Nth frame.
+        frameCountdown--;
+        if (frameCountdown == 0)
         {
             GameMgr.Instance.gameControll.LateUpdate();
-            t = 1;
+            frameCountdown = 1;
         }
     }
     /// <summary>
@@ -126,16 +126,16 @@ public class GamePlay : MonoBehaviour
     /// <summary>
     /// 在指定地点释放盒子
     /// </summary>
-    /// <param name="go"></param>
-    public void CrateobjInGO(GameObject go)
+    /// <param name="prefab"></param>
+    public void CrateobjInGO(GameObject prefab)
     {
         // The previous marker is removed first, so only one lap or finish object sits under Go at
         // a time.
         Destroy(currentLevel.currentLAP);
-        var obj = Instantiate(go, currentLevel.Go.transform);
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localRotation = Quaternion.identity;
-        obj.transform.localScale = Vector3.one * 3;
-        currentLevel.currentLAP = obj;
+        var marker = Instantiate(prefab, currentLevel.Go.transform);
+        marker.transform.localPosition = Vector3.zero;
+        marker.transform.localRotation = Quaternion.identity;
+        marker.transform.localScale = Vector3.one * 3;
+        currentLevel.currentLAP = marker;
     }
 }

@@ -60,7 +60,7 @@ public class GameView : PanelBase<GameView>
     {
         // Brake handlers are bound now, but these buttons cannot be pressed until their
         // raycastTarget is turned back on.
-        AddEventForBrakeFristInGuideScene();
+        AddEventForBrakeFirstInGuideScene();
         // All driving buttons start out ignoring taps; the tutorial steps turn them on one at a
         // time.
         btnBrakeG.image.raycastTarget = false;
@@ -92,12 +92,12 @@ public class GameView : PanelBase<GameView>
         lastTime = Time.realtimeSinceStartup;
         // FindObjectsOfType returns only active objects. Every source found except the music
         // source is disabled, so effects go quiet and music keeps playing.
-        AudioSource[] asc = FindObjectsOfType<AudioSource>();
-        for (int i = 0; i < asc.Length; i++)
+        AudioSource[] sources = FindObjectsOfType<AudioSource>();
+        for (int i = 0; i < sources.Length; i++)
         {
-            if (asc[i] != SoundManager.Instance.musicAudioCSource)
+            if (sources[i] != SoundManager.Instance.musicAudioCSource)
             {
-                asc[i].enabled = false;
+                sources[i].enabled = false;
             }
         }
         // The panel is hidden and the pause view shown only in the callback, after GameManager has
@@ -131,11 +131,11 @@ public class GameView : PanelBase<GameView>
     {
         // Assigning the delegates replaces any earlier handler rather than adding to it. The
         // tutorial relies on this to swap a button's behaviour from step to step.
-        EventTriggerListener etLeft = EventTriggerListener.Get(btn.gameObject);
-        etLeft.onDown = null;
-        etLeft.onUp = null;
-        etLeft.onDown = OnDown;
-        etLeft.onUp = OnUp;
+        EventTriggerListener listener = EventTriggerListener.Get(btn.gameObject);
+        listener.onDown = null;
+        listener.onUp = null;
+        listener.onDown = OnDown;
+        listener.onUp = OnUp;
 
     }
     /// <summary>
@@ -143,9 +143,9 @@ public class GameView : PanelBase<GameView>
     /// </summary>
     private void AddEventDown(Button btn, VoidDelegate OnDown)
     {
-        EventTriggerListener etLeft = EventTriggerListener.Get(btn.gameObject);
-        etLeft.onDown = null;
-        etLeft.onDown = OnDown;
+        EventTriggerListener listener = EventTriggerListener.Get(btn.gameObject);
+        listener.onDown = null;
+        listener.onDown = OnDown;
 
     }
 
@@ -168,32 +168,32 @@ public class GameView : PanelBase<GameView>
         BtnAlwaysInGameScene(go, true);
 
     }
-    private void BtnAlwaysInGameScene(GameObject go, bool b)
+    private void BtnAlwaysInGameScene(GameObject go, bool pressed)
     {
         // Dispatch depends on the GameObject's name in the scene. Renaming a button object without
         // updating these strings makes its presses do nothing here.
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = pressed;
                 break;
             case "btnSteerRight":
-                InputSystem.Instance.right = b;
+                InputSystem.Instance.right = pressed;
                 break;
             case "btnBrakeW":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnBrakeG2":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnBrakeA2":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
         }
 
@@ -205,27 +205,27 @@ public class GameView : PanelBase<GameView>
     {
         BtnAlwaysInGuideScene(go, true);
     }
-    private void BtnAlwaysInGuideScene(GameObject go, bool b)
+    private void BtnAlwaysInGuideScene(GameObject go, bool pressed)
     {
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = pressed;
                 break;
             case "btnSteerRight":
-                InputSystem.Instance.right = b;
+                InputSystem.Instance.right = pressed;
                 break;
             case "btnBrakeW":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
             case "btnBrakeA2":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
         }
     }
@@ -242,26 +242,26 @@ public class GameView : PanelBase<GameView>
     {
         // The first press or release of either steer button moves the guide on and rebinds both
         // buttons to the guide handlers.
-        AddEventAlways(btnSteerLeft, BtnSteerFristDown, BtnSteerFristUp);
-        AddEventAlways(btnSteerRight, BtnSteerFristDown, BtnSteerFristUp);
+        AddEventAlways(btnSteerLeft, BtnSteerFirstDown, BtnSteerFirstUp);
+        AddEventAlways(btnSteerRight, BtnSteerFirstDown, BtnSteerFirstUp);
     }
-    private void BtnSteerFristDown(GameObject go)
+    private void BtnSteerFirstDown(GameObject go)
     {
-        BtnSteerInGuideSceneFrist(go, true);
+        BtnSteerInGuideSceneFirst(go, true);
     }
-    private void BtnSteerFristUp(GameObject go)
+    private void BtnSteerFirstUp(GameObject go)
     {
-        BtnSteerInGuideSceneFrist(go, false);
+        BtnSteerInGuideSceneFirst(go, false);
     }
-    private void BtnSteerInGuideSceneFrist(GameObject go, bool b)
+    private void BtnSteerInGuideSceneFirst(GameObject go, bool pressed)
     {
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = pressed;
                 break;
             case "btnSteerRight":
-                InputSystem.Instance.right = b;
+                InputSystem.Instance.right = pressed;
                 break;
         }
         // Runs on release as well as press. Once rebound, later events go to the new handlers, so
@@ -277,36 +277,36 @@ public class GameView : PanelBase<GameView>
     /// <summary>
     /// 刹车第一次
     /// </summary>
-    private void AddEventForBrakeFristInGuideScene()
+    private void AddEventForBrakeFirstInGuideScene()
     {
-        AddEventAlways(btnBrakeA1, BtnBrakeFristDown, BtnBrakeFristUp);
-        AddEventAlways(btnBrakeG, BtnBrakeFristDown, BtnBrakeFristUp);
+        AddEventAlways(btnBrakeA1, BtnBrakeFirstDown, BtnBrakeFirstUp);
+        AddEventAlways(btnBrakeG, BtnBrakeFirstDown, BtnBrakeFirstUp);
     }
-    private void BtnBrakeFristDown(GameObject go)
+    private void BtnBrakeFirstDown(GameObject go)
     {
         BtnBrakeInGuideSceneFrist(go, true);
     }
 
-    private void BtnBrakeFristUp(GameObject go)
+    private void BtnBrakeFirstUp(GameObject go)
     {
         BtnBrakeInGuideSceneFrist(go, false);
     }
-    public void BtnBrakeInGuideSceneFrist(GameObject go, bool b)
+    public void BtnBrakeInGuideSceneFrist(GameObject go, bool pressed)
     {
         switch (go.name)
         {
             case "btnBrakeW":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
 
             case "btnBrakeA2":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
         }
         // Same pattern as the first steer step: the first brake event advances the guide, then
@@ -328,8 +328,8 @@ public class GameView : PanelBase<GameView>
         // Drift step: only left steer and two brake buttons are bound, so right steer keeps
         // whatever handler it had before.
         AddEventAlways(btnSteerLeft, BtnSteerSecondDown, BtnSteerSecondUp);
-        AddEventAlways(btnBrakeG, BtnBrakeSceondDown, BtnBrakeSceondUp);
-        AddEventAlways(btnBrakeA1, BtnBrakeSceondDown, BtnBrakeSceondUp);
+        AddEventAlways(btnBrakeG, BtnBrakeSecondDown, BtnBrakeSecondUp);
+        AddEventAlways(btnBrakeA1, BtnBrakeSecondDown, BtnBrakeSecondUp);
     }
     private void BtnSteerSecondDown(GameObject go)
     {
@@ -339,44 +339,44 @@ public class GameView : PanelBase<GameView>
     {
         BtnSteerInGuideSceneSecond(go, false);
     }
-    private void BtnSteerInGuideSceneSecond(GameObject go, bool b)
+    private void BtnSteerInGuideSceneSecond(GameObject go, bool pressed)
     {
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = pressed;
                 // canDift stays true only while left steer is held, so braking counts as a drift
                 // only while it is held.
-                canDift = b; //开启车子移动  这个是控制第二次教导甩尾的。
+                canDift = pressed; //开启车子移动  这个是控制第二次教导甩尾的。
                 break;
 
         }
     }
-    private void BtnBrakeSceondDown(GameObject go)
+    private void BtnBrakeSecondDown(GameObject go)
     {
         BtnBrakeInGuideSceneSecond(go, true);
     }
-    private void BtnBrakeSceondUp(GameObject go)
+    private void BtnBrakeSecondUp(GameObject go)
     {
         BtnBrakeInGuideSceneSecond(go, false);
     }
-    private void BtnBrakeInGuideSceneSecond(GameObject go, bool b)
+    private void BtnBrakeInGuideSceneSecond(GameObject go, bool pressed)
     {
         switch (go.name)
         {
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 // Exposes the hold state of btnBrakeG to other code during this step.
-                btnBrakeGDown = b;
+                btnBrakeGDown = pressed;
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(pressed, canDift);
                 break;
 
         }
         // A brake press while left is held ends the drift hint and rebinds all four buttons to the
-        // regular guide handlers. A release never gets here because b is false.
-        if (canDift == true && b == true)
+        // regular guide handlers. A release never gets here because pressed is false.
+        if (canDift == true && pressed == true)
         {
             //这里隐藏甩尾指引
             GuideView.Instance.HintOver();
@@ -413,12 +413,12 @@ public class GameView : PanelBase<GameView>
 
     #endregion
 
-    public void ShowOrHideColorAAni(bool b)
+    public void ShowOrHideColorAAni(bool show)
     {
         // Starts or stops every boost colour animation in fullanis together.
         for (int i = 0; i < fullanis.Length; i++)
         {
-            fullanis[i].StartShow(b);
+            fullanis[i].StartShow(show);
         }
     }
 

@@ -13,7 +13,7 @@ public class InputSystem : MonoBehaviour
 
     [Header("Accelerometer")]
     public float accelSensibility = 5f;
-    private float accelSmooth = 1f;
+    private float accelGain = 1f;
 
     private float motorInput;
     private float steerInput;
@@ -76,9 +76,9 @@ public class InputSystem : MonoBehaviour
         {
             if (accelInput)
             {
-                // accelSmooth acts as tilt gain. It is 1 normally, and 2 or 2.5 once Brake has
+                // accelGain is the tilt gain. It is 1 normally, and 2 or 2.5 once Brake has
                 // started a drift. The result is not clamped here.
-                carController.steerInput = Input.acceleration.x * accelSmooth;
+                carController.steerInput = Input.acceleration.x * accelGain;
             }
             else if (arrowInput)
             {
@@ -160,7 +160,7 @@ public class InputSystem : MonoBehaviour
                 inputDownBrake = true;
                 carController.highspeedsteerAngle = 50;
                 carController.brakeTorque = 1000f;
-                accelSmooth = 2;
+                accelGain = 2;
                 carController.SetDrift();
                 RCC_Camera.Instance.targetMaxRotationDamping = 3f;
             }
@@ -189,13 +189,13 @@ public class InputSystem : MonoBehaviour
             // next brake.
             gas = true;
             carController.brakeTorque = carController.initialBrakeTorque;
-            accelSmooth = 1f;
+            accelGain = 1f;
         }
     }
 
     /// <summary>
     /// This overload leaves steer angle, brake torque and camera damping untouched. On release it
-    /// sets accelSmooth to 2, not 1.
+    /// sets accelGain to 2, not 1.
     /// </summary>
     public void Brake(bool state, bool guideCanDift)
     {
@@ -205,7 +205,7 @@ public class InputSystem : MonoBehaviour
             if (guideCanDift)
             {
                 carController.SetDrift();
-                accelSmooth = 2.5f;
+                accelGain = 2.5f;
             }
             else carController.brakeInput = 1;
         }
@@ -216,7 +216,7 @@ public class InputSystem : MonoBehaviour
             brake = false;
             gas = true;
             carController.handbrakeInput = 0;
-            accelSmooth = 2;
+            accelGain = 2;
         }
     }
 }

@@ -65,7 +65,7 @@ public class MiniMap : MonoBehaviour {
 	/// World x and z relative to Centre are scaled by f. With f = 0.1, a car 50 units along x from
 	/// Centre sits 5 units right on the map.
 	/// </summary>
-	void UpdateMarker(MapMarker mar){
+	void UpdateMarker(MapMarker marker){
 
 		
 		{
@@ -73,50 +73,50 @@ public class MiniMap : MonoBehaviour {
 
 			Vector3 pos = new Vector3();
 			
-			pos.x = (mar.transform.position.x - Centre.position.x) * f;
+			pos.x = (marker.transform.position.x - Centre.position.x) * f;
 			{
-				pos.y = (mar.transform.position.z - Centre.position.z) * f;
+				pos.y = (marker.transform.position.z - Centre.position.z) * f;
 				pos.z = 0;
 				
-				mar.markerImage.rectTransform.localPosition = pos;
+				marker.markerImage.rectTransform.localPosition = pos;
 				//设置小地图上箭头的相对角度
 
-                Vector3 vec3 = new Vector3();
+                Vector3 angles = new Vector3();
 				// UI z rotation turns the opposite way to world yaw, so the heading is mirrored: a
 				// yaw of 90 gives z = 270.
-				vec3.z = 360 - mar.transform.eulerAngles.y;
-				vec3.x = 0;
-				vec3.y = 0;
-				mar.markerImage.rectTransform.localEulerAngles = vec3;
+				angles.z = 360 - marker.transform.eulerAngles.y;
+				angles.x = 0;
+				angles.y = 0;
+				marker.markerImage.rectTransform.localEulerAngles = angles;
 			}
 			
 		}
 	}
 
-    public void AddMarker(MapMarker mar, bool add = true)
+    public void AddMarker(MapMarker marker, bool add = true)
     {
 
 
-        if (!markers.Contains(mar))
+        if (!markers.Contains(marker))
         {
             if (add)
             {
-                markers.Add(mar);
+                markers.Add(marker);
             }
             else
             {
 
                 // Untracked markers go first among siblings, so they draw beneath the moving ones.
-                mar.markerImage.rectTransform.SetAsFirstSibling();
+                marker.markerImage.rectTransform.SetAsFirstSibling();
             }
-            UpdateMarker(mar);
+            UpdateMarker(marker);
 
         }
     }
 	
-	public void RemoveMarker(MapMarker mar){
-		if (markers.Contains(mar)){
-			markers.Remove(mar);   
+	public void RemoveMarker(MapMarker marker){
+		if (markers.Contains(marker)){
+			markers.Remove(marker);   
 		}
 		
 	}

@@ -35,7 +35,7 @@ public class UIStart : MonoBehaviour
         yield return 1f;//相机的动画
         UIAnimation.Instance.TransfromPosition(info, backPosition, targetPosition, 0.3f);//info动画
         yield return new WaitForSeconds(GamePlay.Instance.cls.timer);//这两个相机动画时间
-        StartCoroutine(ImageAlphaa());//图标的动画
+        StartCoroutine(ImageAlphaInOut());//图标的动画
         Color alpha = new Color(1, 1, 1, 0);
         //摄像机的动画
         yield return wait;
@@ -107,7 +107,7 @@ public class UIStart : MonoBehaviour
     /// 图片先渐亮再渐暗
     /// </summary>
     /// <returns></returns>
-    IEnumerator ImageAlphaa()
+    IEnumerator ImageAlphaInOut()
     {
         // Fades in, then back out, over 1 s in total.
         float dt = 0;
