@@ -66,7 +66,6 @@ public class Map {
         des = md.desc;
         advice_car = md.advice_car;
         first_price = md.first_price;
-        award = new int[3];
         award = md.price;
         
         level_unlock_price_type = md.level_unlock_price_type;

@@ -52,9 +52,9 @@ public class MapManager
 		}
 	}
 
-	private void InitIndex(Episode episodes,ref int index){
-		for (int i = 0; i < episodes.maps.Count; i++) {
-			if (!episodes.maps [i].Locked && !episodes.maps [i].isexam) {
+	private void InitIndex(Episode episode,ref int index){
+		for (int i = 0; i < episode.maps.Count; i++) {
+			if (!episode.maps [i].Locked && !episode.maps [i].isexam) {
 				index = i;
 			}
 		}
@@ -128,26 +128,26 @@ public class MapManager
 	}
 
 	public int PassMaxLevel(){
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < mapList.Count; i++) {
 			// Counts unlocked maps, leaving exams out.
 			if (!mapList [i].isexam) {
 				if (!mapList [i].Locked) {
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int OneMapThreeStar(){
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < mapList.Count; i++) {
 			if (mapList [i].StarNum == 3) {
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 }
 #endregion 

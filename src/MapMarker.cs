@@ -14,7 +14,7 @@ public class MapMarker : MonoBehaviour {
 	/// </summary>
 	void Start ()
 	{
-        bool b = true;
+        bool track = true;
         if (MiniMap.Instance != null)
         {
             GameObject markerObj = new GameObject("Marker");
@@ -39,9 +39,9 @@ public class MapMarker : MonoBehaviour {
                 markerImage.sprite = Resources.Load<Sprite>("startPos");
                 // The start position is placed once and is not moved or rotated on each physics
                 // step.
-                b = false;
+                track = false;
  }
-            MiniMap.Instance.AddMarker(this,b);
+            MiniMap.Instance.AddMarker(this,track);
         }
        
 	

@@ -22,7 +22,7 @@ public class MapSelelct : MonoBehaviour, IClick
     /// All stars are reset to dark first, so a reused card shows no stale bright stars. starNum
     /// must not exceed stars.Length.
     /// </summary>
-    public void Init(int index, bool locked, bool played, string levelname, Sprite map,string modename, int starNum, string bestTime, Action<int> action)
+    public void Init(int index, bool locked, bool played, string levelname, Sprite map,string scenename, int starNum, string bestTime, Action<int> action)
     {
         for (int i = 0; i < stars.Length; i++)
         {
@@ -31,7 +31,7 @@ public class MapSelelct : MonoBehaviour, IClick
         Click = action;
         this.index = index;
         mapSprite.sprite = map;
-        sceneName.text = modename;
+        sceneName.text = scenename;
         levelName.text = levelname;
         // The best-time box shows only for played levels. In the unlocked but unplayed case it is
         // hidden again below.

@@ -167,9 +167,9 @@ public class MapView : PanelBase<MapView> {
         RegisterBtn(btnGetFree, OnBtnGetFreeCoinsClick);
         // The int passed along is the shop page to open; coins and diamonds both open page 2, Nos
         // opens page 3.
-        RegisterBtn(btnGetDiamond, OnOpenShowPanel, 2);
-        RegisterBtn(btnGetCoins, OnOpenShowPanel, 2);
-        RegisterBtn(btnGetNos, OnOpenShowPanel, 3);
+        RegisterBtn(btnGetDiamond, OnOpenShopPanel, 2);
+        RegisterBtn(btnGetCoins, OnOpenShopPanel, 2);
+        RegisterBtn(btnGetNos, OnOpenShopPanel, 3);
         RegisterBtn(btnSet, OnBtnSetClick);
         RegisterBtn(btnRank, OnBtnRankClick);
         RegisterBtn(btnLevel, OnBtnLevelClick);
@@ -233,12 +233,12 @@ public class MapView : PanelBase<MapView> {
         SoundManager.Instance.PlayAudio("click");
     }
     //打开商店
-    private void OnOpenShowPanel(int i)
+    private void OnOpenShopPanel(int page)
     {
         Debug.Log("打开商店页面1");
         EvneTixManager.ShowInterstitialAd_ShopClick();
         SoundManager.Instance.PlayAudio("click");
-        PanelBase<ShopView>.Instance.ShowShopPanel(i);
+        PanelBase<ShopView>.Instance.ShowShopPanel(page);
         
         
     }
@@ -438,10 +438,10 @@ public class MapView : PanelBase<MapView> {
         // Also waits just one frame; this lets the panel's layout settle before the highlight's
         // screen x is read.
         yield return 1f;
-        // ab is the horizontal gap from the panel centre to the highlighted chapter; moving the
-        // map container by ab centres that chapter.
-        float ab = centre.transform.position.x - imgCurrentEpisode.transform.position.x;
-        Vector3 startPos = mapContainer.transform.position, endPos = mapContainer.transform.position + new Vector3(ab, 0, 0);
+        // offsetX is the horizontal gap from the panel centre to the highlighted chapter; moving the
+        // map container by offsetX centres that chapter.
+        float offsetX = centre.transform.position.x - imgCurrentEpisode.transform.position.x;
+        Vector3 startPos = mapContainer.transform.position, endPos = mapContainer.transform.position + new Vector3(offsetX, 0, 0);
         float time = 0f;
         float speedTime = 0.2f;
         // Lerp over 0.2 s by frame time; the last step can pass t above 1, which Vector3.Lerp
@@ -520,8 +520,8 @@ public class MapView : PanelBase<MapView> {
         yield return 1f;
         // Shifts the list vertically by the gap between the container and the current-map marker
         // so the current level lines up with the container.
-        float ab = imgLevelCotiner.transform.position.y - imgCurrentMap.transform.position.y;
-        levelContainer.transform.position = levelContainer.transform.position + new Vector3(0, ab, 0);
+        float offsetY = imgLevelCotiner.transform.position.y - imgCurrentMap.transform.position.y;
+        levelContainer.transform.position = levelContainer.transform.position + new Vector3(0, offsetY, 0);
     }
     /// <summary>
     /// 加载单机关卡
@@ -548,46 +548,46 @@ public class MapView : PanelBase<MapView> {
         btnGetCoins.gameObject.SetActive(false);
         btnLevel.gameObject.SetActive(false);
         btnRank.gameObject.SetActive(false);
-        RectTransform[] gbtextarrayImg = imgExam.gameObject.transform.GetComponentsInChildren<RectTransform>();
-        for (int i = 0; i < gbtextarrayImg.Length; i++)
+        RectTransform[] rects = imgExam.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        for (int i = 0; i < rects.Length; i++)
         {
-            Text Texts = gbtextarrayImg[i].GetComponent<Text>();
-            if (Texts != null)
+            Text text = rects[i].GetComponent<Text>();
+            if (text != null)
             {
                 // Only a text whose object name and current English text both match is replaced,
                 // so a renamed object or edited label is left as it is.
-                if (gbtextarrayImg[i].gameObject.name == "Text (1)" && gbtextarrayImg[i].GetComponent<Text>().text == "Exam fee")
+                if (rects[i].gameObject.name == "Text (1)" && rects[i].GetComponent<Text>().text == "Exam fee")
                 {
-                    gbtextarrayImg[i].GetComponent<Text>().text = "考试费";
+                    rects[i].GetComponent<Text>().text = "考试费";
                 }
-                else if (gbtextarrayImg[i].gameObject.name == "Text" && gbtextarrayImg[i].GetComponent<Text>().text == "GO")
+                else if (rects[i].gameObject.name == "Text" && rects[i].GetComponent<Text>().text == "GO")
                 {
-                    gbtextarrayImg[i].GetComponent<Text>().text = "开始";
+                    rects[i].GetComponent<Text>().text = "开始";
                 }
             }
         }
-        RectTransform[] gbtextarray = Load.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        RectTransform[] loadRects = Load.gameObject.transform.GetComponentsInChildren<RectTransform>();
         // Relies on the third RectTransform under Load carrying a Text; a change to the Load
         // hierarchy order breaks this line.
-        gbtextarray[2].GetComponent<Text>().text = "正在加载....";
+        loadRects[2].GetComponent<Text>().text = "正在加载....";
     }
 
     void ChangeUI1()
     {
-        RectTransform[] gbtextarrayImg = UIGameObject.gameObject.transform.GetComponentsInChildren<RectTransform>();
-        for (int i = 0; i < gbtextarrayImg.Length; i++)
+        RectTransform[] rects = UIGameObject.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        for (int i = 0; i < rects.Length; i++)
         {
 
-            Text Texts = gbtextarrayImg[i].GetComponent<Text>();
-            if (Texts != null)
+            Text text = rects[i].GetComponent<Text>();
+            if (text != null)
             {
-                if (gbtextarrayImg[i].gameObject.name == "txtEpisodeName4" && gbtextarrayImg[i].GetComponent<Text>().text == "10-Super Racer")
+                if (rects[i].gameObject.name == "txtEpisodeName4" && rects[i].GetComponent<Text>().text == "10-Super Racer")
                 {
-                    gbtextarrayImg[i].GetComponent<Text>().text = "10-超级赛车手";
+                    rects[i].GetComponent<Text>().text = "10-超级赛车手";
                 }
-                else if (gbtextarrayImg[i].gameObject.name == "txtEpisodeName5" && gbtextarrayImg[i].GetComponent<Text>().text == "11-Super Star")
+                else if (rects[i].gameObject.name == "txtEpisodeName5" && rects[i].GetComponent<Text>().text == "11-Super Star")
                 {
-                    gbtextarrayImg[i].GetComponent<Text>().text = "11-超级明星";
+                    rects[i].GetComponent<Text>().text = "11-超级明星";
                 }
             }
         }

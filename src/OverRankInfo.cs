@@ -25,7 +25,7 @@ public class OverRankInfo : MonoBehaviour {
 
         // The rating enum value indexes sp directly, so sp needs one sprite per enum value in the
         // same order.
-        carrate.sprite = sp[((int)args.cl)];
+        carrate.sprite = sp[(int)args.cl];
 
         rank.text = args.rank.ToString();
         playername.text = args.racername;

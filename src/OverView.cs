@@ -99,13 +99,13 @@ public class OverView : PanelBase<OverView>
     }
 
     /// <summary>
-    /// b picks the banner pair. Entries 0 and 2 of successorfail are used for a win and entries 1
-    /// and 3 for a loss, so the array needs at least four sprites. The ad only starts after the
-    /// settle animation reports that it has finished.
+    /// success picks the banner pair. Entries 0 and 2 of successorfail are used for a win and
+    /// entries 1 and 3 for a loss, so the array needs at least four sprites. The ad only starts
+    /// after the settle animation reports that it has finished.
     /// </summary>
-    public void ShowSuccess(bool b)
+    public void ShowSuccess(bool success)
     {
-        if(b)
+        if(success)
         {
             //胜利
             settleAni.img.sprite=successorfail[0];
@@ -174,7 +174,7 @@ public class OverView : PanelBase<OverView>
             UIAnimation.Instance.TransfromScale(stars[i].rectTransform, Vector3.one * 3, Vector3.one, 0.5f, 0.5f * i);
         }
 
-        float durtime = CarsInfoOverPos.sizeDelta.y;
+        float rowHeight = CarsInfoOverPos.sizeDelta.y;
         // This stays 0 if no entry is flagged isPlayer, so the first row would then be shown as
         // the player's result.
         int playerrank = 0;//计算玩家在排名第几
@@ -195,8 +195,8 @@ public class OverView : PanelBase<OverView>
                 ro.img.color = c;
             }
             UIAnimation.Instance.TransfromPosition(ro.GetComponent<RectTransform>(),
-                new Vector3(-480, -(durtime * i), 0),
-                new Vector3(0, -(durtime * i), 0),
+                new Vector3(-480, -(rowHeight * i), 0),
+                new Vector3(0, -(rowHeight * i), 0),
                 0.3f, 0.2f * i);
             if (oa.carsArgs[i].isPlayer)
             {
@@ -208,14 +208,14 @@ public class OverView : PanelBase<OverView>
         float overlapshowtime = oa.carsArgs.Length * 0.2f + 0.3f;
         UIAnimation.Instance.ShowOrHideGameObject(overLapInfoPos.gameObject, overlapshowtime, true);
         // The bottom bar is pushed 300 units down and then animated back to its saved position.
-        Vector3 bottomp = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
-        Vector3 bottompp = bottom.localPosition;
-        bottom.localPosition = bottomp;
-        UIAnimation.Instance.TransfromPosition(bottom, bottomp, bottompp, 0.3f, overlapshowtime + 0.2f);
+        Vector3 bottomHidePos = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
+        Vector3 bottomShowPos = bottom.localPosition;
+        bottom.localPosition = bottomHidePos;
+        UIAnimation.Instance.TransfromPosition(bottom, bottomHidePos, bottomShowPos, 0.3f, overlapshowtime + 0.2f);
         SoundManager.Instance.PlayAudio("click", overlapshowtime+0.2f);
 
         //总记录的信息
-        durtime = overLapInfoPos.sizeDelta.y;
+        rowHeight = overLapInfoPos.sizeDelta.y;
         // With a single lap, the lap row shows the player's total race time instead of that lap's
         // own time.
         if (oa.lapdates.Length > 1)
@@ -223,20 +223,20 @@ public class OverView : PanelBase<OverView>
             for (int i = 0; i < oa.lapdates.Length; i++)
             {
                 OverLapInfo ol = Instantiate<OverLapInfo>(overLapInfo, overLapInfoPos);
-                ol.transform.localPosition = new Vector3(0, -(durtime * i), 0);
+                ol.transform.localPosition = new Vector3(0, -(rowHeight * i), 0);
                 ol.Show(oa.lapdates[i]);
             }
         }
         else if (oa.lapdates.Length != 0)
         {
             OverLapInfo ol = Instantiate<OverLapInfo>(overLapInfo, overLapInfoPos);
-            ol.transform.localPosition = new Vector3(0, -(durtime * 0), 0);
+            ol.transform.localPosition = new Vector3(0, -(rowHeight * 0), 0);
             ol.Show(oa.lapdates[0]);
             ol.time.text = oa.carsArgs[playerrank].time;
         }
         txtToatl.text = "总计   " + oa.carsArgs[playerrank].time;
         // The total line sits directly below the last lap row. With no laps it takes the top slot.
-        txtToatl.transform.localPosition = new Vector3(0, -(durtime * oa.lapdates.Length), 0);
+        txtToatl.transform.localPosition = new Vector3(0, -(rowHeight * oa.lapdates.Length), 0);
         txtRank.text = oa.carsArgs[playerrank].rank.ToString();
         txtTime.text = oa.carsArgs[playerrank].time;
 
@@ -261,7 +261,7 @@ public class OverView : PanelBase<OverView>
 
             // This is the coin total granted here. The same sum is computed again in ShowGetPrize
             // for display, so the two must stay in step.
-            int allr = oa.fristPassAward + oa.passAward + oa.record;
+            int totalAward = oa.fristPassAward + oa.passAward + oa.record;
             btnContinue.gameObject.SetActive(false);
 
             // When there is no first-pass award, its row is hidden. The star row then moves up
@@ -283,10 +283,10 @@ public class OverView : PanelBase<OverView>
             {
                 txtRecondPrize.transform.parent.gameObject.SetActive(false);
             }
-            GameInterfaceImp.allRecond = allr;
+            GameInterfaceImp.allRecond = totalAward;
             // Coins are added every time this method runs. Calling it twice for one race would
             // credit the player twice.
-            PlayerManager.Instance.AddCoins(allr);
+            PlayerManager.Instance.AddCoins(totalAward);
             ShowWin();
             // Continue and retry are hidden by ShowWin, then re-enabled once the prize panel
             // opens. Retry is withheld after an exam pass.
@@ -343,65 +343,65 @@ public class OverView : PanelBase<OverView>
         // with a non-zero award are animated, and each starts 0.3 s after the previous animated
         // row. Example: with all three awards present, the rows start at 0, 0.3 and 0.6 s and the
         // total row starts at 0.9 s.
-        int allr = overargs.fristPassAward + overargs.passAward + overargs.record;
-        float midfortime = 0.3f;
-        int isshowItem = 0;
+        int totalAward = overargs.fristPassAward + overargs.passAward + overargs.record;
+        float slideTime = 0.3f;
+        int shownRows = 0;
         //做动画
 
         if (overargs.fristPassAward != 0)
         {
             txtFirstPassPrize.text = overargs.fristPassAward.ToString();
-            RectTransform rwidthf = txtFirstPassPrize.transform.parent.GetComponent<RectTransform>();
-            Vector3 wotime = new Vector3(rwidthf.localPosition.x + Screen.width, rwidthf.localPosition.y, 0);
-            Vector3 nowwotime = rwidthf.localPosition;
-            rwidthf.localPosition = wotime;
+            RectTransform row = txtFirstPassPrize.transform.parent.GetComponent<RectTransform>();
+            Vector3 hidePos = new Vector3(row.localPosition.x + Screen.width, row.localPosition.y, 0);
+            Vector3 showPos = row.localPosition;
+            row.localPosition = hidePos;
             SoundManager.Instance.PlayAudio("open");
-            UIAnimation.Instance.TransfromPosition(rwidthf, wotime, nowwotime, midfortime);
-            isshowItem++;
+            UIAnimation.Instance.TransfromPosition(row, hidePos, showPos, slideTime);
+            shownRows++;
         }
         if (overargs.passAward != 0)
         {
             txtStarPrize.text = overargs.passAward.ToString();
-            RectTransform r = txtStarPrize.transform.parent.GetComponent<RectTransform>();
-            Vector3 i = new Vector3(r.localPosition.x + Screen.width, r.localPosition.y, 0);
-            Vector3 ii = r.localPosition;
+            RectTransform row = txtStarPrize.transform.parent.GetComponent<RectTransform>();
+            Vector3 hidePos = new Vector3(row.localPosition.x + Screen.width, row.localPosition.y, 0);
+            Vector3 showPos = row.localPosition;
 
-            r.localPosition = i;
+            row.localPosition = hidePos;
             txtForStar.text = string.Format("{0}颗星", starNum);
-            float fortime = (isshowItem) * midfortime;
-            SoundManager.Instance.PlayAudio("open", fortime);
-            UIAnimation.Instance.TransfromPosition(r, i, ii, midfortime, fortime);
-            isshowItem++;
+            float delay = shownRows * slideTime;
+            SoundManager.Instance.PlayAudio("open", delay);
+            UIAnimation.Instance.TransfromPosition(row, hidePos, showPos, slideTime, delay);
+            shownRows++;
         }
         if (overargs.record != 0)
         {
-            float fortime = (isshowItem) * midfortime;
+            float delay = shownRows * slideTime;
             txtRecondPrize.text = overargs.record.ToString();
-            RectTransform r = txtRecondPrize.transform.parent.GetComponent<RectTransform>();
-            Vector3 i = new Vector3(r.localPosition.x + Screen.width, r.localPosition.y, 0);
-            Vector3 ii = r.localPosition;
+            RectTransform row = txtRecondPrize.transform.parent.GetComponent<RectTransform>();
+            Vector3 hidePos = new Vector3(row.localPosition.x + Screen.width, row.localPosition.y, 0);
+            Vector3 showPos = row.localPosition;
     
-            r.localPosition = i;
-            SoundManager.Instance.PlayAudio("open", fortime);
-            UIAnimation.Instance.TransfromPosition(r, i, ii, midfortime, fortime);
-            isshowItem++;
+            row.localPosition = hidePos;
+            SoundManager.Instance.PlayAudio("open", delay);
+            UIAnimation.Instance.TransfromPosition(row, hidePos, showPos, slideTime, delay);
+            shownRows++;
         }
-        float fortimeall = (isshowItem) * midfortime;
-        RectTransform ralloff = txtAllRecond.transform.parent.GetComponent<RectTransform>();
-        Vector3 wo = new Vector3(ralloff.localPosition.x + Screen.width, ralloff.localPosition.y, 0);
-        Vector3 nowwo = ralloff.localPosition;
+        float totalDelay = shownRows * slideTime;
+        RectTransform totalRow = txtAllRecond.transform.parent.GetComponent<RectTransform>();
+        Vector3 totalHidePos = new Vector3(totalRow.localPosition.x + Screen.width, totalRow.localPosition.y, 0);
+        Vector3 totalShowPos = totalRow.localPosition;
 
-        ralloff.localPosition = wo;
-        SoundManager.Instance.PlayAudio("open", fortimeall);
-        UIAnimation.Instance.TransfromPosition(ralloff, wo, nowwo, midfortime, fortimeall);
-        txtAllRecond.text = allr.ToString();
+        totalRow.localPosition = totalHidePos;
+        SoundManager.Instance.PlayAudio("open", totalDelay);
+        UIAnimation.Instance.TransfromPosition(totalRow, totalHidePos, totalShowPos, slideTime, totalDelay);
+        txtAllRecond.text = totalAward.ToString();
 
         // The bottom bar drops 300 units and slides back over 0.3 s after a 1 s delay. The sound
         // is timed to 1.3 s to match the end of that slide.
-        Vector3 fa = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
-        Vector3 ff = bottom.localPosition;
-        bottom.localPosition = fa;
-        UIAnimation.Instance.TransfromPosition(bottom, fa, ff, 0.3f, 1f);
+        Vector3 bottomHidePos = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
+        Vector3 bottomShowPos = bottom.localPosition;
+        bottom.localPosition = bottomHidePos;
+        UIAnimation.Instance.TransfromPosition(bottom, bottomHidePos, bottomShowPos, 0.3f, 1f);
         SoundManager.Instance.PlayAudio("open", 1.3f);
 
         btnContinue.gameObject.SetActive(true);
@@ -432,25 +432,25 @@ public class OverView : PanelBase<OverView>
 
     void ChangeUI()
     {
-        RectTransform[] gos = Prize.gameObject.transform.GetComponentsInChildren<RectTransform>();
-        for (int i = 0; i < gos.Length; i++)
+        RectTransform[] rects = Prize.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        for (int i = 0; i < rects.Length; i++)
         {
 
-            if (gos[i].transform.GetComponent<Text>() != null)
+            if (rects[i].transform.GetComponent<Text>() != null)
             {
                 // Labels are replaced only while they still show the exact English default, so
                 // repeated calls leave them unchanged.
-                if (gos[i].gameObject.name == "FirstPass" && gos[i].transform.GetComponent<Text>().text == "First Pass")
+                if (rects[i].gameObject.name == "FirstPass" && rects[i].transform.GetComponent<Text>().text == "First Pass")
                 {
-                    gos[i].transform.GetComponent<Text>().text = "初次通过";
+                    rects[i].transform.GetComponent<Text>().text = "初次通过";
                 }
-                else if (gos[i].gameObject.name == "Recond" && gos[i].transform.GetComponent<Text>().text == "New Recond")
+                else if (rects[i].gameObject.name == "Recond" && rects[i].transform.GetComponent<Text>().text == "New Recond")
                 {
-                    gos[i].transform.GetComponent<Text>().text = "新纪录";
+                    rects[i].transform.GetComponent<Text>().text = "新纪录";
                 }
-                else if (gos[i].gameObject.name == "txtRecond" && gos[i].transform.GetComponent<Text>().text == "Result")
+                else if (rects[i].gameObject.name == "txtRecond" && rects[i].transform.GetComponent<Text>().text == "Result")
                 {
-                    gos[i].transform.GetComponent<Text>().text = "结果";
+                    rects[i].transform.GetComponent<Text>().text = "结果";
                 }
             }
         }
