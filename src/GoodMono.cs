@@ -454,26 +454,26 @@ public class GoodMono : MonoBehaviour
             this.gameObject.SetActive(true);
 
 			//转颜色
-			var rtList1 = this.gameObject.GetComponentsInChildren<RectTransform>();
-			for (int i = 0; i < rtList1.Length; i++)
+			var rects = this.gameObject.GetComponentsInChildren<RectTransform>();
+			for (int i = 0; i < rects.Length; i++)
 			{
-				if (rtList1[i].GetComponent<Image>() != null)
+				if (rects[i].GetComponent<Image>() != null)
                 {
-					if (rtList1[i].gameObject.name == "Image (1)")
+					if (rects[i].gameObject.name == "Image (1)")
 					{
-					    rtList1[i].GetComponent<Image>().color = new Color(0.34f, 0.73f, 0.54f);
+					    rects[i].GetComponent<Image>().color = new Color(0.34f, 0.73f, 0.54f);
 					}
 				}
-				if (rtList1[i].GetComponent<Text>() != null)
+				if (rects[i].GetComponent<Text>() != null)
                 {
 					//改货币，原价改为个数
-					if (rtList1[i].gameObject.name == "txtmoney" && rtList1[i].GetComponent<Text>().text == "$ 0.99")
+					if (rects[i].gameObject.name == "txtmoney" && rects[i].GetComponent<Text>().text == "$ 0.99")
 					{
-						rtList1[i].GetComponent<Text>().text = "需累计看完10次视频";
-						rtList1[i].GetComponent<Text>().fontSize = 20;
+						rects[i].GetComponent<Text>().text = "需累计看完10次视频";
+						rects[i].GetComponent<Text>().fontSize = 20;
 						// The shorter label is moved 95 units left. It runs only while the text is
 						// still "$ 0.99", so repeat calls do not shift it again.
-						rtList1[i].transform.localPosition = new Vector2(rtList1[i].transform.localPosition.x - 95, rtList1[i].transform.localPosition.y);
+						rects[i].transform.localPosition = new Vector2(rects[i].transform.localPosition.x - 95, rects[i].transform.localPosition.y);
 					}
 				}
 			}
@@ -495,24 +495,24 @@ public class GoodMono : MonoBehaviour
             this.gameObject.SetActive(true);
 
 			//转颜色
-			var rtList2 = this.gameObject.GetComponentsInChildren<RectTransform>();
-			for (int i = 0; i < rtList2.Length; i++)
+			var rects = this.gameObject.GetComponentsInChildren<RectTransform>();
+			for (int i = 0; i < rects.Length; i++)
 			{
-				if (rtList2[i].GetComponent<Image>() != null)
+				if (rects[i].GetComponent<Image>() != null)
 				{
-					if (rtList2[i].gameObject.name == "Image (1)")
+					if (rects[i].gameObject.name == "Image (1)")
 					{
-						rtList2[i].GetComponent<Image>().color = new Color(0.34f, 0.73f, 0.54f);
+						rects[i].GetComponent<Image>().color = new Color(0.34f, 0.73f, 0.54f);
 					}
 				}
-				if (rtList2[i].GetComponent<Text>() != null)
+				if (rects[i].GetComponent<Text>() != null)
 				{
 					//改货币，原价改为个数
-					if (rtList2[i].gameObject.name == "txtmoney" && rtList2[i].GetComponent<Text>().text == "$ 0.99")
+					if (rects[i].gameObject.name == "txtmoney" && rects[i].GetComponent<Text>().text == "$ 0.99")
 					{
-						rtList2[i].GetComponent<Text>().text = "需累计看完20次视频";
-						rtList2[i].GetComponent<Text>().fontSize = 20;
-						rtList2[i].transform.localPosition = new Vector2(rtList2[i].transform.localPosition.x - 95, rtList2[i].transform.localPosition.y);
+						rects[i].GetComponent<Text>().text = "需累计看完20次视频";
+						rects[i].GetComponent<Text>().fontSize = 20;
+						rects[i].transform.localPosition = new Vector2(rects[i].transform.localPosition.x - 95, rects[i].transform.localPosition.y);
 					}
 				}
 			}

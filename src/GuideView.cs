@@ -21,7 +21,7 @@ public class GuideView : PanelBase<GuideView>
     public Text txtDes;
 
     bool isSet;
-    float t;
+    float holdTime;
     
 
 
@@ -146,7 +146,7 @@ public class GuideView : PanelBase<GuideView>
         {
         }
 
-        else if (InputSystem.Instance.aControll.gameObject.activeSelf)
+        else if (InputSystem.Instance.aControll.activeSelf)
         {
             GameView.Instance.btnSteerLeft.image.raycastTarget = false;
             GameView.Instance.btnSteerRight.image.raycastTarget = false;
@@ -178,7 +178,7 @@ public class GuideView : PanelBase<GuideView>
 
         }
 
-        else if (InputSystem.Instance.aControll.gameObject.activeSelf)
+        else if (InputSystem.Instance.aControll.activeSelf)
         {
             GameView.Instance.btnSteerLeft.image.raycastTarget = false;
             GameView.Instance.btnSteerRight.image.raycastTarget = false;
@@ -348,9 +348,10 @@ public class GuideView : PanelBase<GuideView>
             {
                 Time.timeScale = 0;
                 // TimeWJ.DeltaTime keeps counting while timeScale is 0, so the 0.5 s hold is timed
-                // while paused; t is not reset here and keeps any leftover from earlier steps.
-                t += TimeWJ.DeltaTime;
-                if (t > 0.5f)
+                // while paused; holdTime is not reset here and keeps any leftover from earlier
+                // steps.
+                holdTime += TimeWJ.DeltaTime;
+                if (holdTime > 0.5f)
                 {
                     Time.timeScale = 1;
                     guideAction = null;
@@ -366,14 +367,14 @@ public class GuideView : PanelBase<GuideView>
         if (Mathf.Abs(InputSystem.Instance.carController.steerInput) > 0.05f)
         {
             // The steer must last past 0.5 s of TimeWJ time; at 60 fps about 31 frames of tilt.
-            t += TimeWJ.DeltaTime;
-            if (t > 0.5f)
+            holdTime += TimeWJ.DeltaTime;
+            if (holdTime > 0.5f)
             {
                 Time.timeScale = 1;
                 txtDes.transform.parent.gameObject.SetActive(false);
                 guideAction = null;
-                // Reset so later checks that reuse t start from zero.
-                t = 0;
+                // Reset so later checks that reuse holdTime start from zero.
+                holdTime = 0;
             }
         }
     }

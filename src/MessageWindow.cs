@@ -70,8 +70,8 @@ public class MessageWindow : MonoBehaviour
             ChangeUI1();
         }
         gameObject.SetActive(true);
-        tusi.gameObject.SetActive(false);
-        tanchang.gameObject.SetActive(true);
+        tusi.SetActive(false);
+        tanchang.SetActive(true);
         // Clears earlier listeners so a previous popup's action cannot fire again. The caller's
         // action is added before Hide, so it runs first.
         btnBuy.onClick.RemoveAllListeners();
@@ -84,8 +84,8 @@ public class MessageWindow : MonoBehaviour
     {
         ChangeUI2();
         gameObject.SetActive(true);
-        tusi.gameObject.SetActive(true);
-        tanchang.gameObject.SetActive(false);
+        tusi.SetActive(true);
+        tanchang.SetActive(false);
         txtMessageTuSi.text = mes;
         // Stopping by name only stops coroutines that were started by name, which is why
         // StartCoroutine below also uses the string.
@@ -101,20 +101,20 @@ public class MessageWindow : MonoBehaviour
     /// </summary>
     IEnumerator ShowTusi()
     {
-        float timeMs = 0;
-        while (timeMs < timeA)
+        float growElapsed = 0;
+        while (growElapsed < timeA)
         {
-            timeMs += TimeWJ.DeltaTime;
-            tusi.transform.localScale = Vector3.Lerp(tusi.transform.localScale, Vector3.one, timeMs / timeA);
+            growElapsed += TimeWJ.DeltaTime;
+            tusi.transform.localScale = Vector3.Lerp(tusi.transform.localScale, Vector3.one, growElapsed / timeA);
             yield return 1;
         }
         // This hold uses Unity's scaled time, while the two scaling loops use TimeWJ.DeltaTime.
         yield return new WaitForSeconds(wait);
-        float timeM = 0;
-        while (timeM < timerV)
+        float shrinkElapsed = 0;
+        while (shrinkElapsed < timerV)
         {
-            timeM += TimeWJ.DeltaTime;
-            tusi.transform.localScale = Vector3.Lerp(tusi.transform.localScale, Vector3.zero, timeM / timerV);
+            shrinkElapsed += TimeWJ.DeltaTime;
+            tusi.transform.localScale = Vector3.Lerp(tusi.transform.localScale, Vector3.zero, shrinkElapsed / timerV);
             yield return 1;
         }
         gameObject.SetActive(false);
@@ -125,7 +125,7 @@ public class MessageWindow : MonoBehaviour
     {
         SoundManager.Instance.PlayAudio("confirm");
         tanchang.SetActive(false);
-        Props.gameObject.SetActive(false);
+        Props.SetActive(false);
         gameObject.SetActive(false);
     }
     #endregion
@@ -137,7 +137,7 @@ public class MessageWindow : MonoBehaviour
     public void ShowGiftOrAward(Sprite sp, string str)
     {
         gameObject.SetActive(true);
-        Props.gameObject.SetActive(true);
+        Props.SetActive(true);
         gift.sprite = sp;
         giftnum.text = str;
     }

@@ -52,8 +52,8 @@ public class PauseView : PanelBase<PauseView>
     {
         base.Awake();
         RegisterBtn(btnResume, OnBtnResumeClick);
-        RegisterBtn(btnMenu, OnBtnLoadScen, true);
-        RegisterBtn(btnRestart, OnBtnLoadScen, false);
+        RegisterBtn(btnMenu, OnBtnLoadScene, true);
+        RegisterBtn(btnRestart, OnBtnLoadScene, false);
         //档位选择
         RegisterBtn(btnGray, OnBtnControllChange, 0);
         RegisterBtn(btnArrow, OnBtnControllChange, 1);
@@ -187,7 +187,7 @@ public class PauseView : PanelBase<PauseView>
     /// <summary>
     /// 重启与结束按钮点击
     /// </summary>
-    void OnBtnLoadScen(bool b)
+    void OnBtnLoadScene(bool toMenu)
     {
         SetManager.Instance.SoundVolume = soundSlider.value;
         SetManager.Instance.MusicVolume = musicSlider.value;
@@ -203,7 +203,7 @@ public class PauseView : PanelBase<PauseView>
 
         // true goes to the garage; false reloads the current scene, but only after the
         // interstitial callback runs, with the loading overlay shown meanwhile.
-        if (b)
+        if (toMenu)
         {
             SceneManager.LoadScene("Garage");
         }
@@ -219,7 +219,7 @@ public class PauseView : PanelBase<PauseView>
     /// <summary>
 	/// 设置按钮点击
 	/// </summary>
-    void OnBtnShwoSetClick()
+    void OnBtnShowSetClick()
     {
         ShowSet(SetManager.Instance.MusicVolume, SetManager.Instance.SoundVolume);
     }
@@ -259,7 +259,7 @@ public class PauseView : PanelBase<PauseView>
 
     /// <summary>
     /// This reuses the pause panel as the nitro offer. It silences every AudioSource, and HidePanel
-    /// or OnBtnLoadScen turns them back on.
+    /// or OnBtnLoadScene turns them back on.
     /// </summary>
     public void ShowGetNos()
     {
@@ -301,10 +301,10 @@ public class PauseView : PanelBase<PauseView>
         }
     }
 
-    void ShowSet(float mv, float sv)
+    void ShowSet(float musicVolume, float soundVolume)
     {
-        musicSlider.value = mv;
-        soundSlider.value = sv;
+        musicSlider.value = musicVolume;
+        soundSlider.value = soundVolume;
     }
 
     void UpdateImageControll(int i)
@@ -377,7 +377,7 @@ public class PauseView : PanelBase<PauseView>
 
         // Labels are swapped only when an object's name and its current English text both match,
         // so running this again does nothing.
-        RectTransform[] childTrans = UIGameObject.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        RectTransform[] childTrans = UIGameObject.transform.GetComponentsInChildren<RectTransform>();
         for (int i = 0; i < childTrans.Length; i++)
         {
             if (childTrans[i].GetComponent<Text>() != null)
@@ -402,7 +402,7 @@ public class PauseView : PanelBase<PauseView>
     {
         // The search runs over the parent of btnGetFreeNos. Objects named btnNos0 to btnNos2
         // without a Text are hidden.
-        RectTransform[] childTrans = btnGetFreeNos.gameObject.transform.parent.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        RectTransform[] childTrans = btnGetFreeNos.transform.parent.GetComponentsInChildren<RectTransform>();
         for (int i = 0; i < childTrans.Length; i++)
         {
             if (childTrans[i].GetComponent<Text>() != null)

@@ -164,7 +164,7 @@ public class SetView : PanelBase<SetView>
 
     private void ChangeUI()
     {
-        RectTransform[] childTrans = UIGameObject.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        RectTransform[] childTrans = UIGameObject.transform.GetComponentsInChildren<RectTransform>();
         for (int i = 0; i < childTrans.Length; i++)
         {
             // Objects named "Text" are assumed to have a Text component; one without it would

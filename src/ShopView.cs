@@ -125,7 +125,7 @@ public class ShopView : PanelBase<ShopView>
         IsShowButton = true;
         UpdateAdsNumberText();//更新广告数量
         AdsNumber.gameObject.SetActive(true);//显示广告次数
-        CarPos.gameObject.SetActive(false);
+        CarPos.SetActive(false);
         // Shop replaces the map and car selector; HidePanel shows the car selector again but not
         // the map.
         PanelBase<MapView>.Instance.HidePanel();//隐藏主页
@@ -155,7 +155,7 @@ public class ShopView : PanelBase<ShopView>
         UIGameObject.SetActive(true);
         UpdateTopTexts();
         ShowNos();
-        CarPos.gameObject.SetActive(false);
+        CarPos.SetActive(false);
         PanelBase<MapView>.Instance.HidePanel();//隐藏主页
         PanelBase<CarsView>.Instance.HidePanel();//隐藏汽车选择器
         ChangeUI();
@@ -172,7 +172,7 @@ public class ShopView : PanelBase<ShopView>
         EvneTixManager.ShowBannerAds();
         SoundManager.Instance.PlayAudio("click");
         UIGameObject.SetActive(false);
-        CarPos.gameObject.SetActive(true);
+        CarPos.SetActive(true);
         PanelBase<CarsView>.Instance.ShowPanel();//显示汽车选择器
         IsShowButton = false;
         AdsNumber.gameObject.SetActive(false);//关闭广告次数
@@ -211,42 +211,42 @@ public class ShopView : PanelBase<ShopView>
 
         // Includes inactive children; matching is by object name "Text" and its English caption,
         // so renamed objects or changed captions are skipped.
-        var go = UIGameObject.gameObject.transform.GetComponentsInChildren<RectTransform>();//取出文本
-        for (int i = 0; i < go.Length; i++)
+        var childTrans = UIGameObject.transform.GetComponentsInChildren<RectTransform>();//取出文本
+        for (int i = 0; i < childTrans.Length; i++)
         {
-            if (go[i].gameObject.name == "Text" && go[i].GetComponent<Text>().text == "Coin")
+            if (childTrans[i].gameObject.name == "Text" && childTrans[i].GetComponent<Text>().text == "Coin")
             {
-                go[i].GetComponent<Text>().text = "金币";
+                childTrans[i].GetComponent<Text>().text = "金币";
                 continue;
             }
-            if (go[i].gameObject.name == "Text" && go[i].GetComponent<Text>().text == "Diamond")
+            if (childTrans[i].gameObject.name == "Text" && childTrans[i].GetComponent<Text>().text == "Diamond")
             {
-                go[i].GetComponent<Text>().text = "钻石";
+                childTrans[i].GetComponent<Text>().text = "钻石";
                 continue;
             }
-            if (go[i].gameObject.name == "Text" && go[i].GetComponent<Text>().text == "N2O")
+            if (childTrans[i].gameObject.name == "Text" && childTrans[i].GetComponent<Text>().text == "N2O")
             {
-                go[i].GetComponent<Text>().text = "氮气";
+                childTrans[i].GetComponent<Text>().text = "氮气";
                 continue;
             }
-            if (go[i].gameObject.name == "Text" && go[i].GetComponent<Text>().text == "Gift")
+            if (childTrans[i].gameObject.name == "Text" && childTrans[i].GetComponent<Text>().text == "Gift")
             {
-                go[i].GetComponent<Text>().text = "礼包";
+                childTrans[i].GetComponent<Text>().text = "礼包";
                 continue;
             }
-            if (go[i].gameObject.name == "txtdiscount")
+            if (childTrans[i].gameObject.name == "txtdiscount")
             {
-                go[i].gameObject.SetActive(false);
+                childTrans[i].gameObject.SetActive(false);
                 continue;
             }
-            if (go[i].gameObject.name == "txtcost")
+            if (childTrans[i].gameObject.name == "txtcost")
             {
-                go[i].gameObject.SetActive(false);
+                childTrans[i].gameObject.SetActive(false);
                 continue;
             }
-            if (go[i].gameObject.name == "txtGiftname")
+            if (childTrans[i].gameObject.name == "txtGiftname")
             {
-                go[i].gameObject.SetActive(false);
+                childTrans[i].gameObject.SetActive(false);
                 continue;
             }
         }
@@ -355,15 +355,15 @@ public class ShopView : PanelBase<ShopView>
             if (gm.GoodName == "super.gift")
             {
                 btnBuy.onClick.AddListener(gm.Request);
-                btnBuy.onClick.AddListener(SpacialCar);
+                btnBuy.onClick.AddListener(SpecialCar);
             }
         }
         for (int i = 0; i < GoodParent.Length; i++)//初始化父层长度
         {
-            GoodMono[] gvcs = GoodParent[i].GetComponentsInChildren<GoodMono>(true);//取出商品子物体的数量
+            GoodMono[] goods = GoodParent[i].GetComponentsInChildren<GoodMono>(true);//取出商品子物体的数量
             // Parent width is half the summed item width, e.g. 6 items give 6 * 188.1 / 2 = 564.3,
             // with height fixed at 334.2; this counts inactive children too.
-            GoodParent[i].sizeDelta = new Vector2(gvcs.Length * 188.1f / 2, 334.2f);
+            GoodParent[i].sizeDelta = new Vector2(goods.Length * 188.1f / 2, 334.2f);
         }
     }
     #endregion
@@ -389,7 +389,7 @@ public class ShopView : PanelBase<ShopView>
     #endregion
 
     #region 购买特别车关闭界面
-    private void SpacialCar()
+    private void SpecialCar()
     {
         imgCarGift.gameObject.SetActive(false);
     }
@@ -414,7 +414,7 @@ public class ShopView : PanelBase<ShopView>
                 // adstype is set to 2 before the ad and checked again in the callback, so a reward
                 // is given only if nothing changed it meanwhile; it is reset to 0 after any
                 // success.
-                EvneTixManager.ShowInterstitialAd_ShopBox(new UnityAction<bool>(_success =>
+                EvneTixManager.ShowInterstitialAd_ShopBox(_success =>
                 {
                     if (_success)
                     {
@@ -429,7 +429,7 @@ public class ShopView : PanelBase<ShopView>
                         }
                         EvneTixManager.adstype = 0;
                     }
-                }));
+                });
             }
         }
     }
@@ -457,7 +457,7 @@ public class ShopView : PanelBase<ShopView>
     {
         // Copies the tickets label so the ad count shares its font and style, placed 30 units
         // below it and hidden until the shop opens.
-        AdsNumber = Instantiate(txtPlayerTickets) as Text;
+        AdsNumber = Instantiate(txtPlayerTickets);
         AdsNumber.transform.parent = txtPlayerTickets.transform.parent;
         AdsNumber.transform.localPosition = new Vector3(txtPlayerTickets.transform.localPosition.x, txtPlayerTickets.transform.localPosition.y - 30);
         AdsNumber.transform.localScale = txtPlayerTickets.transform.localScale;
@@ -465,8 +465,7 @@ public class ShopView : PanelBase<ShopView>
     }
     public void UpdateAdsNumberText()
     {
-        int adscount = PlayerManager.Instance.AdsNumber;
-        AdsNumber.text = $"观看视频次数: {adscount}";
+        AdsNumber.text = $"观看视频次数: {PlayerManager.Instance.AdsNumber}";
     }
     #endregion
 }

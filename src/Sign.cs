@@ -53,7 +53,7 @@ public class Sign : MonoBehaviour {
     }
 
     private void OnBtnSignClick() {
-        GetArardAndUplastSign();
+        GetAwardAndUpdateLastSign();
 
     }
     private void OnBtnCloseClick() {
@@ -78,15 +78,15 @@ public class Sign : MonoBehaviour {
         StopCoroutine("UpdateTime");
         btnSign.gameObject.SetActive(false);
 
-        Vector3 ratoteStart = new Vector3(0, -90f, 0);
+        Vector3 rotateStart = new Vector3(0, -90f, 0);
 
         //首先显示时间和状态
         for (int i = 0; i < Geteds.Length; i++) {
-            float delta = 0.2f * i;
+            float waitTime = 0.2f * i;
 
             // Each card turns in 0.2 s after the previous one, so the seventh card starts 1.2 s
             // late.
-            UIAnimation.Instance.TransfromRatote(Geteds[i].transform.parent, ratoteStart, Vector3.zero, 0.2f, delta);
+            UIAnimation.Instance.TransfromRatote(Geteds[i].transform.parent, rotateStart, Vector3.zero, 0.2f, waitTime);
 
             if (i < signNum) {
                 Geteds[i].gameObject.SetActive(true);
@@ -130,7 +130,7 @@ public class Sign : MonoBehaviour {
     }
 
 
-    private void GetArardAndUplastSign() {
+    private void GetAwardAndUpdateLastSign() {
         // signNum picks the reward, so case n pays out on day n+1. Day 7 unlocks car index 6, so
         // cars must have at least seven entries.
         switch (signNum) {
@@ -240,29 +240,29 @@ public class Sign : MonoBehaviour {
 
 
     void ChangeUI() {
-        RectTransform[] ttttts = this.gameObject.transform.GetComponentsInChildren<RectTransform>();
-        for (int i = 0; i < ttttts.Length; i++) {
-            if (ttttts[i].gameObject.name == "Text" && ttttts[i].GetComponent<Text>().text == "DAY 1") {
-                ttttts[i].GetComponent<Text>().text = "第一天";
-                ttttts[i].GetComponent<Text>().fontSize = 27;
-            } else if (ttttts[i].gameObject.name == "Text (1)" && ttttts[i].GetComponent<Text>().text == "DAY 2") {
-                ttttts[i].GetComponent<Text>().text = "第二天";
-                ttttts[i].GetComponent<Text>().fontSize = 27;
-            } else if (ttttts[i].gameObject.name == "Text (2)" && ttttts[i].GetComponent<Text>().text == "DAY 3") {
-                ttttts[i].GetComponent<Text>().text = "第三天";
-                ttttts[i].GetComponent<Text>().fontSize = 27;
-            } else if (ttttts[i].gameObject.name == "Text (3)" && ttttts[i].GetComponent<Text>().text == "DAY 4") {
-                ttttts[i].GetComponent<Text>().text = "第四天";
-                ttttts[i].GetComponent<Text>().fontSize = 27;
-            } else if (ttttts[i].gameObject.name == "Text (4)" && ttttts[i].GetComponent<Text>().text == "DAY 5") {
-                ttttts[i].GetComponent<Text>().text = "第五天";
-                ttttts[i].GetComponent<Text>().fontSize = 27;
-            } else if (ttttts[i].gameObject.name == "Text (5)" && ttttts[i].GetComponent<Text>().text == "DAY 6") {
-                ttttts[i].GetComponent<Text>().text = "第六天";
-                ttttts[i].GetComponent<Text>().fontSize = 27;
-            } else if (ttttts[i].gameObject.name == "Text (6)" && ttttts[i].GetComponent<Text>().text == "DAY 7") {
-                ttttts[i].GetComponent<Text>().text = "第七天";
-                ttttts[i].GetComponent<Text>().fontSize = 27;
+        RectTransform[] childTrans = this.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        for (int i = 0; i < childTrans.Length; i++) {
+            if (childTrans[i].gameObject.name == "Text" && childTrans[i].GetComponent<Text>().text == "DAY 1") {
+                childTrans[i].GetComponent<Text>().text = "第一天";
+                childTrans[i].GetComponent<Text>().fontSize = 27;
+            } else if (childTrans[i].gameObject.name == "Text (1)" && childTrans[i].GetComponent<Text>().text == "DAY 2") {
+                childTrans[i].GetComponent<Text>().text = "第二天";
+                childTrans[i].GetComponent<Text>().fontSize = 27;
+            } else if (childTrans[i].gameObject.name == "Text (2)" && childTrans[i].GetComponent<Text>().text == "DAY 3") {
+                childTrans[i].GetComponent<Text>().text = "第三天";
+                childTrans[i].GetComponent<Text>().fontSize = 27;
+            } else if (childTrans[i].gameObject.name == "Text (3)" && childTrans[i].GetComponent<Text>().text == "DAY 4") {
+                childTrans[i].GetComponent<Text>().text = "第四天";
+                childTrans[i].GetComponent<Text>().fontSize = 27;
+            } else if (childTrans[i].gameObject.name == "Text (4)" && childTrans[i].GetComponent<Text>().text == "DAY 5") {
+                childTrans[i].GetComponent<Text>().text = "第五天";
+                childTrans[i].GetComponent<Text>().fontSize = 27;
+            } else if (childTrans[i].gameObject.name == "Text (5)" && childTrans[i].GetComponent<Text>().text == "DAY 6") {
+                childTrans[i].GetComponent<Text>().text = "第六天";
+                childTrans[i].GetComponent<Text>().fontSize = 27;
+            } else if (childTrans[i].gameObject.name == "Text (6)" && childTrans[i].GetComponent<Text>().text == "DAY 7") {
+                childTrans[i].GetComponent<Text>().text = "第七天";
+                childTrans[i].GetComponent<Text>().fontSize = 27;
             }
         }
     }
