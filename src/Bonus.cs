@@ -117,7 +117,7 @@ public class Bonus : MonoBehaviour
         {
             btnActives[i].interactable = false;
         }
-        StartCoroutine(StartBounsRotate());
+        StartCoroutine(StartBonusRotate());
         PanelBase<CarsView>.Instance.UpdateTickets();
         SoundManager.Instance.PlayAudio("lottery");
     }
@@ -133,19 +133,19 @@ public class Bonus : MonoBehaviour
     /// Horizontal strip variant. Each image scrolls left and, past minx, is placed one image width
     /// to the right of its predecessor, with image 0 following the last image, so the strip loops.
     /// </summary>
-    IEnumerator StartBounsX()
+    IEnumerator StartBonusX()
     {
         minx = -742;
         float timer = 0;
         // Peak speed is 200–399 units/s, scaled by curve ac over a 5–7 s run. The int overload of
         // Random.Range excludes the upper bound.
-        float s = Random.Range(200, 400);
-        int t = Random.Range(5, 8);
-        while (timer <= t)
+        float peakSpeed = Random.Range(200, 400);
+        int duration = Random.Range(5, 8);
+        while (timer <= duration)
         {
             yield return 1;
             timer += Time.deltaTime;
-            float speed = ac.Evaluate(timer / t) * s;
+            float speed = ac.Evaluate(timer / duration) * peakSpeed;
             for (int i = 0; i < imgBonus.Length; i++)
             {
                 imgBonus[i].rectTransform.Translate(Vector3.left * Time.deltaTime * speed);
@@ -188,17 +188,17 @@ public class Bonus : MonoBehaviour
     /// acceleration and deceleration. The winner is whatever ends up nearest the pointer, so the
     /// result is not chosen in advance.
     /// </summary>
-    IEnumerator StartBounsRotate()
+    IEnumerator StartBonusRotate()
     {
         float timer = 0;
-        float s = Random.Range(1200, 1600);
-        int t = Random.Range(8, 12);
-        while (timer <= t)
+        float peakSpeed = Random.Range(1200, 1600);
+        int duration = Random.Range(8, 12);
+        while (timer <= duration)
         {
             yield return 1;
             timer += Time.deltaTime;
-            float speed = ac.Evaluate(timer / t) * s;
-            imgBonus[0].transform.parent.transform.Rotate(Vector3.forward, speed * Time.deltaTime);
+            float speed = ac.Evaluate(timer / duration) * peakSpeed;
+            imgBonus[0].transform.parent.Rotate(Vector3.forward, speed * Time.deltaTime);
         }
         CheckAngle();
     }
@@ -226,12 +226,12 @@ public class Bonus : MonoBehaviour
     /// </summary>
     IEnumerator AwardAnimation(RectTransform rct, int id)
     {
-        Transform parentTemp = rct.transform.parent;
-        rct.transform.parent = check.transform;
+        Transform oldParent = rct.parent;
+        rct.parent = check.transform;
         rct.SetAsLastSibling();
         Vector3 oldPos = rct.position;
-        Vector3 tempPos = check.transform.position;
-        Vector3 tempScale = Vector3.one;
+        Vector3 targetPos = check.transform.position;
+        Vector3 scale = Vector3.one;
         float timer = 0;
         while (timer <= 2f)
         {
@@ -239,11 +239,11 @@ public class Bonus : MonoBehaviour
             timer += Time.deltaTime;
             if (timer < 0.5f)
             {
-                rct.position = Vector3.Lerp(oldPos, tempPos, timer * 2);
+                rct.position = Vector3.Lerp(oldPos, targetPos, timer * 2);
             }
-            tempScale.x = ac2.Evaluate(timer / 2f) * 2;
-            tempScale.y = ac2.Evaluate(timer / 2f) * 2;
-            rct.localScale = tempScale;
+            scale.x = ac2.Evaluate(timer / 2f) * 2;
+            scale.y = ac2.Evaluate(timer / 2f) * 2;
+            rct.localScale = scale;
         }
         timer = 0;
 
@@ -254,13 +254,13 @@ public class Bonus : MonoBehaviour
         {
             yield return 1;
             timer += Time.deltaTime;
-            rct.position = Vector3.Lerp(tempPos, oldPos, timer * 2);
+            rct.position = Vector3.Lerp(targetPos, oldPos, timer * 2);
             rct.localScale = Vector3.Lerp(rct.localScale, Vector3.one, timer * 2);
 
         }
         isStart = false;
 
-        rct.transform.parent = parentTemp;
+        rct.parent = oldParent;
         for (int i = 0; i < btnActives.Length; i++)
         {
             btnActives[i].interactable = true;
@@ -278,7 +278,7 @@ public class Bonus : MonoBehaviour
             btnActives[i].interactable = true;
         }
         // Each wheel image must have a child named "Image" that supplies the prize sprite.
-        Sprite sp = imgBonus[awardId].transform.FindChild("Image").GetComponent<Image>().sprite;
+        Sprite sprite = imgBonus[awardId].transform.FindChild("Image").GetComponent<Image>().sprite;
         string txt = string.Empty;
         switch (awardId)
         {
@@ -316,7 +316,7 @@ public class Bonus : MonoBehaviour
                 break;
         }
         SoundManager.Instance.PlayAudio("lucky");
-        MessageWindow.Instance.ShowGiftOrAward(sp, txt);
+        MessageWindow.Instance.ShowGiftOrAward(sprite, txt);
         // Counters are animated only when the cars panel is visible.
         if (PanelBase<CarsView>.Instance.UIGameObject.activeSelf)
         {
@@ -337,12 +337,12 @@ public class Bonus : MonoBehaviour
     void ChangeUI()
     {
         btnFreeChance.gameObject.SetActive(false);
-        var tList = UiGameObject.transform.GetComponentsInChildren<RectTransform>();
-        for (int i = 0; i < tList.Length; i++)
+        var rects = UiGameObject.transform.GetComponentsInChildren<RectTransform>();
+        for (int i = 0; i < rects.Length; i++)
         {
-            if (tList[i].gameObject.name == "Text" && tList[i].GetComponent<Text>().text == "Cost       10")
+            if (rects[i].gameObject.name == "Text" && rects[i].GetComponent<Text>().text == "Cost       10")
             {
-                tList[i].GetComponent<Text>().text = "消耗       10";
+                rects[i].GetComponent<Text>().text = "消耗       10";
             }
         }
     }

@@ -27,34 +27,34 @@ public class Car {
 	public const string INT_ACCLEVEL = "INT_ACCLEVEL";
 	public const string STR_COLOR="STR_COLOR";	
 	public  bool[] colorLockeds = new bool[10];
-	public const string STR_COLORLODKED="STR_COLORLODKED";	
-	public const string STR_FRIST_SET_COLOR="STR_FRIST_SET_COLOR";
+	public const string STR_COLORLOCKED="STR_COLORLODKED";	
+	public const string STR_FIRST_SET_COLOR="STR_FRIST_SET_COLOR";
 	public const string STR_INIT_COLOR="STR_INIT_COLOR";
 
 
     public Color initColor;
 	int id;
     public CarLevel carRate;
-	int level;
+	int maxLevel;
 	bool locked;
 	int fuelLevel;
 	int  speedLevel;
 	int brakeLevel;
     int accLevel;
-    bool isfrist;
+    bool firstColorSaved;
     public Color color;
 
     public string carname;
     bool coinsOrDia;
     public int price;
-    public Car(int id, Color c)
+    public Car(int id, Color defaultColor)
     {
 
 		this.id = id;
         carname = GameContext.gameContext.prefabs[id].name;
 		// Maximum upgrade level is the number of info rows minus one. With 6 rows, levels run 0 to
 		// 5 and each Max flag turns true at 5.
-		level = GameDataGet.Instance.GetCarInfos (id).Count - 1;
+		maxLevel = GameDataGet.Instance.GetCarInfos (id).Count - 1;
 		carRate = GameDataGet.Instance.GetCarInfoRate (id);
 		coinsOrDia = GameDataGet.Instance.GetCarInfoCoinOrDiaAndPrice(id).isCoins;
 		price = GameDataGet.Instance.GetCarInfoCoinOrDiaAndPrice(id).price;
@@ -65,22 +65,22 @@ public class Car {
 		 brakeLevel = PreviewLabs.PlayerPrefs.GetInt (INT_BRAKELEVEL + id, 0);
 		 fuelLevel = PreviewLabs.PlayerPrefs.GetInt (INT_FUELLEVEL+id, 0);
         accLevel = PreviewLabs.PlayerPrefs.GetInt(INT_ACCLEVEL+id,0);
-        color = PreviewLabs.PlayerPrefs.GetColor(STR_COLOR + id,c);
+        color = PreviewLabs.PlayerPrefs.GetColor(STR_COLOR + id,defaultColor);
         // The colour passed on first construction is stored once as the initial colour. Later
-        // constructions keep that value even when c differs.
-        isfrist = PreviewLabs.PlayerPrefs.GetBool(STR_FRIST_SET_COLOR + id, false);
-        if (!isfrist)
+        // constructions keep that value even when defaultColor differs.
+        firstColorSaved = PreviewLabs.PlayerPrefs.GetBool(STR_FIRST_SET_COLOR + id, false);
+        if (!firstColorSaved)
         {
          
-            PreviewLabs.PlayerPrefs.SetColor(STR_INIT_COLOR + id, c);
-            PreviewLabs.PlayerPrefs.SetBool(STR_FRIST_SET_COLOR+id,true);
+            PreviewLabs.PlayerPrefs.SetColor(STR_INIT_COLOR + id, defaultColor);
+            PreviewLabs.PlayerPrefs.SetBool(STR_FIRST_SET_COLOR+id,true);
         }
-        initColor = PreviewLabs.PlayerPrefs.GetColor(STR_INIT_COLOR + id, c);
+        initColor = PreviewLabs.PlayerPrefs.GetColor(STR_INIT_COLOR + id, defaultColor);
         // Colour lock keys use only the slot index, not the car id, so every car shares the same
         // ten slots.
         for (int i = 0; i < colorLockeds.Length; i++)
         {
-            colorLockeds[i] = PreviewLabs.PlayerPrefs.GetBool(STR_COLORLODKED + i, true);
+            colorLockeds[i] = PreviewLabs.PlayerPrefs.GetBool(STR_COLORLOCKED + i, true);
         }
         
     }
@@ -130,19 +130,19 @@ public class Car {
 	}
 
 	public bool SpeedMax{
-				get { return speedLevel >= level; }
+				get { return speedLevel >= maxLevel; }
 	}
 
 	public bool FuelMax{
-		get { return fuelLevel >= level; }
+		get { return fuelLevel >= maxLevel; }
 	}
 
 	public bool BrakeMax{
-		get { return brakeLevel >= level; }
+		get { return brakeLevel >= maxLevel; }
 	}
 
 	public bool AccMax{
-		get { return accLevel >= level; }
+		get { return accLevel >= maxLevel; }
 	}
 
 	/// <summary>
@@ -174,11 +174,11 @@ public class Car {
 		get { return GameDataGet.Instance.GetCarInfoNos(id, fuelLevel + 1).isCoins; }
 	}
 
-	public int NextAccCoins{
+	public int NextAccPrice{
 		get { return GameDataGet.Instance.GetCarInfoAcc(id, accLevel + 1).price; }
 	}
 
-	public bool NextAccCoinsOrPrice{
+	public bool NextAccCoinsOrDiamond{
 		get { return GameDataGet.Instance.GetCarInfoAcc(id, accLevel + 1).isCoins; }
 	}
 
@@ -221,8 +221,8 @@ public class Car {
 				}
 	}
 
-	public int Level{
-		get { return level; }
+	public int MaxLevel{
+		get { return maxLevel; }
 	}
 
 	/// <summary>
@@ -231,6 +231,6 @@ public class Car {
 	/// </summary>
 	public void UnColorLocked(int i) {
 		colorLockeds[i]  = false;
-		PreviewLabs.PlayerPrefs.SetBool (STR_COLORLODKED + i,false);
+		PreviewLabs.PlayerPrefs.SetBool (STR_COLORLOCKED + i,false);
 	}
 }

@@ -68,14 +68,14 @@ public class CarManager
     /// </summary>
     public int GetCarNumByCarlevel(CarLevel cl)
     {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < cars.Count; i++)
         {
             if (!cars[i].Locked && cars[i].carRate >= cl)
             {
-                num++;
+                count++;
             }
         }
-        return num;
+        return count;
     }
 }

@@ -169,9 +169,9 @@ public class CarsView : PanelBase<CarsView>
         RegisterBtn(btnColorInit, OnBtnColorInitClick);
         // The number is the shop page index that ShowShopPanel receives, so diamonds and coins
         // open the same page.
-        RegisterBtn(btnGetDiamond, OnOpenShowPanel, 2);
-        RegisterBtn(btnGetCoins, OnOpenShowPanel, 2);
-        RegisterBtn(btnGetNos, OnOpenShowPanel, 3);
+        RegisterBtn(btnGetDiamond, OnOpenShopPanel, 2);
+        RegisterBtn(btnGetCoins, OnOpenShopPanel, 2);
+        RegisterBtn(btnGetNos, OnOpenShopPanel, 3);
         RegisterBtn(btnColor, OnBtnColorClick);
         RegisterBtn(btnUp, OnBtnShowUpClick);
         RegisterBtn(btnApplyColor, OnBtnApplyColorClick);
@@ -276,36 +276,35 @@ public class CarsView : PanelBase<CarsView>
         imgColorGL.gameObject.SetActive(false);
         imgUpGL.gameObject.SetActive(false);
 
-        Vector3 pos = Vector3.zero;
         // Slides car info in from 854 units left of its rest x, and the name group from 854 right,
         // both over 0.4 s. A rest x of 100 starts at -754.
-        pos = new Vector3(imgCarInfoPos.x - 854f, imgCarInfoPos.y, imgCarInfoPos.z);
+        Vector3 pos = new Vector3(imgCarInfoPos.x - 854f, imgCarInfoPos.y, imgCarInfoPos.z);
         UIAnimation.Instance.TransfromPosition(imgCarInfoRct, pos, imgCarInfoPos, 0.4f, 0f);
 
         pos = new Vector3(CarnameAndratePos.x + 854f, CarnameAndratePos.y, CarnameAndratePos.z);
         UIAnimation.Instance.TransfromPosition(CarnameAndrate, pos, CarnameAndratePos, 0.4f, 0f);
 
         // Alpha 0 white to opaque white: these buttons fade in over 0.5 s after a 0.8 s delay.
-        Color orginColor = new Color(1, 1, 1, 0);
+        Color startColor = new Color(1, 1, 1, 0);
 
-        btnRate.image.color = btnNextCar.image.color = btnPreCar.image.color = btnShare.image.color = orginColor;
-        UIAnimation.Instance.TransfromColor(btnPreCar.image, orginColor, Color.white, 0.5f, 0.8f);
-        UIAnimation.Instance.TransfromColor(btnNextCar.image, orginColor, Color.white, 0.5f, 0.8f);
+        btnRate.image.color = btnNextCar.image.color = btnPreCar.image.color = btnShare.image.color = startColor;
+        UIAnimation.Instance.TransfromColor(btnPreCar.image, startColor, Color.white, 0.5f, 0.8f);
+        UIAnimation.Instance.TransfromColor(btnNextCar.image, startColor, Color.white, 0.5f, 0.8f);
 
         // Scale x goes from 0 to 1, a horizontal pop-in over 0.3 s after a 0.6 s delay.
-        var orginScale = new Vector3(0, 1, 1);
+        var startScale = new Vector3(0, 1, 1);
         var btnShowSpecialRct = btnShowSpecial.GetComponent<RectTransform>();
-        var btnRemoveAdsSpecialRct = btnRemoveAds.GetComponent<RectTransform>();
-        var btnShowSpecialsignRct = btnShowSign.GetComponent<RectTransform>();
+        var btnRemoveAdsRct = btnRemoveAds.GetComponent<RectTransform>();
+        var btnShowSignRct = btnShowSign.GetComponent<RectTransform>();
 
 
-        btnShowSpecialRct.localScale = orginScale;
-        btnRemoveAdsSpecialRct.localScale = orginScale;
-        btnShowSpecialsignRct.localScale = orginScale;
+        btnShowSpecialRct.localScale = startScale;
+        btnRemoveAdsRct.localScale = startScale;
+        btnShowSignRct.localScale = startScale;
 
-        UIAnimation.Instance.TransfromScale(btnShowSpecialRct, orginScale, Vector3.one, 0.3f, 0.6f);
-        UIAnimation.Instance.TransfromScale(btnRemoveAdsSpecialRct, orginScale, Vector3.one, 0.3f, 0.6f);
-        UIAnimation.Instance.TransfromScale(btnShowSpecialsignRct, orginScale, Vector3.one, 0.3f, 0.6f);
+        UIAnimation.Instance.TransfromScale(btnShowSpecialRct, startScale, Vector3.one, 0.3f, 0.6f);
+        UIAnimation.Instance.TransfromScale(btnRemoveAdsRct, startScale, Vector3.one, 0.3f, 0.6f);
+        UIAnimation.Instance.TransfromScale(btnShowSignRct, startScale, Vector3.one, 0.3f, 0.6f);
 
 
         ShowCar(CarManager.Instance.currentCar.ID, CarManager.Instance.currentCar);
@@ -323,19 +322,19 @@ public class CarsView : PanelBase<CarsView>
         // on, it opens whenever the sign component reports canSign.
         if (PanelBase<MenuView>.Instance.sign.canSign)
         {
-            if (PlayerPrefs.GetInt(str, 1) != 1)
+            if (PlayerPrefs.GetInt(firstVisitKey, 1) != 1)
             {
                 PanelBase<MenuView>.Instance.sign.ShowSign();
             }
         }
-        PlayerPrefs.SetInt(str, 2);
+        PlayerPrefs.SetInt(firstVisitKey, 2);
     }
 
     /// <summary>
     /// PlayerPrefs key for the first-visit check above: the value is 1 (the default) before
     /// ShowPanel has ever run and 2 afterwards.
     /// </summary>
-    private string str = "isfristfrist";
+    private string firstVisitKey = "isfristfrist";
 
     /// <summary>
     /// Destroys the shown model. ShowPanel spawns it again.
@@ -364,14 +363,14 @@ public class CarsView : PanelBase<CarsView>
     /// <summary>
     /// The shop-click interstitial is requested before the shop page opens.
     /// </summary>
-    private void OnOpenShowPanel(int i)
+    private void OnOpenShopPanel(int page)
     {
         Debug.Log("打开商店页面");
         EvneTixManager.ShowInterstitialAd_ShopClick();
 
         SoundManager.Instance.PlayAudio("click");
         //商店
-        PanelBase<ShopView>.Instance.ShowShopPanel(i);
+        PanelBase<ShopView>.Instance.ShowShopPanel(page);
     }
 
     /// <summary>
@@ -439,7 +438,7 @@ public class CarsView : PanelBase<CarsView>
     }
 
     /// <summary>
-    /// While false, the next/previous car buttons do nothing. TransfromPos sets it back to true
+    /// While false, the next/previous car buttons do nothing. TransformPos sets it back to true
     /// once a transfer that sets the parent finishes.
     /// </summary>
     private bool moveOK = true;
@@ -532,7 +531,7 @@ public class CarsView : PanelBase<CarsView>
         Lock = CarManager.Instance.currentCar.Locked;
 
         //判断是不是第一次解锁
-        if (CarManager.Instance.currentCar.carRate != 0)
+        if (CarManager.Instance.currentCar.carRate != CarLevel.C)
         {
             if (PlayerManager.Instance.Frist_unlocked_level_c != true)
             {
@@ -540,9 +539,9 @@ public class CarsView : PanelBase<CarsView>
             }
         }
 
-        // ChangeCarInfo returns null for names it doesn't list, so such a car's toast shows only
+        // GetDisplayName returns null for names it doesn't list, so such a car's toast shows only
         // the suffix.
-        MessageWindow.Instance.ShowMessageTusi(ChangeCarInfo(CarManager.Instance.currentCar.carname) + " 已解锁!");
+        MessageWindow.Instance.ShowMessageTusi(GetDisplayName(CarManager.Instance.currentCar.carname) + " 已解锁!");
         SoundManager.Instance.PlayAudio("unlock");
     }
 
@@ -552,27 +551,27 @@ public class CarsView : PanelBase<CarsView>
     /// </summary>
     private IEnumerator ShowCarLight()
     {
-        var Light = CurrCarObj.transform.FindChild("Light");
+        var carLight = CurrCarObj.transform.FindChild("Light");
 
         var wait = new WaitForSeconds(0.1f);
-        if (Light)
+        if (carLight)
         {
             for (int i = 0; i < 2; i++)
             {
                 yield return wait;
 
-                Light.gameObject.SetActive(false);
+                carLight.gameObject.SetActive(false);
 
                 yield return wait;
 
-                Light.gameObject.SetActive(true);
+                carLight.gameObject.SetActive(true);
             }
         }
         yield return wait;
 
-        if (Light)
+        if (carLight)
         {
-            Light.gameObject.SetActive(false);
+            carLight.gameObject.SetActive(false);
         }
     }
 
@@ -739,7 +738,7 @@ public class CarsView : PanelBase<CarsView>
         }
         else
         {
-            PreviewLabs.PlayerPrefs.SetColor("STR_COLOR" + CarManager.Instance.currentCar.ID, currentBtn.image.color);
+            PreviewLabs.PlayerPrefs.SetColor(Car.STR_COLOR + CarManager.Instance.currentCar.ID, currentBtn.image.color);
             CarManager.Instance.currentCar.color = currentBtn.image.color;
         }
         // The preview tint goes to whichever of the body and spoiler materials the model has. A
@@ -765,7 +764,7 @@ public class CarsView : PanelBase<CarsView>
     private void OnBtnColorInitClick()
     {
         btnApplyColor.gameObject.SetActive(false);
-        PreviewLabs.PlayerPrefs.SetColor("STR_COLOR" + CarManager.Instance.currentCar.ID, CarManager.Instance.currentCar.initColor);
+        PreviewLabs.PlayerPrefs.SetColor(Car.STR_COLOR + CarManager.Instance.currentCar.ID, CarManager.Instance.currentCar.initColor);
         if (playShare.bodyMaterial)
         {
             playShare.bodyMaterial.SetColor("_DiffuseColor", CarManager.Instance.currentCar.initColor);
@@ -786,7 +785,7 @@ public class CarsView : PanelBase<CarsView>
         if (PlayerManager.Instance.GetCoins(1000))
         {
             CarManager.Instance.currentCar.UnColorLocked(currentcolorid);
-            PreviewLabs.PlayerPrefs.SetColor("STR_COLOR" + CarManager.Instance.currentCar.ID, CarManager.Instance.currentColor);
+            PreviewLabs.PlayerPrefs.SetColor(Car.STR_COLOR + CarManager.Instance.currentCar.ID, CarManager.Instance.currentColor);
             UpdateCoins();
             CarManager.Instance.currentCar.color = CarManager.Instance.currentColor;
             SoundManager.Instance.PlayAudio("paint");
@@ -903,17 +902,17 @@ public class CarsView : PanelBase<CarsView>
 
     /// <summary>
     /// Moves obj in world space over `time` seconds, stepping once per frame. On the last frame
-    /// i/time can go past 1, but Vector3.Lerp clamps t to 0..1, so obj ends exactly at `to`. With
+    /// elapsed/time can go past 1, but Vector3.Lerp clamps t to 0..1, so obj ends exactly at `to`. With
     /// time &lt;= 0 the loop is skipped.
     /// </summary>
-    private IEnumerator TransfromPos(Transform obj, Vector3 from, Vector3 to, float time, bool hide, bool setParent)
+    private IEnumerator TransformPos(Transform obj, Vector3 from, Vector3 to, float time, bool hide, bool setParent)
     {
-        float i = 0;
-        while (i < time)
+        float elapsed = 0;
+        while (elapsed < time)
         {
             yield return 1f;
-            i += Time.deltaTime;
-            obj.position = Vector3.Lerp(from, to, i / time);
+            elapsed += Time.deltaTime;
+            obj.position = Vector3.Lerp(from, to, elapsed / time);
         }
         // Destroys whatever CurrCarObj refers to at that moment, which is not necessarily obj.
         if (hide)
@@ -938,7 +937,7 @@ public class CarsView : PanelBase<CarsView>
     {
         imgLevelRct.localPosition = new Vector3(imgLevelPos.x - Screen.width, imgLevelPos.y, imgLevelPos.z);
         txtCarNameRct.localPosition = new Vector3(txtCarNamePos.x + Screen.width, txtCarNamePos.y, txtCarNamePos.z);
-        txtCarName.text = ChangeCarInfo(car.carname);
+        txtCarName.text = GetDisplayName(car.carname);
         txtCarCoin.text = car.price.ToString();
         UIAnimation.Instance.TransfromPosition(imgLevelRct, imgLevelRct.localPosition, imgLevelPos, 0.3f, 0);
         UIAnimation.Instance.TransfromPosition(txtCarNameRct, txtCarNameRct.localPosition, txtCarNamePos, 0.3f, 0);
@@ -980,7 +979,7 @@ public class CarsView : PanelBase<CarsView>
         // Each upgrade's currency can differ per level. The coin and diamond sprites are swapped
         // and then resized to their own native size.
         imgSpeedUpPrice.sprite = car.NextSpeedCoinOrDiamond ? coin : dia;
-        imgAccUpPrice.sprite = car.NextAccCoinsOrPrice ? coin : dia;
+        imgAccUpPrice.sprite = car.NextAccCoinsOrDiamond ? coin : dia;
         imgBrakeUpPrice.sprite = car.NextBrakeCoinsOrDiamond ? coin : dia;
         imgFuelUpPrice.sprite = car.NextFuelCoinsOrDiamond ? coin : dia;
         imgSpeedUpPrice.SetNativeSize();
@@ -1041,7 +1040,7 @@ public class CarsView : PanelBase<CarsView>
         {
             txtCurrentAcc.text = car.CurrentAcc.ToString();
             txtNextAcc.text = car.NextAcc.ToString();
-            txtAccUpCoins.text = car.NextAccCoins.ToString();
+            txtAccUpCoins.text = car.NextAccPrice.ToString();
         }
         else
         {
@@ -1352,7 +1351,7 @@ public class CarsView : PanelBase<CarsView>
     }
 
     /// <summary>
-    /// Same flow as UpSpeed. NextAccCoins is charged in whichever currency NextAccCoinsOrPrice
+    /// Same flow as UpSpeed. NextAccPrice is charged in whichever currency NextAccCoinsOrDiamond
     /// selects.
     /// </summary>
     private void UpAcc()
@@ -1369,9 +1368,9 @@ public class CarsView : PanelBase<CarsView>
             SoundManager.Instance.PlayAudio("wrong");
             return;
         }
-        if (CarManager.Instance.currentCar.NextAccCoinsOrPrice)
+        if (CarManager.Instance.currentCar.NextAccCoinsOrDiamond)
         {
-            if (PlayerManager.Instance.GetCoins(CarManager.Instance.currentCar.NextAccCoins))
+            if (PlayerManager.Instance.GetCoins(CarManager.Instance.currentCar.NextAccPrice))
             {
                 CarManager.Instance.currentCar.AccLevel++;
                 int level = CarManager.Instance.currentCar.AccLevel;
@@ -1402,7 +1401,7 @@ public class CarsView : PanelBase<CarsView>
         }
         else
         {
-            if (PlayerManager.Instance.GetTickets(CarManager.Instance.currentCar.NextAccCoins))
+            if (PlayerManager.Instance.GetTickets(CarManager.Instance.currentCar.NextAccPrice))
             {
                 CarManager.Instance.currentCar.AccLevel++;
                 int level = CarManager.Instance.currentCar.AccLevel;
@@ -1543,62 +1542,62 @@ public class CarsView : PanelBase<CarsView>
     /// Maps the internal car name to its displayed name. A name not listed here returns null, so a
     /// new car needs an entry.
     /// </summary>
-    private string ChangeCarInfo(string carname)
+    private string GetDisplayName(string carname)
     {
-        string name = null;
+        string displayName = null;
         if (carname == "Freque")
         {
-            name = "弗雷克";
+            displayName = "弗雷克";
         }
         else if (carname == "Twilight Baron")
         {
-            name = "黄昏男爵";
+            displayName = "黄昏男爵";
         }
         else if (carname == "Big Dipper")
         {
-            name = "北斗七星";
+            displayName = "北斗七星";
         }
         else if (carname == "Aurora")
         {
-            name = "奥罗拉";
+            displayName = "奥罗拉";
         }
         else if (carname == "Falcon")
         {
-            name = "天隼";
+            displayName = "天隼";
         }
         else if (carname == "Glory Knight")
         {
-            name = "荣耀骑士";
+            displayName = "荣耀骑士";
         }
         else if (carname == "Sharp")
         {
-            name = "夏普";
+            displayName = "夏普";
         }
         else if (carname == "Riptide")
         {
-            name = "激流";
+            displayName = "激流";
         }
         else if (carname == "Vortex")
         {
-            name = "涡流";
+            displayName = "涡流";
         }
         else if (carname == "Thunderbirds")
         {
-            name = "雷鸟";
+            displayName = "雷鸟";
         }
         else if (carname == "Warden")
         {
-            name = "守望者";
+            displayName = "守望者";
         }
         else if (carname == "Shade")
         {
-            name = "阴影";
+            displayName = "阴影";
         }
         else if (carname == "Brightly Lit")
         {
-            name = "光明";
+            displayName = "光明";
         }
-        return name;
+        return displayName;
     }
 
     /// <summary>
@@ -1608,7 +1607,7 @@ public class CarsView : PanelBase<CarsView>
     /// </summary>
     private void ChangeUI()
     {
-        var texts = UIGameObject.gameObject.transform.GetComponentsInChildren<RectTransform>();
+        var texts = UIGameObject.transform.GetComponentsInChildren<RectTransform>();
         for (int i = 0; i < texts.Length; i++)
         {
 
@@ -1660,12 +1659,12 @@ public class CarsView : PanelBase<CarsView>
     /// </summary>
     public void UpdateTopTextWithAni(float waitTime = 0f)
     {
-        int _coins = int.Parse(txtPlayerCoins.text);
-        int _tickets = int.Parse(txtPlayerTickets.text);
-        int _nos = int.Parse(txtPlayerNos.text);
-        UIAnimation.Instance.TransFontNum(txtPlayerCoins, _coins, PlayerManager.Instance.Coins, 1f, waitTime);
-        UIAnimation.Instance.TransFontNum(txtPlayerTickets, _tickets, PlayerManager.Instance.Tickets, 1f, waitTime);
-        UIAnimation.Instance.TransFontNum(txtPlayerNos, _nos, PlayerManager.Instance.Nos, 1f, waitTime);
+        int fromCoins = int.Parse(txtPlayerCoins.text);
+        int fromTickets = int.Parse(txtPlayerTickets.text);
+        int fromNos = int.Parse(txtPlayerNos.text);
+        UIAnimation.Instance.TransFontNum(txtPlayerCoins, fromCoins, PlayerManager.Instance.Coins, 1f, waitTime);
+        UIAnimation.Instance.TransFontNum(txtPlayerTickets, fromTickets, PlayerManager.Instance.Tickets, 1f, waitTime);
+        UIAnimation.Instance.TransFontNum(txtPlayerNos, fromNos, PlayerManager.Instance.Nos, 1f, waitTime);
     }
 
     private IEnumerator ShowAdsPenqi()
@@ -1742,9 +1741,9 @@ public class CarsView : PanelBase<CarsView>
                 EvneTixManager.adstype = 1;
                 // Coins are granted only in the success callback, and adstype goes back to 0 only
                 // then. A separate shop-click interstitial is also queued for 2 s later.
-                EvneTixManager.ShowInterstitialAd_ShopBox((_success) =>
+                EvneTixManager.ShowInterstitialAd_ShopBox((success) =>
                 {
-                    if (_success)
+                    if (success)
                     {
                         PlayerManager.Instance.RandomGetCoins();
                         EvneTixManager.adstype = 0;

@@ -180,7 +180,7 @@ public class GameControll
             car.waypointsContainer = points[Random.Range(0, points.Length)];
             car.isRaycast = Random.Range(0, 10) > 2;
             AiCar ai = MapManager.Instance.currentMap.aiCars[i];
-            car.SetAiInfo(names[i], ChangeCarInfo(ai.carname), ai.cl, ai.maxspeed, ai.acc);
+            car.SetAiInfo(names[i], GetDisplayName(ai.carname), ai.cl, ai.maxspeed, ai.acc);
             aiCars.Add(car);
         }
         // Always places the player at AI spawn point index 7, so the level must provide at least 8
@@ -194,7 +194,7 @@ public class GameControll
         playerAICarControll = go.GetComponent<RCC_AICarController>();
         playerAICarControll.lap = GamePlay.Instance.currentLevel.startLap;
         lapTemp = GamePlay.Instance.currentLevel.startLap;
-        playerAICarControll.SetAiInfo("你", ChangeCarInfo(CarManager.Instance.currentCar.carname), CarManager.Instance.currentCar.carRate, CarManager.Instance.currentCar.CurrentMaxSpeed, CarManager.Instance.currentCar.CurrentAcc);
+        playerAICarControll.SetAiInfo("你", GetDisplayName(CarManager.Instance.currentCar.carname), CarManager.Instance.currentCar.carRate, CarManager.Instance.currentCar.CurrentMaxSpeed, CarManager.Instance.currentCar.CurrentAcc);
         go.GetComponent<PlayShare>().SetCubeMap(GamePlay.Instance.cm);
 
 
@@ -962,61 +962,61 @@ public class GameControll
     /// <summary>
     /// Maps a car's English name to its display name; names not listed give null.
     /// </summary>
-    private string ChangeCarInfo(string carname)
+    private string GetDisplayName(string carname)
     {
-        string s = null;
+        string displayName = null;
         if(carname == "Freque")
         {
-            s = "弗雷克";
+            displayName = "弗雷克";
         }
         else if(carname == "Twilight Baron")
         {
-            s = "黄昏男爵";
+            displayName = "黄昏男爵";
         }
         else if (carname == "Big Dipper")
         {
-            s = "北斗七星";
+            displayName = "北斗七星";
         }
         else if (carname == "Aurora")
         {
-            s = "奥罗拉";
+            displayName = "奥罗拉";
         }
         else if (carname == "Falcon")
         {
-            s = "天隼";
+            displayName = "天隼";
         }
         else if (carname == "Glory Knight")
         {
-            s = "荣耀骑士";
+            displayName = "荣耀骑士";
         }
         else if (carname == "Sharp")
         {
-            s = "夏普";
+            displayName = "夏普";
         }
         else if (carname == "Riptide")
         {
-            s = "激流";
+            displayName = "激流";
         }
         else if (carname == "Vortex")
         {
-            s = "涡流";
+            displayName = "涡流";
         }
         else if (carname == "Thunderbirds")
         {
-            s = "雷鸟";
+            displayName = "雷鸟";
         }
         else if (carname == "Warden")
         {
-            s = "守望者";
+            displayName = "守望者";
         }
         else if (carname == "Shade")
         {
-            s = "阴影";
+            displayName = "阴影";
         }
         else if (carname == "Brightly Lit")
         {
-            s = "光明";
+            displayName = "光明";
         }
-        return s;
+        return displayName;
     }
 }
