@@ -12,7 +12,7 @@ public class Ads
     /// </summary>
     public void showAdMobInterstitialOnly(Action onDone)
     {
-        EvneTixManager.ShowInterstitialAd_Pasue();
+        EvneTixManager.ShowInterstitialAd_Pause();
         onDone();
     }
 }

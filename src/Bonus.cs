@@ -83,7 +83,7 @@ public class Bonus : MonoBehaviour
         {
             // Ignored while a spin is running.
             if (!IsOK) return;
-            GameMgr.gt = AdGetType.FreeBonus;
+            GameMgr.adGetType = AdGetType.FreeBonus;
         });
     }
 

@@ -279,17 +279,17 @@ public class CarsView : PanelBase<CarsView>
         // Slides car info in from 854 units left of its rest x, and the name group from 854 right,
         // both over 0.4 s. A rest x of 100 starts at -754.
         Vector3 pos = new Vector3(imgCarInfoPos.x - 854f, imgCarInfoPos.y, imgCarInfoPos.z);
-        UIAnimation.Instance.TransfromPosition(imgCarInfoRct, pos, imgCarInfoPos, 0.4f, 0f);
+        UIAnimation.Instance.TransformPosition(imgCarInfoRct, pos, imgCarInfoPos, 0.4f, 0f);
 
         pos = new Vector3(CarnameAndratePos.x + 854f, CarnameAndratePos.y, CarnameAndratePos.z);
-        UIAnimation.Instance.TransfromPosition(CarnameAndrate, pos, CarnameAndratePos, 0.4f, 0f);
+        UIAnimation.Instance.TransformPosition(CarnameAndrate, pos, CarnameAndratePos, 0.4f, 0f);
 
         // Alpha 0 white to opaque white: these buttons fade in over 0.5 s after a 0.8 s delay.
         Color startColor = new Color(1, 1, 1, 0);
 
         btnRate.image.color = btnNextCar.image.color = btnPreCar.image.color = btnShare.image.color = startColor;
-        UIAnimation.Instance.TransfromColor(btnPreCar.image, startColor, Color.white, 0.5f, 0.8f);
-        UIAnimation.Instance.TransfromColor(btnNextCar.image, startColor, Color.white, 0.5f, 0.8f);
+        UIAnimation.Instance.TransformColor(btnPreCar.image, startColor, Color.white, 0.5f, 0.8f);
+        UIAnimation.Instance.TransformColor(btnNextCar.image, startColor, Color.white, 0.5f, 0.8f);
 
         // Scale x goes from 0 to 1, a horizontal pop-in over 0.3 s after a 0.6 s delay.
         var startScale = new Vector3(0, 1, 1);
@@ -302,9 +302,9 @@ public class CarsView : PanelBase<CarsView>
         btnRemoveAdsRct.localScale = startScale;
         btnShowSignRct.localScale = startScale;
 
-        UIAnimation.Instance.TransfromScale(btnShowSpecialRct, startScale, Vector3.one, 0.3f, 0.6f);
-        UIAnimation.Instance.TransfromScale(btnRemoveAdsRct, startScale, Vector3.one, 0.3f, 0.6f);
-        UIAnimation.Instance.TransfromScale(btnShowSignRct, startScale, Vector3.one, 0.3f, 0.6f);
+        UIAnimation.Instance.TransformScale(btnShowSpecialRct, startScale, Vector3.one, 0.3f, 0.6f);
+        UIAnimation.Instance.TransformScale(btnRemoveAdsRct, startScale, Vector3.one, 0.3f, 0.6f);
+        UIAnimation.Instance.TransformScale(btnShowSignRct, startScale, Vector3.one, 0.3f, 0.6f);
 
 
         ShowCar(CarManager.Instance.currentCar.ID, CarManager.Instance.currentCar);
@@ -315,7 +315,7 @@ public class CarsView : PanelBase<CarsView>
         {
             SoundManager.Instance.PlayBGM("BGM0");
         }
-        GameMgr.bp = BackPanel.Normal;
+        GameMgr.backPanel = BackPanel.Normal;
 
         // The sign-in key reads as 1 when it has never been written, and is set to 2 right after,
         // so the sign-in window never auto-opens on the very first ShowPanel. From the second call
@@ -533,9 +533,9 @@ public class CarsView : PanelBase<CarsView>
         //判断是不是第一次解锁
         if (CarManager.Instance.currentCar.carRate != CarLevel.C)
         {
-            if (PlayerManager.Instance.Frist_unlocked_level_c != true)
+            if (PlayerManager.Instance.First_unlocked_level_c != true)
             {
-                PlayerManager.Instance.Frist_unlocked_level_c = true;
+                PlayerManager.Instance.First_unlocked_level_c = true;
             }
         }
 
@@ -583,7 +583,7 @@ public class CarsView : PanelBase<CarsView>
         dragCamera.OutCameraWander();
         dragCamera.CanWander = false;
 
-        GameMgr.gt = AdGetType.Coins;
+        GameMgr.adGetType = AdGetType.Coins;
     }
 
     /// <summary>
@@ -659,8 +659,8 @@ public class CarsView : PanelBase<CarsView>
         btnPreCar.gameObject.SetActive(true);
         btnNextCar.gameObject.SetActive(true);
         imgUpGL.gameObject.SetActive(false);
-        UIAnimation.Instance.TransfromPosition(imgUpRct, imgUpRct.localPosition, new Vector3(imgUpPos.x - 400f, imgUpPos.y, imgUpPos.z), 0.3f, 0);
-        UIAnimation.Instance.TransfromPosition(imgCarInfoRct, imgCarInfoRct.localPosition, imgCarInfoPos, 0.2f, 0.3f);
+        UIAnimation.Instance.TransformPosition(imgUpRct, imgUpRct.localPosition, new Vector3(imgUpPos.x - 400f, imgUpPos.y, imgUpPos.z), 0.3f, 0);
+        UIAnimation.Instance.TransformPosition(imgCarInfoRct, imgCarInfoRct.localPosition, imgCarInfoPos, 0.2f, 0.3f);
         UIAnimation.Instance.ShowOrHideGameObject(imgUpRct.gameObject, 0.3f, false);
         imgCarInfo.gameObject.SetActive(true);
         EvneTixManager.ShowBannerAds();
@@ -695,8 +695,8 @@ public class CarsView : PanelBase<CarsView>
             // The panel starts 400 units left of its rest spot and slides in after 0.3 s, while
             // car info moves to imgCarInfoToPos.
             imgUpRct.localPosition = new Vector3(imgUpPos.x - 400f, imgUpPos.y, imgUpPos.z);
-            UIAnimation.Instance.TransfromPosition(imgUpRct, imgUpRct.localPosition, imgUpPos, 0.3f, 0.3f);
-            UIAnimation.Instance.TransfromPosition(imgCarInfoRct, imgCarInfoPos, imgCarInfoToUpPos, 0.3f, 0);
+            UIAnimation.Instance.TransformPosition(imgUpRct, imgUpRct.localPosition, imgUpPos, 0.3f, 0.3f);
+            UIAnimation.Instance.TransformPosition(imgCarInfoRct, imgCarInfoPos, imgCarInfoToUpPos, 0.3f, 0);
             dragCamera.CanWander = false;
             Debug.Log("打开升级界面");
             StartCoroutine(ShowAds());
@@ -939,8 +939,8 @@ public class CarsView : PanelBase<CarsView>
         txtCarNameRct.localPosition = new Vector3(txtCarNamePos.x + Screen.width, txtCarNamePos.y, txtCarNamePos.z);
         txtCarName.text = GetDisplayName(car.carname);
         txtCarCoin.text = car.price.ToString();
-        UIAnimation.Instance.TransfromPosition(imgLevelRct, imgLevelRct.localPosition, imgLevelPos, 0.3f, 0);
-        UIAnimation.Instance.TransfromPosition(txtCarNameRct, txtCarNameRct.localPosition, txtCarNamePos, 0.3f, 0);
+        UIAnimation.Instance.TransformPosition(imgLevelRct, imgLevelRct.localPosition, imgLevelPos, 0.3f, 0);
+        UIAnimation.Instance.TransformPosition(txtCarNameRct, txtCarNameRct.localPosition, txtCarNamePos, 0.3f, 0);
         UpdateBasicsCarInfo(car);
         // carRate is cast to an index into carLevel, so carLevel needs a sprite for every rate
         // value.

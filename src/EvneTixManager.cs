@@ -75,7 +75,7 @@ public class EvneTixManager : MonoBehaviour {
 
 
         //播放插屏视屏
-    public static void ShowInterstitialAd_Pasue()
+    public static void ShowInterstitialAd_Pause()
     {
         var curjc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         var curactivity = curjc.GetStatic<AndroidJavaObject>("currentActivity");

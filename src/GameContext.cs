@@ -40,14 +40,14 @@ public class GameContext : MonoBehaviour
             #endregion
 
             #region 字典
-            // Must exist before SetProdducts fills it.
+            // Must exist before SetProducts fills it.
             ProDictionary = new Dictionary<string, GoodMono>();
             #endregion
             #region 数据
-            // Order matters: GameDataGet must exist before SetProdducts, MapManager and the other
+            // Order matters: GameDataGet must exist before SetProducts, MapManager and the other
             // managers read GameDataGet.Instance.
             new GameDataGet();//首先开启GameDataGet数据
-            SetProdducts();
+            SetProducts();
             new PlayerManager();//首先开启存档数据
             new SetManager();//开启设置数据
             new GameMgr();//开启gameMgr
@@ -73,11 +73,11 @@ public class GameContext : MonoBehaviour
 		}
     }
 
-	public void SetProdducts(){
-		for (int i = 0; i < GameDataGet.Instance.GetProdductsForGooglePaly().Count; i++) {
+	public void SetProducts(){
+		for (int i = 0; i < GameDataGet.Instance.GetProductsForGooglePlay().Count; i++) {
 			// Add throws on a duplicate product name. Values start as null and are filled in
 			// elsewhere.
-			ProDictionary.Add(GameDataGet.Instance.GetProdductsForGooglePaly()[i],null);
+			ProDictionary.Add(GameDataGet.Instance.GetProductsForGooglePlay()[i],null);
 		}
 	}
 	public void GetDiaEvent(string str){

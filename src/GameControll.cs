@@ -474,7 +474,7 @@ public class GameControll
                 if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                 {
                     createdFinish = true;
-                    GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
+                    GamePlay.Instance.CreateObjInGO(GamePlay.Instance.prefabsFINISH);
                 }
             }
         }
@@ -487,7 +487,7 @@ public class GameControll
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
                         createdLap2 = true;
-                        GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP2);
+                        GamePlay.Instance.CreateObjInGO(GamePlay.Instance.prefabsLAP2);
                     }
                 }
             }
@@ -500,7 +500,7 @@ public class GameControll
                         if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                         {
                             createdFinish = true;
-                            GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
+                            GamePlay.Instance.CreateObjInGO(GamePlay.Instance.prefabsFINISH);
                         }
                     }
                 }
@@ -515,7 +515,7 @@ public class GameControll
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
                         createdLap2 = true;
-                        GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP2);
+                        GamePlay.Instance.CreateObjInGO(GamePlay.Instance.prefabsLAP2);
                     }
                 }
             }
@@ -526,7 +526,7 @@ public class GameControll
                     if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                     {
                         createdLap3 = true;
-                        GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsLAP3);
+                        GamePlay.Instance.CreateObjInGO(GamePlay.Instance.prefabsLAP3);
                     }
                 }
             }
@@ -539,7 +539,7 @@ public class GameControll
                         if (playerAICarControll.nextRankWaypoint == GamePlay.Instance.currentLevel.showEndPos)
                         {
                             createdFinish = true;
-                            GamePlay.Instance.CrateobjInGO(GamePlay.Instance.prefabsFINISH);
+                            GamePlay.Instance.CreateObjInGO(GamePlay.Instance.prefabsFINISH);
                         }
                     }
                 }

@@ -280,10 +280,10 @@ public class GameDataGet
         return null;
     }
 
-    public AiCardData GetAiCarData(int byaiid)
+    public AiCarData GetAiCarData(int byaiid)
     {
         InitAiInfo();
-        AiCardData param = new AiCardData();
+        AiCarData param = new AiCarData();
         // byaiid is an array index. rate must parse as a CarLevel, as in GetCarInfoRate.
         param.cl = (CarLevel)Enum.Parse(typeof(CarLevel), aiInfoSet.AiCarInfoConfigs[byaiid].rate);
         param.carname = aiInfoSet.AiCarInfoConfigs[byaiid].carname;
@@ -335,7 +335,7 @@ public class GameDataGet
     }
 
     //获得在PlayerGoogle的所有产品
-    public List<string> GetProdductsForGooglePaly()
+    public List<string> GetProductsForGooglePlay()
     {
         InitGoodInfo();
         List<string> param = new List<string>();

@@ -17,7 +17,7 @@ public static class GameManager
     //暂停
     public static void GamePause(Action onDone)
     {
-        EvneTixManager.ShowInterstitialAd_Pasue();
+        EvneTixManager.ShowInterstitialAd_Pause();
         onDone();
     }
 

@@ -8,8 +8,8 @@ public class GameMgr
     public static GameMgr Instance;
     public GameControll gameControll;
 
-	public static AdGetType gt;
-	public static BackPanel bp;
+	public static AdGetType adGetType;
+	public static BackPanel backPanel;
 
 
     #region 控制数据
@@ -30,7 +30,7 @@ public class GameMgr
 		// Checked before the increment, so the gift panel is set on the 1st, 4th and 7th start
 		// (playnum 0, 3, 6).
 		if (playnum%3==0) {
-			bp = BackPanel.Gift;
+			backPanel = BackPanel.Gift;
 		}
 		playnum++;
        

@@ -95,7 +95,7 @@ public class GamePlay : MonoBehaviour
         GameMgr.Instance.gameControll.GameStart(aiways, currentLevel.aiSpawnPoint);
         GameMgr.Instance.gameControll.InitPlayer();
         GameMgr.Instance.gameControll.LoadMaps();
-        GameMgr.bp = BackPanel.Cars;
+        GameMgr.backPanel = BackPanel.Cars;
     }
     private void FixedUpdate()
     {
@@ -127,7 +127,7 @@ public class GamePlay : MonoBehaviour
     /// 在指定地点释放盒子
     /// </summary>
     /// <param name="prefab"></param>
-    public void CrateobjInGO(GameObject prefab)
+    public void CreateObjInGO(GameObject prefab)
     {
         // The previous marker is removed first, so only one lap or finish object sits under Go at
         // a time.

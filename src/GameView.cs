@@ -238,7 +238,7 @@ public class GameView : PanelBase<GameView>
     /// <summary>
     /// 方向盘第一次
     /// </summary>
-    public void AddEventForSteerFristInGuideScene()
+    public void AddEventForSteerFirstInGuideScene()
     {
         // The first press or release of either steer button moves the guide on and rebinds both
         // buttons to the guide handlers.
@@ -284,14 +284,14 @@ public class GameView : PanelBase<GameView>
     }
     private void BtnBrakeFirstDown(GameObject go)
     {
-        BtnBrakeInGuideSceneFrist(go, true);
+        BtnBrakeInGuideSceneFirst(go, true);
     }
 
     private void BtnBrakeFirstUp(GameObject go)
     {
-        BtnBrakeInGuideSceneFrist(go, false);
+        BtnBrakeInGuideSceneFirst(go, false);
     }
-    public void BtnBrakeInGuideSceneFrist(GameObject go, bool pressed)
+    public void BtnBrakeInGuideSceneFirst(GameObject go, bool pressed)
     {
         switch (go.name)
         {
@@ -427,7 +427,7 @@ public class GameView : PanelBase<GameView>
     IEnumerator ShowAds()
     {
         yield return new WaitForSeconds(0.3f);
-        EvneTixManager.ShowInterstitialAd_Pasue();
+        EvneTixManager.ShowInterstitialAd_Pause();
     }
 
     /// <summary>
@@ -445,7 +445,7 @@ public class GameView : PanelBase<GameView>
             Debug.Log("计时时间到");
             // IsPauseAds is cleared right after showing, so each pause click shows at most one
             // interstitial from here.
-            EvneTixManager.ShowInterstitialAd_Pasue();
+            EvneTixManager.ShowInterstitialAd_Pause();
             IsPauseAds = false;
             lastTime = curTime;
         }

@@ -98,7 +98,7 @@ public class GuideView : PanelBase<GuideView>
         GameView.Instance.btnSteerRight.image.raycastTarget = true;
         // The steer buttons are enabled before this call, so the first tap on either one can reach
         // GameView's guide handler.
-        GameView.Instance.AddEventForSteerFristInGuideScene();
+        GameView.Instance.AddEventForSteerFirstInGuideScene();
     }
 
     void ShowMessage(string str)

@@ -8,7 +8,7 @@ public class OverArgs
 	public OverRankInfoArgs[] carsArgs;
 	public LapdateArgs[] lapdates;
 	public int rank;
-	public int fristPassAward;
+	public int firstPassAward;
 	public int passAward;
 	public int star;
 
@@ -42,9 +42,9 @@ public class OverArgs
 	/// <param name="hasBestTime">If set to <c>true</c> has best time.</param>
 	/// <param name="besttime">Besttime.</param>
 	/// <param name="time">Time.</param>
-	/// <param name="fristPassAward">Frist pass award. 首次通关奖励</param>
+	/// <param name="firstPassAward">First pass award. 首次通关奖励</param>
 	/// <param name="record">Record. 成绩提高</param>
-	public void SetInfo(bool hasBestTime, float besttime, float time ,int fristPassAward, int record)
+	public void SetInfo(bool hasBestTime, float besttime, float time ,int firstPassAward, int record)
 	{
 		this.besttime = besttime;
 		this.hasBestTime = hasBestTime;
@@ -53,11 +53,11 @@ public class OverArgs
 		// star was earned. Otherwise it is 0.
 		if (!hasBestTime && star > 0)
 		{
-			this.fristPassAward = fristPassAward;
+			this.firstPassAward = firstPassAward;
 		}
 		else
 		{
-			this.fristPassAward = 0;
+			this.firstPassAward = 0;
 		}
 
 		// record is stored only when time is negative.

@@ -76,7 +76,7 @@ public class Map {
 
         for (int i = 0; i < aiCars.Length; i++)
         {
-            AiCardData aicd = GameDataGet.Instance.GetAiCarData(md.aiids[i]);
+            AiCarData aicd = GameDataGet.Instance.GetAiCarData(md.aiids[i]);
             aiCars[i] = new AiCar(aicd.carname, aicd.cl, aicd.maxspeed, aicd.acc);
         }
 

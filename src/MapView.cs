@@ -224,7 +224,7 @@ public class MapView : PanelBase<MapView> {
     //获取免费金币
     private void OnBtnGetFreeCoinsClick()
     {
-        GameMgr.gt = AdGetType.Coins;
+        GameMgr.adGetType = AdGetType.Coins;
     }
     //设置
     private void OnBtnSetClick()
@@ -261,7 +261,7 @@ public class MapView : PanelBase<MapView> {
     //关闭考试
     private void HideExamInfo()
     {
-        UIAnimation.Instance.TransfromScale(imgExamMap.rectTransform, Vector3.one, Vector3.zero, 0.2f, 0.2f);
+        UIAnimation.Instance.TransformScale(imgExamMap.rectTransform, Vector3.one, Vector3.zero, 0.2f, 0.2f);
         UIAnimation.Instance.ShowOrHideGameObject(imgExam.gameObject, 0.2f, false);
         SoundManager.Instance.PlayAudio("click");
     }
@@ -271,14 +271,14 @@ public class MapView : PanelBase<MapView> {
         //判断章节是否被锁
         if (MapManager.Instance.Episodes[i].EpisodeLocked)
         {
-            UIAnimation.Instance.TransfromPosition(imgLevelCotiner.rectTransform, imgLevelCotiner.rectTransform.localPosition, imgLevelCotinerHidePos, 0.2f, 0f);
+            UIAnimation.Instance.TransformPosition(imgLevelCotiner.rectTransform, imgLevelCotiner.rectTransform.localPosition, imgLevelCotinerHidePos, 0.2f, 0f);
             UIAnimation.Instance.ShowOrHideGameObject(imgLevelCotiner.gameObject, 0.2f, false);
 
             imgExam.gameObject.SetActive(true);
             // The exam card starts at zero scale so the 0.2 s scale-up animation grows it from
             // nothing each time.
             imgExamMap.transform.localScale = Vector3.zero;
-            UIAnimation.Instance.TransfromScale(imgExamMap.rectTransform, Vector3.zero, Vector3.one, 0.2f, 0.2f);
+            UIAnimation.Instance.TransformScale(imgExamMap.rectTransform, Vector3.zero, Vector3.one, 0.2f, 0.2f);
             UpdateExamInfo(i);
         }
         else
@@ -293,9 +293,9 @@ public class MapView : PanelBase<MapView> {
             episodeIndex = i;
             // Order matters: the container slides out now, the rows are rebuilt after 0.3 s, and
             // the slide back in is started with a 0.3 s delay so it shows the new rows.
-            UIAnimation.Instance.TransfromPosition(imgLevelCotiner.rectTransform, imgLevelCotiner.rectTransform.localPosition, imgLevelCotinerHidePos, 0.2f, 0f);
+            UIAnimation.Instance.TransformPosition(imgLevelCotiner.rectTransform, imgLevelCotiner.rectTransform.localPosition, imgLevelCotinerHidePos, 0.2f, 0f);
             StartCoroutine(ShowSelectLevel(i));
-            UIAnimation.Instance.TransfromPosition(imgLevelCotiner.rectTransform, imgLevelCotinerHidePos, imgLevelCotinerShowPos, 0.2f, 0.3f);
+            UIAnimation.Instance.TransformPosition(imgLevelCotiner.rectTransform, imgLevelCotinerHidePos, imgLevelCotinerShowPos, 0.2f, 0.3f);
         }
 
         // Runs for locked and unlocked clicks alike; for a locked chapter episodeIndex has just
@@ -313,7 +313,7 @@ public class MapView : PanelBase<MapView> {
         carContatiner.SetActive(false);
         UpdateTopText();
         // Starts at 90% scale and grows to full size over 0.3 s as the panel opens.
-        UIAnimation.Instance.TransfromScale(imgScale.GetComponent< RectTransform>(), Vector3.one * 0.9f, Vector3.one, 0.3f, 0);
+        UIAnimation.Instance.TransformScale(imgScale.GetComponent< RectTransform>(), Vector3.one * 0.9f, Vector3.one, 0.3f, 0);
         imgCurrentEpisode.transform.position = btnEpisodes[episodeIndex].transform.position;
         StartCoroutine(SetMapContainerPos(UIGameObject.transform));
         // Each time the panel opens the level container starts hidden; it slides in only after a

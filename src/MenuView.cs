@@ -129,9 +129,9 @@ public class MenuView : PanelBase<MenuView>
     {
         // Restores normal time in case it was left paused before returning to the menu.
         Time.timeScale = 1;
-        // GameMgr.bp chooses which screen the player returns to. Any value not listed here leaves
+        // GameMgr.backPanel chooses which screen the player returns to. Any value not listed here leaves
         // the menu hidden.
-        switch (GameMgr.bp)
+        switch (GameMgr.backPanel)
         {
             case BackPanel.Normal:
                 UIGameObject.SetActive(true);

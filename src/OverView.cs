@@ -65,7 +65,7 @@ public class OverView : PanelBase<OverView>
         }
 
         SoundManager.Instance.PlayAudio("click");
-        GameMgr.bp = BackPanel.Map;
+        GameMgr.backPanel = BackPanel.Map;
 
         SceneManager.LoadScene("Garage");
     }
@@ -171,7 +171,7 @@ public class OverView : PanelBase<OverView>
         for (int i = 0; i < starNum; i++)
         {
             UIAnimation.Instance.ShowOrHideGameObject(stars[i].gameObject, 0.5f * i, true);
-            UIAnimation.Instance.TransfromScale(stars[i].rectTransform, Vector3.one * 3, Vector3.one, 0.5f, 0.5f * i);
+            UIAnimation.Instance.TransformScale(stars[i].rectTransform, Vector3.one * 3, Vector3.one, 0.5f, 0.5f * i);
         }
 
         float rowHeight = CarsInfoOverPos.sizeDelta.y;
@@ -194,7 +194,7 @@ public class OverView : PanelBase<OverView>
             {
                 ro.img.color = c;
             }
-            UIAnimation.Instance.TransfromPosition(ro.GetComponent<RectTransform>(),
+            UIAnimation.Instance.TransformPosition(ro.GetComponent<RectTransform>(),
                 new Vector3(-480, -(rowHeight * i), 0),
                 new Vector3(0, -(rowHeight * i), 0),
                 0.3f, 0.2f * i);
@@ -211,7 +211,7 @@ public class OverView : PanelBase<OverView>
         Vector3 bottomHidePos = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
         Vector3 bottomShowPos = bottom.localPosition;
         bottom.localPosition = bottomHidePos;
-        UIAnimation.Instance.TransfromPosition(bottom, bottomHidePos, bottomShowPos, 0.3f, overlapshowtime + 0.2f);
+        UIAnimation.Instance.TransformPosition(bottom, bottomHidePos, bottomShowPos, 0.3f, overlapshowtime + 0.2f);
         SoundManager.Instance.PlayAudio("click", overlapshowtime+0.2f);
 
         //总记录的信息
@@ -261,13 +261,13 @@ public class OverView : PanelBase<OverView>
 
             // This is the coin total granted here. The same sum is computed again in ShowGetPrize
             // for display, so the two must stay in step.
-            int totalAward = oa.fristPassAward + oa.passAward + oa.record;
+            int totalAward = oa.firstPassAward + oa.passAward + oa.record;
             btnContinue.gameObject.SetActive(false);
 
             // When there is no first-pass award, its row is hidden. The star row then moves up
             // into the vacated slot and the record row takes the star row's old slot. The record
             // row has to be moved first, while the star row still holds its original position.
-            if (oa.fristPassAward == 0)
+            if (oa.firstPassAward == 0)
             {
                 txtFirstPass.text = "超越";
                 txtFirstPass.color = Color.white;
@@ -283,7 +283,7 @@ public class OverView : PanelBase<OverView>
             {
                 txtRecondPrize.transform.parent.gameObject.SetActive(false);
             }
-            GameInterfaceImp.allRecond = totalAward;
+            GameInterfaceImp.allRecord = totalAward;
             // Coins are added every time this method runs. Calling it twice for one race would
             // credit the player twice.
             PlayerManager.Instance.AddCoins(totalAward);
@@ -343,20 +343,20 @@ public class OverView : PanelBase<OverView>
         // with a non-zero award are animated, and each starts 0.3 s after the previous animated
         // row. Example: with all three awards present, the rows start at 0, 0.3 and 0.6 s and the
         // total row starts at 0.9 s.
-        int totalAward = overargs.fristPassAward + overargs.passAward + overargs.record;
+        int totalAward = overargs.firstPassAward + overargs.passAward + overargs.record;
         float slideTime = 0.3f;
         int shownRows = 0;
         //做动画
 
-        if (overargs.fristPassAward != 0)
+        if (overargs.firstPassAward != 0)
         {
-            txtFirstPassPrize.text = overargs.fristPassAward.ToString();
+            txtFirstPassPrize.text = overargs.firstPassAward.ToString();
             RectTransform row = txtFirstPassPrize.transform.parent.GetComponent<RectTransform>();
             Vector3 hidePos = new Vector3(row.localPosition.x + Screen.width, row.localPosition.y, 0);
             Vector3 showPos = row.localPosition;
             row.localPosition = hidePos;
             SoundManager.Instance.PlayAudio("open");
-            UIAnimation.Instance.TransfromPosition(row, hidePos, showPos, slideTime);
+            UIAnimation.Instance.TransformPosition(row, hidePos, showPos, slideTime);
             shownRows++;
         }
         if (overargs.passAward != 0)
@@ -370,7 +370,7 @@ public class OverView : PanelBase<OverView>
             txtForStar.text = string.Format("{0}颗星", starNum);
             float delay = shownRows * slideTime;
             SoundManager.Instance.PlayAudio("open", delay);
-            UIAnimation.Instance.TransfromPosition(row, hidePos, showPos, slideTime, delay);
+            UIAnimation.Instance.TransformPosition(row, hidePos, showPos, slideTime, delay);
             shownRows++;
         }
         if (overargs.record != 0)
@@ -383,7 +383,7 @@ public class OverView : PanelBase<OverView>
     
             row.localPosition = hidePos;
             SoundManager.Instance.PlayAudio("open", delay);
-            UIAnimation.Instance.TransfromPosition(row, hidePos, showPos, slideTime, delay);
+            UIAnimation.Instance.TransformPosition(row, hidePos, showPos, slideTime, delay);
             shownRows++;
         }
         float totalDelay = shownRows * slideTime;
@@ -393,7 +393,7 @@ public class OverView : PanelBase<OverView>
 
         totalRow.localPosition = totalHidePos;
         SoundManager.Instance.PlayAudio("open", totalDelay);
-        UIAnimation.Instance.TransfromPosition(totalRow, totalHidePos, totalShowPos, slideTime, totalDelay);
+        UIAnimation.Instance.TransformPosition(totalRow, totalHidePos, totalShowPos, slideTime, totalDelay);
         txtAllRecond.text = totalAward.ToString();
 
         // The bottom bar drops 300 units and slides back over 0.3 s after a 1 s delay. The sound
@@ -401,7 +401,7 @@ public class OverView : PanelBase<OverView>
         Vector3 bottomHidePos = new Vector3(bottom.localPosition.x, bottom.localPosition.y - 300, bottom.localPosition.z);
         Vector3 bottomShowPos = bottom.localPosition;
         bottom.localPosition = bottomHidePos;
-        UIAnimation.Instance.TransfromPosition(bottom, bottomHidePos, bottomShowPos, 0.3f, 1f);
+        UIAnimation.Instance.TransformPosition(bottom, bottomHidePos, bottomShowPos, 0.3f, 1f);
         SoundManager.Instance.PlayAudio("open", 1.3f);
 
         btnContinue.gameObject.SetActive(true);
@@ -420,14 +420,14 @@ public class OverView : PanelBase<OverView>
 
         if (Random.Range(0, 2) == 1)
         {
-            GameMgr.gt = AdGetType.video_FREE_COINS_Show;
+            GameMgr.adGetType = AdGetType.video_FREE_COINS_Show;
         }
         else
         {
-            GameMgr.gt = AdGetType.video_FREE_NOS_Show;
+            GameMgr.adGetType = AdGetType.video_FREE_NOS_Show;
         }
 
-        btnGetFreeCoins.transform.FindChild("txt").GetComponent<Text>().text = GameMgr.gt == AdGetType.video_FREE_COINS_Show ? "FREE COINS" : "FREE NOS";
+        btnGetFreeCoins.transform.FindChild("txt").GetComponent<Text>().text = GameMgr.adGetType == AdGetType.video_FREE_COINS_Show ? "FREE COINS" : "FREE NOS";
     }
 
     void ChangeUI()

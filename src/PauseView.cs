@@ -140,7 +140,7 @@ public class PauseView : PanelBase<PauseView>
     private void OnBtnGetFreeCoinsClick()
     {
         // Records the coins reward type; the rewarded video then pays it through GameInterface.
-        GameMgr.gt = AdGetType.Coins;
+        GameMgr.adGetType = AdGetType.Coins;
         EvneTixManager.ShowInterstitialAd_ShopBox((_success) => GameInterface.gameInterface.AddCoins(3000));
     }
 

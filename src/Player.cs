@@ -19,9 +19,9 @@ public class Player {
 
 
 
-    public const string STR_FRIST_THREE = "STR_FRIST_THREE";
-    public const string STR_FRIST_UNLOCKCAR_LEVEL_C = "STR_FRIST_UNLOCKCAR_LEVEL_C";
-    public const string STR_FRIST_USEDNOSNUM = "STR_FRIST_USEDNOSNUM";
+    public const string STR_FIRST_THREE = "STR_FRIST_THREE";
+    public const string STR_FIRST_UNLOCKCAR_LEVEL_C = "STR_FRIST_UNLOCKCAR_LEVEL_C";
+    public const string STR_FIRST_USEDNOSNUM = "STR_FRIST_USEDNOSNUM";
 
     int coins;
 	int diamond;
@@ -34,11 +34,11 @@ public class Player {
 	int getcoins;
 	int useddia;
 
-    bool frist_three_star;
+    bool first_three_star;
 
-    bool frist_unlocked_level_c;
+    bool first_unlocked_level_c;
 
-    bool frist_used_nos;
+    bool first_used_nos;
 
     public const string STR_ADSNUMBER = "STR_ADSNUMBER";
     public const string STR_GETADSNUMBER = "STR_GETADSNUMBER";
@@ -64,9 +64,9 @@ public class Player {
 		guideed = PreviewLabs.PlayerPrefs.GetBool (STR_GUIDE_ED,false);
 
 		removeAds = PreviewLabs.PlayerPrefs.GetBool (STR_REMOVE_ADS,false);
-        frist_three_star = PreviewLabs.PlayerPrefs.GetBool(STR_FRIST_THREE, false);
-        frist_unlocked_level_c = PreviewLabs.PlayerPrefs.GetBool(STR_FRIST_UNLOCKCAR_LEVEL_C, false);
-        frist_used_nos = PreviewLabs.PlayerPrefs.GetBool(STR_FRIST_USEDNOSNUM, false);
+        first_three_star = PreviewLabs.PlayerPrefs.GetBool(STR_FIRST_THREE, false);
+        first_unlocked_level_c = PreviewLabs.PlayerPrefs.GetBool(STR_FIRST_UNLOCKCAR_LEVEL_C, false);
+        first_used_nos = PreviewLabs.PlayerPrefs.GetBool(STR_FIRST_USEDNOSNUM, false);
 	
 	}
 
@@ -166,33 +166,33 @@ public class Player {
 			PreviewLabs.PlayerPrefs.SetInt(STR_USEDDIA,value);		}
 	}
 
-	public bool Frist_three_star
+	public bool First_three_star
     {
-        get { return frist_three_star; }
+        get { return first_three_star; }
         set
         {
-            frist_three_star = value;
-            PreviewLabs.PlayerPrefs.SetBool(STR_FRIST_THREE, value);
+            first_three_star = value;
+            PreviewLabs.PlayerPrefs.SetBool(STR_FIRST_THREE, value);
         }
     }
 
-    public bool Frist_unlocked_level_c
+    public bool First_unlocked_level_c
     {
-        get { return frist_unlocked_level_c; }
+        get { return first_unlocked_level_c; }
         set
         {
-            frist_unlocked_level_c = value;
-            PreviewLabs.PlayerPrefs.SetBool(STR_FRIST_UNLOCKCAR_LEVEL_C, value);
+            first_unlocked_level_c = value;
+            PreviewLabs.PlayerPrefs.SetBool(STR_FIRST_UNLOCKCAR_LEVEL_C, value);
         }
     }
 
-    public bool Frist_used_nos
+    public bool First_used_nos
     {
-        get { return frist_used_nos; }
+        get { return first_used_nos; }
         set
         {
-            frist_used_nos = value;
-            PreviewLabs.PlayerPrefs.SetBool(STR_FRIST_USEDNOSNUM, value);
+            first_used_nos = value;
+            PreviewLabs.PlayerPrefs.SetBool(STR_FIRST_USEDNOSNUM, value);
         }
     }
 

@@ -21,7 +21,7 @@ public class CarPrice
 	public int price;
 }
 [System.Serializable]
-public class AiCardData
+public class AiCarData
 {
 	public string carname;
 	public CarLevel cl;

@@ -22,7 +22,7 @@ public class RewardPanel : MonoBehaviour {
         });
         btnGet.onClick.AddListener(delegate {
             // This only records the reward type on GameMgr; the panel stays open.
-            GameMgr.gt = AdGetType.DoubleReward;
+            GameMgr.adGetType = AdGetType.DoubleReward;
         });
 
         // The dialog and its dim backdrop start hidden; Update turns them on once timer passes

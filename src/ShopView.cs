@@ -109,7 +109,7 @@ public class ShopView : PanelBase<ShopView>
     private void OnBtnGetFreeCoinsClick()
     {
         // Only records the reward type; no ad is started here.
-        GameMgr.gt = AdGetType.Coins;
+        GameMgr.adGetType = AdGetType.Coins;
     }
     #endregion
 

@@ -86,7 +86,7 @@ public class Sign : MonoBehaviour {
 
             // Each card turns in 0.2 s after the previous one, so the seventh card starts 1.2 s
             // late.
-            UIAnimation.Instance.TransfromRatote(Geteds[i].transform.parent, rotateStart, Vector3.zero, 0.2f, waitTime);
+            UIAnimation.Instance.TransformRotate(Geteds[i].transform.parent, rotateStart, Vector3.zero, 0.2f, waitTime);
 
             if (i < signNum) {
                 Geteds[i].gameObject.SetActive(true);

@@ -26,16 +26,16 @@ public class SoundManager : MonoBehaviour
 		Instance = this;
 		// The music source must exist before Mute is assigned, because setting Mute to true calls
 		// StopBGM on it.
-		musicAudioCSource = CrateAudioSource(true, false, SetManager.Instance.MusicVolume);
-		btnAudioSource = CrateAudioSource(false, false, 1);
-		soundAudioSource = CrateAudioSource(false, false, 1);
+		musicAudioCSource = CreateAudioSource(true, false, SetManager.Instance.MusicVolume);
+		btnAudioSource = CreateAudioSource(false, false, 1);
+		soundAudioSource = CreateAudioSource(false, false, 1);
 		Mute = SetManager.Instance.SoundMute;
 		
 
 		PlayBGM("BGM0");
 	}
 
-	public AudioSource CrateAudioSource(bool loop, bool onWake, float volume)
+	public AudioSource CreateAudioSource(bool loop, bool onWake, float volume)
 	{
 		AudioSource source = this.gameObject.AddComponent<AudioSource>();
 

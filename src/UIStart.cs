@@ -33,7 +33,7 @@ public class UIStart : MonoBehaviour
         // A value that is not a yield instruction only resumes next frame, so this waits one
         // frame, not one second.
         yield return 1f;//相机的动画
-        UIAnimation.Instance.TransfromPosition(info, backPosition, targetPosition, 0.3f);//info动画
+        UIAnimation.Instance.TransformPosition(info, backPosition, targetPosition, 0.3f);//info动画
         yield return new WaitForSeconds(GamePlay.Instance.cls.timer);//这两个相机动画时间
         StartCoroutine(ImageAlphaInOut());//图标的动画
         Color alpha = new Color(1, 1, 1, 0);
@@ -43,7 +43,7 @@ public class UIStart : MonoBehaviour
         GamePlay.Instance.cls.cameraTran.gameObject.SetActive(false);
         Destroy(GamePlay.Instance.cls.gameObject);
         GamePlay.Instance.StarGame();
-        UIAnimation.Instance.TransfromPosition(info, targetPosition, backPosition, 0.3f);//info动画
+        UIAnimation.Instance.TransformPosition(info, targetPosition, backPosition, 0.3f);//info动画
         RCC_Camera.Instance.cam.enabled = false;
        
         // There are three countdown steps. Each shows one of fonts[0..2] with a beep, holds for

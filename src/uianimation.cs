@@ -36,25 +36,25 @@ public class UIAnimation :MonoBehaviour
 		this.StartCoroutine(TransSize(txt, from, to, time,0,hide));
 	}
 
-	public void TransfromPosition(RectTransform rct, Vector3 from,Vector3 to,float time, float waitTime = 0)
+	public void TransformPosition(RectTransform rct, Vector3 from,Vector3 to,float time, float waitTime = 0)
 	{
 		this.StartCoroutine(TransPos(rct, from, to, time,waitTime));
 	}
-	public void TransfromPosition(RectTransform rct, Vector3 from, Vector3 to, float time,float waitTime, bool hide)
+	public void TransformPosition(RectTransform rct, Vector3 from, Vector3 to, float time,float waitTime, bool hide)
 	{
 		this.StartCoroutine(TransPos(rct, from, to, time,waitTime, hide));
 	}
-	public void TransfromColor(Image img, Color from, Color to, float time, float waitTime = 0)
+	public void TransformColor(Image img, Color from, Color to, float time, float waitTime = 0)
 	{
 		this.StartCoroutine(TransColor(img, from, to, time, waitTime));
 	}
 
-	public void TransfromScale(RectTransform rct,Vector3 from, Vector3 to, float time, float waitTime = 0)
+	public void TransformScale(RectTransform rct,Vector3 from, Vector3 to, float time, float waitTime = 0)
 	{
 		this.StartCoroutine(TransScale(rct, from, to, time,waitTime));
 	}
 
-	public void TransfromRatote(Transform tran, Vector3 from, Vector3 to, float time, float waitTime = 0)
+	public void TransformRotate(Transform tran, Vector3 from, Vector3 to, float time, float waitTime = 0)
 	{
 		// Applied now so the start angle shows during the wait, unlike the other transitions.
 		tran.localEulerAngles = from;

@@ -21,13 +21,13 @@ public class GarageMenuTests
     {
         Fresh();
         Click("btnPlay");
-        GameMgr.bp = BackPanel.Cars;
+        GameMgr.backPanel = BackPanel.Cars;
         SceneManager.LoadScene("Garage");
         Wait(1);
         Assert.False(Shown("btnPlay"));
         Assert.Equal("弗雷克", Text("txtCarName"));
         Assert.True(Shown("btnSign"));
-        GameMgr.bp = BackPanel.Map;
+        GameMgr.backPanel = BackPanel.Map;
         SceneManager.LoadScene("Garage");
         Wait(1);
         Assert.False(Shown("btnPlay"));

@@ -11,14 +11,14 @@ public class RuleTests
     {
         OverArgs won = new OverArgs(null, null, 2, 0, false, "", 2);
         won.SetInfo(false, 0, 40f, 500, 100);
-        Assert.Equal(500, won.fristPassAward);
+        Assert.Equal(500, won.firstPassAward);
         won.SetInfo(true, 50f, -3f, 500, 100);
-        Assert.Equal(0, won.fristPassAward);
+        Assert.Equal(0, won.firstPassAward);
         Assert.Equal(100, won.record);
 
         OverArgs lost = new OverArgs(null, null, 0, 0, false, "", 6);
         lost.SetInfo(false, 0, 40f, 500, 100);
-        Assert.Equal(0, lost.fristPassAward);
+        Assert.Equal(0, lost.firstPassAward);
         Assert.False(lost.winorlose);
     }
 
