@@ -30,7 +30,7 @@ public class AdsWL {
 	public static bool bUpdateImageToBtn = false;
 
 	//ads
-	private void Reset2(){
+	private void Reset(){
 		ret = -1;
 	}
 	
